@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GameAbilityFactory : GameFactory
+{
+    /// <summary>
+    /// Builds the ability factory with no registrations.
+    /// </summary>
+    public GameAbilityFactory()
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GameEffectFactory : GameFactory
+{
+    /// <summary>
+    /// Builds the effect factory with no registrations.
+    /// </summary>
+    public GameEffectFactory()
+    {
+    }
+}

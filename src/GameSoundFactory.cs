@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GameSoundFactory : GameFactory
+{
+    /// <summary>
+    /// Builds the sound factory with no registrations.
+    /// </summary>
+    public GameSoundFactory() : base()
+    {
+    }
+}
