@@ -230,7 +230,7 @@ public class AdsController : BrineZoObject
         switch (adsType)
         {
             case FirebaseRemoteConstant.enumAdsType.ADS_TYPE_INTERSTITIAL:
-                ShowAdsPopup(ShowAdsPopupComplete);
+                ShowAdsPopup(null);
                 break;
             case FirebaseRemoteConstant.enumAdsType.ADS_TYPE_VIDEO:
                 if (videoIsReady)
@@ -239,7 +239,7 @@ public class AdsController : BrineZoObject
                 }
                 else
                 {
-                    ShowAdsPopup(ShowAdsPopupComplete);
+                    ShowAdsPopup(null);
                 }
                 break;
             case FirebaseRemoteConstant.enumAdsType.ADS_TYPE_REWARD:

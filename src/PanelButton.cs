@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
+using UnityEngine.Purchasing;
 using System;
 using Spine.Unity;
 using Firebase.Storage;
@@ -104,7 +105,7 @@ public class PanelButton : BrineZoObject
     protected override void Awake()
     {
         base.Awake();
-        CreateSingleton(ref Instance, _isDontDestroyChild: false);
+        CreateSingleton(ref Instance, isDontDestroyOnUnload: false);
     }
 
     public void ButtonShowRewardVideo()
@@ -198,7 +199,7 @@ public class PanelButton : BrineZoObject
         var data = PanelBugCount.GetComponent<RectTransform>();
         // The PanelBugCount size depends on the detected screen type. Small and Big use the same
         // size.
-        switch (GameObjectHelper.Instance.DetectScreen())
+        switch ((eScreenType)GameObjectHelper.Instance.DetectScreen())
         {
             case eScreenType.Other:
                 data.sizeDelta = new Vector2(20, 20);
@@ -1067,7 +1068,7 @@ public class PanelButton : BrineZoObject
                     if (StartGameManager.Instance.justPlayGame)
                     {
                         StartGameManager.Instance.justPlayGame = false;
-                        StartGameManager.Instance.CallShowAdsPopUp(isShowReward: false);
+                        StartGameManager.Instance.CallShowAdsPopUp(forceShow: false);
                     }
                 }));
         LeanTween.moveLocalX(PanelAvatar, -667 + StartGameManager.Instance.offsetPos.x, timeHome).setEaseOutExpo();

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using MEC;
+using UnityEngine.Purchasing;
 
 /// <summary>
 /// Settings screen with sound, notifications, links, restore, ad removal and a scrolling credits

@@ -439,7 +439,7 @@ public class UIShopCoin : BrineZoObject
 
                     if (APItemList.itemList[i].type.Equals("0"))
                     {
-                        if (GameDefineConstant.Instance.currentCostIsSun == (BarCost.Cost)Cost.SUN)
+                        if (GameDefineConstant.Instance.currentCostIsSun == GameDefineConstant.enumFeatureType.FEATURE_TYPE_DISABLE)
                         {
                             PanelButton.Instance.AddcurrentC(DesignHelper.ExcelToInt(APItemList.itemList[i].value));
                             float fromValueSunCoin = float.Parse(txtSunCoin.text);

@@ -1,0 +1,140 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Skin shop: one item per skin of every tier, owned ones lit and the rest dark. The arrows (or
+/// ChooseSkin) show a skin; btnSelect makes an owned one SkinSelected, the skin the bug wears in the
+/// next match. btnSelect's child 0 reads "Select" and child 1 "Selected".
+/// </summary>
+public class PanelShopBee : BrineZoObject
+{
+	public static PanelShopBee Instance;
+	public bool _isActive;
+
+	public Transform content;
+	public Image itemTemplate;
+	public Image imgPreview;
+	public Text txtName;
+	public Text txtBugCount;
+	public Button btnSelect;
+
+	public int BugAllCount { get; private set; }
+
+	private List<BugSkinModel> _listSkin;
+	private List<Image> _listItem;
+	private int currentIndex;
+	private readonly Color colorNotHave = new Color(0f, 0f, 0f, 0.6f);
+
+	protected override void Awake()
+	{
+		base.Awake();
+		CreateSingleton(ref Instance);
+	}
+
+	/// <summary>
+	/// Lists every skin, tier by tier (0 common to 4 legendary), ids from 1 as in the tier lists.
+	/// </summary>
+	public void Init()
+	{
+		_isActive = false;
+		_listSkin = new List<BugSkinModel>();
+		for (int rare = 0; rare < 5; rare++)
+		{
+			for (int id = 1; id <= GetTierCount(rare); id++)
+			{
+				_listSkin.Add(new BugSkinModel(id, rare, 1));
+			}
+		}
+		BugAllCount = _listSkin.Count;
+	}
+
+	public int GetTierCount(int bugRare)
+	{
+		switch (bugRare)
+		{
+			case 0:
+				return SkinManager.Instance.GetBug_CommonItemList().itemList.Count;
+			case 1:
+				return SkinManager.Instance.GetBug_UncommonItemList().itemList.Count;
+			case 2:
+				return SkinManager.Instance.GetBug_RareItemList().itemList.Count;
+			case 3:
+				return SkinManager.Instance.GetBug_EpicItemList().itemList.Count;
+			default:
+				return SkinManager.Instance.GetBug_LegendaryItemList().itemList.Count;
+		}
+	}
+
+	public void AddContent()
+	{
+		itemTemplate.gameObject.SetActive(false);
+		_listItem = new List<Image>();
+		for (int i = 0; i < _listSkin.Count; i++)
+		{
+			Image item = Instantiate(itemTemplate, content);
+			item.gameObject.SetActive(true);
+			item.sprite = SkinManager.Instance.getBugSprite(_listSkin[i].skinId, _listSkin[i].bugRare);
+			_listItem.Add(item);
+		}
+		UpdateShopSave();
+	}
+
+	/// <summary>
+	/// Skins gained elsewhere (hatched, event pack) leave ListBugNotHave; items are relit and the
+	/// worn skin is shown.
+	/// </summary>
+	public void UpdateShopSave()
+	{
+		SaveGameData save = StartGameManager.Instance._saveGame;
+		save.ListBugNotHave.RemoveAll(skin => save.FindSkin(skin.skinId, skin.bugRare) != null);
+		for (int i = 0; i < _listSkin.Count; i++)
+		{
+			_listItem[i].color = save.FindSkin(_listSkin[i].skinId, _listSkin[i].bugRare) != null ? Color.white : colorNotHave;
+			if (IsWorn(_listSkin[i]))
+			{
+				currentIndex = i;
+			}
+		}
+		txtBugCount.text = save.ListBug.Count + "/" + BugAllCount;
+		ChooseSkin(currentIndex);
+	}
+
+	public void ChooseSkin(int index)
+	{
+		currentIndex = index;
+		BugSkinModel skin = _listSkin[index];
+		bool isWorn = IsWorn(skin);
+		imgPreview.sprite = _listItem[index].sprite;
+		imgPreview.color = _listItem[index].color;
+		txtName.text = SkinManager.Instance.getSkinName(skin.skinId, skin.bugRare);
+		btnSelect.interactable = !isWorn && StartGameManager.Instance._saveGame.FindSkin(skin.skinId, skin.bugRare) != null;
+		btnSelect.transform.GetChild(0).gameObject.SetActive(!isWorn);
+		btnSelect.transform.GetChild(1).gameObject.SetActive(isWorn);
+	}
+
+	/// <summary>
+	/// The arrows: step -1 or 1, wrapping around the list.
+	/// </summary>
+	public void ButtonMove(int step)
+	{
+		ChooseSkin((currentIndex + step + _listSkin.Count) % _listSkin.Count);
+	}
+
+	public void ButtonSelect()
+	{
+		BugSkinModel skin = _listSkin[currentIndex];
+		if (StartGameManager.Instance._saveGame.FindSkin(skin.skinId, skin.bugRare) == null)
+			return;
+		StartGameManager.Instance._saveGame.SkinSelected = new BugSkinModel(skin.skinId, skin.bugRare, 1);
+		StartGameManager.Instance._saveGame.SkinSelectedIndex = currentIndex;
+		SaveGameManager.SaveGame();
+		ChooseSkin(currentIndex);
+	}
+
+	bool IsWorn(BugSkinModel skin)
+	{
+		BugSkinModel selected = StartGameManager.Instance._saveGame.SkinSelected;
+		return skin.skinId == selected.skinId && skin.bugRare == selected.bugRare;
+	}
+}

@@ -1,0 +1,55 @@
+using System.IO;
+using Xunit;
+
+/// <summary>Job 1 (start), job 2 (name) and job 3 (offline match).</summary>
+public class StartTests : GameTest
+{
+	[Fact]
+	public void FirstRunCreatesTheSaveAndTheNextRunReadsItBack()
+	{
+		StartGame();
+		Assert.True(File.Exists(Path.Combine(DataPath, "PlayerData.json")));
+		Assert.Equal("250", Show("PanelButton.txtBitCoin.text"));
+		StartGameManager.Instance._saveGame.BitCoin = 777;
+		SaveGameManager.SaveGame();
+
+		StartGame();
+		Assert.Equal(777, StartGameManager.Instance._saveGame.BitCoin);
+		Assert.Equal("777", Show("PanelButton.txtBitCoin.text"));
+	}
+
+	[Fact]
+	public void TypedNameFollowsToTheLabelAndIsSavedAtMatchStart()
+	{
+		StartGame();
+		Do("type StartGameManager.inputName Ann");
+		Do("wait 1");
+		Assert.Equal("Ann", Show("StartGameManager.txtUserName.text"));
+		Do("tap StartGameManager.ButtonClear");
+		Do("wait 1");
+		Assert.Equal("", Show("StartGameManager.txtUserName.text"));
+		Do("type StartGameManager.inputName Bob");
+		Do("tap StartGameManager.ButtonOffLine");
+		Do("wait 5");
+		Assert.Equal("Bob", StartGameManager.Instance._saveGame.Name);
+	}
+
+	[Fact]
+	public void OfflineMatchRunsToItsEndAndPaysOnReturnHome()
+	{
+		StartGame();
+		int coins = StartGameManager.Instance._saveGame.BitCoin;
+		Do("tap StartGameManager.ButtonOffLine");
+		Do("wait 5");
+		Assert.Equal(20, PlayerManager.Instance._listPlayer.Count);
+		Assert.Equal(50, FoodManager.Instance._listFood.Count);
+		UnityEngine.Vector3 before = MainCharacterController.Instance.transform.position;
+		Do("axis 1 0");
+		Do("wait 1");
+		Assert.True(MainCharacterController.Instance.transform.position.x > before.x + 1f);
+		Do("wait 100");
+		Assert.Equal(1, StartGameManager.Instance.countPlayGame);
+		Assert.True(StartGameManager.Instance._saveGame.BitCoin > coins);
+		Assert.False(StartGameManager.Instance._isInGame);
+	}
+}
