@@ -43,6 +43,14 @@ public static class GameScene
 		{
 			new GameObject("FoodTemp " + i).tag = "foodTemp";
 		}
+		// The design values that the scene's Inspector gives (the map is MapManager.MapSize wide each way).
+		PlayerManager players = UnityHost.Find<PlayerManager>();
+		players.MinRandomPlace = -120f;
+		players.MaxRandomPlace = 120f;
+		BoomManager spikes = UnityHost.Find<BoomManager>();
+		spikes._totalBoom = 20;
+		spikes.MinRandomPlace = -120f;
+		spikes.MaxRandomPlace = 120f;
 		UnityHost.EndScene();
 		StartGameManager.Instance.inputName.textComponent = StartGameManager.Instance.txtName;
 	}
