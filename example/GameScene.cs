@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -21,10 +22,10 @@ public static class GameScene
 	{
 		UnityHost.Reset();
 		Assembly game = typeof(StartGameManager).Assembly;
-		// A fresh start of the app: no static reference to an object of an earlier scene remains.
+		// A fresh start of the app: no static reference to an object (or a store, by its interface) of an earlier scene remains.
 		foreach (FieldInfo field in game.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)))
 		{
-			if (typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) && !field.IsLiteral && !field.IsInitOnly && !field.DeclaringType.ContainsGenericParameters)
+			if ((typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) || field.FieldType.IsInterface) && !field.IsLiteral && !field.IsInitOnly && !field.DeclaringType.ContainsGenericParameters)
 			{
 				field.SetValue(null, null);
 			}
@@ -51,6 +52,22 @@ public static class GameScene
 		spikes._totalBoom = 20;
 		spikes.MinRandomPlace = -120f;
 		spikes.MaxRandomPlace = 120f;
+		// The end-of-match chest: the little bug (tagged for CoinManager's trigger) starts left of the coin it walks to.
+		PanelInGame inGame = UnityHost.Find<PanelInGame>();
+		inGame.bugUI = new GameObject("bugUI") { tag = "BugUI" };
+		inGame.bugUI.AddComponent<BoxCollider2D>();
+		inGame.bugUI.transform.localPosition = new Vector3(-200f, 0f, 0f);
+		// The flag atlas: one sprite per country, named by its two-letter code, in code order.
+		ScoreManager scores = UnityHost.Find<ScoreManager>();
+		scores.AtlasFlag = new UnityEngine.U2D.SpriteAtlas();
+		foreach (string code in CultureInfo.GetCultures(CultureTypes.SpecificCultures).Select(c => new RegionInfo(c.Name).TwoLetterISORegionName).Where(c => c.Length == 2 && char.IsLetter(c[0])).Distinct().OrderBy(c => c))
+		{
+			scores.AtlasFlag.GetSprite(code);
+		}
+		// The choose-data panel's highlight sits in a frame that moves onto the picked save.
+		PanelChooseDataManagerController choose = UnityHost.Find<PanelChooseDataManagerController>();
+		choose.SelectedImg = new GameObject("SelectedImg").AddComponent<UnityEngine.UI.Image>();
+		choose.SelectedImg.transform.SetParent(new GameObject("SelectedFrame").transform);
 		UnityHost.EndScene();
 		StartGameManager.Instance.inputName.textComponent = StartGameManager.Instance.txtName;
 	}

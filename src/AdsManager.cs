@@ -26,9 +26,6 @@ public enum VIDEO_TYPE
 /// </summary>
 public class AdsManager : BrineZoObject
 {
-	// Seconds a load waits for its placement before it is reported failed.
-	private const float LOAD_TIMEOUT_SECOND = 30f;
-
 	public static AdsManager instance;
 
 	public UnityAdsController unityAds;
@@ -45,9 +42,8 @@ public class AdsManager : BrineZoObject
 
 	public event Action<VIDEO_TYPE, bool> OnVideoShowFinished;
 
-	// Seconds each load has waited, indexed by UnityAdsController.enumUnityAdsType; below 0 when
-	// that kind is not loading.
-	private float[] _loadTime = new float[] { -1f, -1f, -1f };
+	// Loads waiting for their placement, indexed by UnityAdsController.enumUnityAdsType.
+	private bool[] _loading = new bool[3];
 
 	protected override void Awake()
 	{
@@ -62,17 +58,17 @@ public class AdsManager : BrineZoObject
 
 	public void LoadAllInterstitial()
 	{
-		Load(UnityAdsController.enumUnityAdsType.UNITY_ADS_TYPE_INTERSTITIAL);
+		_loading[(int)UnityAdsController.enumUnityAdsType.UNITY_ADS_TYPE_INTERSTITIAL] = true;
 	}
 
 	public void LoadAllReward()
 	{
-		Load(UnityAdsController.enumUnityAdsType.UNITY_ADS_TYPE_REWARD);
+		_loading[(int)UnityAdsController.enumUnityAdsType.UNITY_ADS_TYPE_REWARD] = true;
 	}
 
 	public void LoadAllVideo()
 	{
-		Load(UnityAdsController.enumUnityAdsType.UNITY_ADS_TYPE_VIDEO);
+		_loading[(int)UnityAdsController.enumUnityAdsType.UNITY_ADS_TYPE_VIDEO] = true;
 	}
 
 	public void ShowInterstitial()
@@ -90,33 +86,15 @@ public class AdsManager : BrineZoObject
 		Show(UnityAdsController.enumUnityAdsType.UNITY_ADS_TYPE_VIDEO);
 	}
 
-	private void Load(UnityAdsController.enumUnityAdsType adsType)
-	{
-		// A load already waiting is left running, so callers may ask again every frame.
-		if (_loadTime[(int)adsType] < 0f)
-		{
-			_loadTime[(int)adsType] = 0f;
-		}
-	}
-
 	private void Update()
 	{
-		// Unity Ads fills its placements by itself; a load ends when its placement is ready or when
-		// it has waited too long.
-		for (int i = 0; i < _loadTime.Length; i++)
+		// Unity Ads fills its placements by itself; a load ends when its placement is ready.
+		for (int i = 0; i < _loading.Length; i++)
 		{
-			if (_loadTime[i] < 0f)
+			if (_loading[i] && unityAds.IsHaveAds((UnityAdsController.enumUnityAdsType)i))
 			{
-				continue;
-			}
-			var adsType = (UnityAdsController.enumUnityAdsType)i;
-			bool isReady = unityAds.IsHaveAds(adsType);
-			_loadTime[i] += Time.unscaledDeltaTime;
-			if (isReady || _loadTime[i] >= LOAD_TIMEOUT_SECOND)
-			{
-				// Cleared before reporting, so a failed load's handler can start the next one.
-				_loadTime[i] = -1f;
-				Report(adsType, true, isReady);
+				_loading[i] = false;
+				Report((UnityAdsController.enumUnityAdsType)i, true, true);
 			}
 		}
 	}

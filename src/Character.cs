@@ -134,10 +134,6 @@ public class Character : BrineZoObject
 		float part = next == level ? 0f : (BugExp - levelExp[level]) / (levelExp[next] - levelExp[level]);
 		bugScale = Mathf.Lerp(levelScale[level], levelScale[next], part) * PlayerController.Instance.bugDefaultModel.Scale;
 		dieFood = Mathf.Min((int)levelDieFood[level], PlayerController.Instance.bugDefaultModel.DieFood);
-		if (level > bugLevel && BugType == 0)
-		{
-			MusicGameController.Instance.PlaySoundOneShort("sfx_level_up", 1);
-		}
 		bugLevel = level;
 		transform.localScale = Vector3.one * bugScale;
 	}
@@ -335,11 +331,12 @@ public class Character : BrineZoObject
 			{
 				continue;
 			}
+			int level = bugLevel;
 			Uplevel(food.foodExp * expMultiply);
 			countFoodEaten++;
 			if (BugType == 0)
 			{
-				MusicGameController.Instance.PlaySoundOneShort(food.foodType == 0 ? "sfx_food" : "sfx_food_big", 1);
+				MusicGameController.Instance.PlaySoundOneShort(bugLevel > level ? "sfx_level_up" : food.foodType == 0 ? "sfx_food" : "sfx_food_big", 1);
 			}
 			food.Eaten();
 		}

@@ -27,60 +27,55 @@ public class FirebaseModuleManagerController : BrineZoObject
 	{
 		public void LogEvent_EVENT_INIT_SCREEN()
 		{
-			LogEvent(AnalyticConstant.EVENT_INIT_SCREEN, -1);
+			LogEvent(AnalyticConstant.EVENT_INIT_SCREEN);
 		}
 
 		public void LogEvent_EVENT_ADS_SHOW()
 		{
-			LogEvent(AnalyticConstant.EVENT_ADS_SHOW, -1);
+			LogEvent(AnalyticConstant.EVENT_ADS_SHOW);
 		}
 
 		public void LogEvent_INIT_CHEST()
 		{
-			LogEvent(AnalyticConstant.INIT_CHEST, -1);
+			LogEvent(AnalyticConstant.INIT_CHEST);
 		}
 
 		public void LogEvent_EVENT_CHART_PLAY_1(string valueLog)
 		{
-			LogEvent(AnalyticConstant.EVENT_CHART_PLAY_1, 0, valueLog);
+			LogEvent(AnalyticConstant.EVENT_CHART_PLAY_1, valueLog);
 		}
 
 		public void LogEvent_EVENT_CHART_PLAY_2(string valueLog)
 		{
-			LogEvent(AnalyticConstant.EVENT_CHART_PLAY_2, 1, valueLog);
+			LogEvent(AnalyticConstant.EVENT_CHART_PLAY_2, valueLog);
 		}
 
 		public void LogEvent_EVENT_CHART_PLAY_3(string valueLog)
 		{
-			LogEvent(AnalyticConstant.EVENT_CHART_PLAY_3, 2, valueLog);
+			LogEvent(AnalyticConstant.EVENT_CHART_PLAY_3, valueLog);
 		}
 
 		public void LogEvent_EVENT_CHART_PLAY_4(string valueLog)
 		{
-			LogEvent(AnalyticConstant.EVENT_CHART_PLAY_4, 3, valueLog);
+			LogEvent(AnalyticConstant.EVENT_CHART_PLAY_4, valueLog);
 		}
 
 		public void LogEvent_EVENT_CHART_PLAY_5(string valueLog)
 		{
-			LogEvent(AnalyticConstant.EVENT_CHART_PLAY_5, 4, valueLog);
+			LogEvent(AnalyticConstant.EVENT_CHART_PLAY_5, valueLog);
 		}
 
 		public void LogEvent_Main_Menu()
 		{
-			LogEvent(AnalyticConstant.Main_Menu, 5);
+			LogEvent(AnalyticConstant.Main_Menu);
 		}
 
 		public void LogEvent_Play_Button()
 		{
-			LogEvent(AnalyticConstant.Play_Button, 6);
+			LogEvent(AnalyticConstant.Play_Button);
 		}
 
-		/// <summary>
-		/// The first-play funnel is kept in the save's _isLogState: a step logged while the state
-		/// equals its place moves it on. The five chart plays take it from 0 to 5, so Main_Menu
-		/// (logged at 5) follows the fifth match and Play_Button (logged at 6) follows that.
-		/// </summary>
-		private void LogEvent(string eventName, int funnelStep, string valueLog = null)
+		private void LogEvent(string eventName, string valueLog = null)
 		{
 			if (valueLog == null)
 			{
@@ -89,11 +84,6 @@ public class FirebaseModuleManagerController : BrineZoObject
 			else
 			{
 				FirebaseAnalytics.LogEvent(eventName, AnalyticConstant.PARAM_MODE, valueLog);
-			}
-			var saveGame = StartGameManager.Instance._saveGame;
-			if (saveGame._isLogState == funnelStep)
-			{
-				saveGame._isLogState++;
 			}
 		}
 	}

@@ -111,6 +111,7 @@ public class FirebaseRemoteController : BrineZoObject
         defaults.Add(FirebaseRemoteConstant.DESIGN_FREEGIFT_COUNT_VIEW, StartGameManager.Instance._saveGame.designViewAdsAGift);
         defaults.Add(FirebaseRemoteConstant.DESIGN_FREEGIFT_NUM_COIN, StartGameManager.Instance._saveGame.designNumCoinAGift);
         defaults.Add(FirebaseRemoteConstant.DESIGN_FREEGIFT_TIME_RESPAW, StartGameManager.Instance._saveGame.designtimingInteruptForAGift);
+        defaults.Add(FirebaseRemoteConstant.DESIGN_FREEGIFT_MAX_ONDAY, StartGameManager.Instance._saveGame.designMaxGiftADay);
 
         // Defaults must be set before FetchData so that getters called early, and keys the server
         // lacks, resolve to these values.
@@ -335,8 +336,6 @@ public class FirebaseRemoteController : BrineZoObject
             isSaveGame = true;
         }
 
-        // No default is registered for this key in Initialize, so before a fetch its value may
-        // fail to parse here.
         designNumCoinAGift = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.DESIGN_FREEGIFT_MAX_ONDAY).StringValue);
         if (designNumCoinAGift != StartGameManager.Instance._saveGame.designMaxGiftADay)
         {

@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using MEC;
 
 /// <summary>
 /// The home screen tree: each slot of SaveGameData.ListFlower grows a bud of some rarity that opens
 /// after its wait and hatches a bug skin onto the discovered screen. Waits count down with frame
-/// time while the tree is active and take off the clock time it was away (closed app, a match);
-/// PanelSpeedUp's suns skip the rest. An opened or empty slot gets a new bud at once.
+/// time, shown or not, and take off the clock time the app was closed; PanelSpeedUp's suns skip
+/// the rest. An opened or empty slot gets a new bud at once.
 /// </summary>
 public class PanelTree : BrineZoObject
 {
@@ -53,40 +54,35 @@ public class PanelTree : BrineZoObject
 		CreateSingleton(ref Instance);
 	}
 
-	void Update()
-	{
-		if (_listText == null)
-			return;
-		List<FlowerModel> list = StartGameManager.Instance._saveGame.ListFlower;
-		for (int i = 0; i < list.Count; i++)
-		{
-			FlowerModel flower = list[i];
-			if (flower.FTimeCount <= 0)
-				continue;
-			flower.FTimeCount -= Time.deltaTime;
-			if (flower.FTimeCount <= 0)
-			{
-				flower.FTimeCount = 0;
-				if (PanelButton.Instance.currentBtn != 2)
-				{
-					PanelButton.Instance.ActiveNewIcon();
-				}
-			}
-			flower.FTime = DateTime.Now.AddSeconds(flower.FTimeCount);
-			ShowTime(i);
-		}
-		_timeCounted = DateTime.Now;
-	}
-
 	/// <summary>
-	/// Back on screen after a match or another tab, the time away is read from the clock.
+	/// Runs every frame while the tree is hidden too (a match, another tab): the tab's new icon and
+	/// the pause's reminder (StartGameManager.GetTimeEggMin) read the waits.
 	/// </summary>
-	void OnEnable()
+	IEnumerator<float> CountDown()
 	{
-		if (_listText == null)
-			return;
-		_timeCounted = DateTime.Now;
-		RefreshFlower();
+		while (true)
+		{
+			yield return 0f;
+			List<FlowerModel> list = StartGameManager.Instance._saveGame.ListFlower;
+			for (int i = 0; i < list.Count; i++)
+			{
+				FlowerModel flower = list[i];
+				if (flower.FTimeCount <= 0)
+					continue;
+				flower.FTimeCount -= Time.deltaTime;
+				if (flower.FTimeCount <= 0)
+				{
+					flower.FTimeCount = 0;
+					if (PanelButton.Instance.currentBtn != 2)
+					{
+						PanelButton.Instance.ActiveNewIcon();
+					}
+				}
+				flower.FTime = DateTime.Now.AddSeconds(flower.FTimeCount);
+				ShowTime(i);
+			}
+			_timeCounted = DateTime.Now;
+		}
 	}
 
 	/// <summary>
@@ -102,6 +98,7 @@ public class PanelTree : BrineZoObject
 		IsZoomInActive = false;
 		_timeCounted = DateTime.Now;
 		RefreshFlower();
+		Timing.RunCoroutine(CountDown());
 	}
 
 	public void ResetFlower()

@@ -98,7 +98,7 @@ public class PlayerController : BrineZoObject
     //Thời gian kết thú game
     private float TimeEndRoom;
     //Thời gian hiện tại của phòng game
-    private float TimeOfRoom = 0;
+    private float TimeOfRoom { get { return MultiplayerGame.Instance.TimeOfRoom; } set { MultiplayerGame.Instance.TimeOfRoom = value; } }
 
     private int countFindMatch = 0;
 
@@ -666,6 +666,9 @@ public class PlayerController : BrineZoObject
         _totalBot = PlayerManager.Instance.GetTotalBot();
 
         Debug.Log("<===### InitOnlineFake: : " + _totalBot);
+
+        //Add boom
+        BoomManager.Instance.AddBoomOffLine();
 
         //Add main bug 
         MainCharacterController.Instance.ReInitMain(-1);

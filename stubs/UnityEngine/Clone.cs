@@ -27,7 +27,7 @@ namespace UnityEngine
 			if (t.IsArray) return t.GetArrayRank() == 1 && Savable(t.GetElementType());
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Savable(t.GetGenericArguments()[0]);
 			if ((t.Namespace ?? "").StartsWith("System") || typeof(Delegate).IsAssignableFrom(t)) return false;
-			return t.IsValueType || IsStub(t) || t.IsDefined(typeof(SerializableAttribute));
+			return t.IsValueType || t.IsDefined(typeof(SerializableAttribute));
 		}
 
 		// Made as Unity's loader makes it: through the parameterless constructor when there is one.
