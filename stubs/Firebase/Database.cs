@@ -1,5 +1,4 @@
-// Stand-in for the Firebase Realtime Database (Firebase.Database): one in-memory tree per database URL,
-// shared in the process (no address is ever contacted). Nodes are held as the SDK's snapshots give them:
+// Stand-in for the Firebase Realtime Database (Firebase.Database): one in-memory tree, shared in the process (no address is ever contacted). Nodes are held as the SDK's snapshots give them:
 // Dictionary<string, object> for objects, long/double/bool/string for leaves; null or empty removes.
 // Writes complete at once and fire ValueChanged on every listener whose (query) data changed.
 using System;
@@ -7,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace Firebase.Database
@@ -15,14 +13,8 @@ namespace Firebase.Database
 	static class Tree
 	{
 		internal static readonly object Gate = new object();
-		static long pushCount;
 
 		internal static string[] Split(string path) { return (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries); }
-
-		internal static string PushKey()
-		{
-			return "-" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString("x11") + Interlocked.Increment(ref pushCount).ToString("x8");
-		}
 
 		// Converts a caller's value into tree form (ints become long, whole doubles long, lists index-keyed nodes).
 		internal static object Norm(object v)
@@ -88,22 +80,6 @@ namespace Firebase.Database
 			return string.CompareOrdinal(a, b);
 		});
 
-		// Firebase value order: null, false, true, numbers, strings, objects.
-		static int Rank(object v) { return v == null ? 0 : v is bool ? 1 : v is long || v is double ? 2 : v is string ? 3 : 4; }
-
-		internal static readonly IComparer<object> ValueOrder = Comparer<object>.Create((a, b) =>
-		{
-			int r = Rank(a).CompareTo(Rank(b));
-			if (r != 0) return r;
-			switch (Rank(a))
-			{
-				case 1: return ((bool)a).CompareTo((bool)b);
-				case 2: return Convert.ToDouble(a).CompareTo(Convert.ToDouble(b));
-				case 3: return string.CompareOrdinal((string)a, (string)b);
-				default: return 0;
-			}
-		});
-
 		// Deep copy with children in key order, so a snapshot never shares the live tree.
 		internal static object Copy(object v)
 		{
@@ -156,26 +132,12 @@ namespace Firebase.Database
 	{
 		class Listener { internal Query Query; internal EventHandler<ValueChangedEventArgs> Handler; internal string Last; }
 
-		static readonly Dictionary<string, FirebaseDatabase> instances = new Dictionary<string, FirebaseDatabase>();
 		internal object Root;
 		readonly List<Listener> listeners = new List<Listener>();
 
-		public static FirebaseDatabase DefaultInstance { get { return GetInstance(""); } }
+		public static FirebaseDatabase DefaultInstance { get; } = new FirebaseDatabase();
 
-		// The URL only names which in-memory tree is used.
-		public static FirebaseDatabase GetInstance(string url)
-		{
-			url = (url ?? "").TrimEnd('/');
-			lock (Tree.Gate)
-			{
-				FirebaseDatabase db;
-				if (!instances.TryGetValue(url, out db)) instances[url] = db = new FirebaseDatabase();
-				return db;
-			}
-		}
-
-		public DatabaseReference RootReference { get { return new DatabaseReference(this, new string[0]); } }
-		public DatabaseReference GetReference(string path) { return RootReference.Child(path); }
+		public DatabaseReference GetReference(string path) { return new DatabaseReference(this, Tree.Split(path)); }
 
 		internal void Change(string[] path, object value)
 		{
@@ -208,7 +170,7 @@ namespace Firebase.Database
 
 		internal void Unlisten(Query q, EventHandler<ValueChangedEventArgs> h)
 		{
-			lock (Tree.Gate) listeners.Remove(listeners.FirstOrDefault(l => l.Handler == h && l.Query.Spec == q.Spec));
+			lock (Tree.Gate) listeners.Remove(listeners.FirstOrDefault(l => l.Handler == h && string.Join("/", l.Query.path) == string.Join("/", q.path)));
 		}
 	}
 
@@ -216,42 +178,12 @@ namespace Firebase.Database
 	{
 		internal readonly FirebaseDatabase db;
 		internal readonly string[] path;
-		string orderBy;
-		object equal;
-		bool hasEqual;
-		int first, last;
-
 		internal Query(FirebaseDatabase db, string[] path) { this.db = db; this.path = path; }
-
-		Query With(Action<Query> set)
-		{
-			var q = new Query(db, path) { orderBy = orderBy, equal = equal, hasEqual = hasEqual, first = first, last = last };
-			set(q);
-			return q;
-		}
-
-		public Query OrderByChild(string path) { return With(q => q.orderBy = path); }
-		public Query EqualTo(string value) { return With(q => { q.equal = value; q.hasEqual = true; }); }
-		public Query EqualTo(double value) { return With(q => { q.equal = Tree.Norm(value); q.hasEqual = true; }); }
-		public Query EqualTo(bool value) { return With(q => { q.equal = value; q.hasEqual = true; }); }
-		public Query LimitToFirst(int limit) { return With(q => q.first = limit); }
-		public Query LimitToLast(int limit) { return With(q => q.last = limit); }
-
-		internal string Spec { get { return string.Join("/", path) + "|" + orderBy + "|" + hasEqual + equal + "|" + first + "|" + last; } }
 
 		internal DataSnapshot Snap()
 		{
 			object v;
 			lock (Tree.Gate) v = Tree.Copy(Tree.Get(db.Root, path));
-			var d = v as Dictionary<string, object>;
-			if (d != null && (orderBy != null || hasEqual || first > 0 || last > 0))
-			{
-				string[] by = Tree.Split(orderBy);
-				var kids = d.OrderBy(kv => Tree.Get(kv.Value, by), Tree.ValueOrder).Where(kv => !hasEqual || Equals(Tree.Get(kv.Value, by), equal)).ToList();
-				if (first > 0) kids = kids.Take(first).ToList();
-				if (last > 0) kids = kids.Skip(Math.Max(0, kids.Count - last)).ToList();
-				v = kids.Count == 0 ? null : kids.ToDictionary(kv => kv.Key, kv => kv.Value);
-			}
 			return new DataSnapshot(new DatabaseReference(db, path), v);
 		}
 
@@ -270,9 +202,7 @@ namespace Firebase.Database
 		internal DatabaseReference(FirebaseDatabase db, string[] path) : base(db, path) { }
 
 		public string Key { get { return path.Length == 0 ? null : path[path.Length - 1]; } }
-		public DatabaseReference Parent { get { return path.Length == 0 ? null : new DatabaseReference(db, path.Take(path.Length - 1).ToArray()); } }
 		public DatabaseReference Child(string pathString) { return new DatabaseReference(db, path.Concat(Tree.Split(pathString)).ToArray()); }
-		public DatabaseReference Push() { return Child(Tree.PushKey()); }
 
 		public Task SetValueAsync(object value)
 		{
@@ -287,28 +217,16 @@ namespace Firebase.Database
 
 		public Task RemoveValueAsync() { return SetValueAsync(null); }
 
-		// Keys may be paths below this reference; all are written before listeners hear of it.
-		public Task UpdateChildrenAsync(IDictionary<string, object> update)
-		{
-			lock (Tree.Gate)
-			{
-				object node = Tree.Copy(Tree.Get(db.Root, path));
-				foreach (var kv in update) node = Tree.Set(node, Tree.Split(kv.Key), 0, Tree.Norm(kv.Value));
-				db.Change(path, node);
-			}
-			return Task.CompletedTask;
-		}
-
 		// Runs the update once on the current data (nothing else can write in between in-process);
 		// an aborted transaction gives a faulted task and writes nothing.
 		public Task<DataSnapshot> RunTransaction(Func<MutableData, TransactionResult> transaction)
 		{
 			lock (Tree.Gate)
 			{
-				var data = new MutableData(new MutableData.Box { V = Tree.Copy(Tree.Get(db.Root, path)) }, new string[0], Key);
+				var data = new MutableData { V = Tree.Copy(Tree.Get(db.Root, path)) };
 				TransactionResult r = transaction(data);
 				if (r == null || !r.IsSuccess) return Task.FromException<DataSnapshot>(new InvalidOperationException("Transaction aborted"));
-				db.Change(path, r.Data.box.V);
+				db.Change(path, r.Data.V);
 				return GetValueAsync();
 			}
 		}
@@ -323,9 +241,6 @@ namespace Firebase.Database
 		public DatabaseReference Reference { get; }
 		public string Key { get { return Reference.Key; } }
 		public object Value { get { return value; } }
-		public bool Exists { get { return value != null; } }
-		public bool HasChildren { get { return ChildrenCount > 0; } }
-		public long ChildrenCount { get { var d = value as Dictionary<string, object>; return d == null ? 0 : d.Count; } }
 
 		public IEnumerable<DataSnapshot> Children
 		{
@@ -336,46 +251,19 @@ namespace Firebase.Database
 			}
 		}
 
-		public DataSnapshot Child(string path) { return new DataSnapshot(Reference.Child(path), Tree.Get(value, Tree.Split(path))); }
-		public bool HasChild(string path) { return Child(path).Exists; }
 		public string GetRawJsonValue() { return value == null ? null : Tree.Json(value); }
 	}
 
-	// The data a transaction reads and changes; Value set on a child writes into the whole.
+	// The data a transaction reads and changes.
 	public class MutableData
 	{
-		internal class Box { internal object V; }
-		internal readonly Box box;
-		readonly string[] path;
-
-		internal MutableData(Box box, string[] path, string key) { this.box = box; this.path = path; Key = key; }
-
-		public string Key { get; }
+		internal object V;
 
 		public object Value
 		{
-			get { return Tree.Copy(Tree.Get(box.V, path)); }
-			set { box.V = Tree.Set(box.V, path, 0, Tree.Norm(value)); }
+			get { return Tree.Copy(V); }
+			set { V = Tree.Norm(value); }
 		}
-
-		public MutableData Child(string pathString)
-		{
-			string[] p = Tree.Split(pathString);
-			return new MutableData(box, path.Concat(p).ToArray(), p.Last());
-		}
-
-		public IEnumerable<MutableData> Children
-		{
-			get
-			{
-				var d = Value as Dictionary<string, object>;
-				return d == null ? Enumerable.Empty<MutableData>() : d.Keys.Select(Child).ToList();
-			}
-		}
-
-		public long ChildrenCount { get { return Children.LongCount(); } }
-		public bool HasChildren { get { return ChildrenCount > 0; } }
-		public bool HasChild(string pathString) { return Child(pathString).Value != null; }
 	}
 
 	public class TransactionResult
@@ -386,15 +274,9 @@ namespace Firebase.Database
 		public static TransactionResult Abort() { return new TransactionResult(); }
 	}
 
-	public class DatabaseError
-	{
-		public string Message { get; internal set; }
-	}
-
 	public class ValueChangedEventArgs : EventArgs
 	{
 		internal ValueChangedEventArgs(DataSnapshot snapshot) { Snapshot = snapshot; }
 		public DataSnapshot Snapshot { get; }
-		public DatabaseError DatabaseError { get { return null; } }
 	}
 }

@@ -17,6 +17,7 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
 		Environment.SetEnvironmentVariable("FIREBASE_REMOTE_CONFIG", null);
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Do("axis 0 0");
 	}
 
 	/// <summary>Builds the scene and runs the first seconds, as the start does.</summary>

@@ -11,12 +11,6 @@ public class MatchTests : GameTest
 	static string Sfx => MusicGameController.Instance.AudioSources[0].lastOneShot?.name;
 	static string Dying => Game.txtRevenger.text;
 
-	// The joystick is not part of the scene: another test may have left it held.
-	public MatchTests()
-	{
-		Do("axis 0 0");
-	}
-
 	static void StartMatch()
 	{
 		UnityEngine.Random.InitState(7);
