@@ -8,8 +8,6 @@ public class BoomModel : BrineZoObject
 {
 	public int boomID;
 	public GameObject boomObj;
-	// Radius at local scale 1.
-	public float boomRadius = 1f;
 
 	public void Init(GameObject boomObj)
 	{
@@ -19,6 +17,6 @@ public class BoomModel : BrineZoObject
 
 	public float GetR()
 	{
-		return boomRadius * boomObj.transform.localScale.x;
+		return boomObj.transform.localScale.x;
 	}
 }

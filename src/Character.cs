@@ -3,16 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// A bug in the match: the player's (MainCharacterController), a bot or a remote player
-/// (PlayerCharacter). Its exp is its score and picks its row of the level-up table: scale (eased
-/// towards the next row), food dropped on death, run speed and camera. Rules shared by every bug:
-/// - food within its radius (the scale) is eaten while on the ground, worth foodExp times its
-///   multiplier;
-/// - a bug at least 10% larger eats (chomps) a bug whose centre is inside its radius; landing from
-///   a jump on a smaller bug stomps it; neither works on a bug in the air;
-/// - a jump lasts TimeJumpUp + TimeJumpDown at JumpSpeedMultiply times the speed and throws a fifth
-///   of the exp out as food (FoodManager.FoodJumpAction);
-/// - touching a spike on the ground pops it; landing on a spike pushes the spike away; leaving the
-///   fence (MapManager.MapSize from the centre on either axis) kills it.
+/// (PlayerCharacter). Its exp is its score and picks its row of the level-up table (scale, food
+/// dropped on death, speed, camera). On the ground it eats food and smaller bugs and pops on spikes;
+/// landing from a jump stomps smaller bugs and pushes spikes away; leaving the fence kills it.
 /// </summary>
 public class Character : BrineZoObject
 {
@@ -111,10 +104,7 @@ public class Character : BrineZoObject
 	{
 		BugSkinType = skinType;
 		BugSkinId = skinId;
-		if (C_SpriteRenderer != null)
-		{
-			C_SpriteRenderer.sprite = SkinManager.Instance.getBugSprite(skinId, skinType);
-		}
+		C_SpriteRenderer.sprite = SkinManager.Instance.getBugSprite(skinId, skinType);
 	}
 
 	/// <summary>

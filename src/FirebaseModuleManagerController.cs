@@ -1,7 +1,6 @@
 using System.Collections;
 using Firebase.Analytics;
 using Firebase.Auth;
-using UnityEngine;
 
 /// <summary>
 /// Holds the game's Firebase modules: Analytic_GC logs the game's events, Authentication_GC keeps

@@ -3,10 +3,8 @@ using CnControls;
 using UnityEngine;
 
 /// <summary>
-/// The player's bug (type 0). It starts each life with PlayerController.expMain exp at a random
-/// place inside the fence, runs where the joystick points and jumps on Space or the Jump button.
-/// On death it records the cause for the death screen and remembers a killer bug as BugRevenger
-/// until it is killed back; StartGameManager's countdown then calls OnLive.
+/// The player's bug (type 0): runs where the joystick points and jumps. On death it records the
+/// cause for the death screen and remembers its killer as BugRevenger until it is killed back.
 /// </summary>
 public class MainCharacterController : Character
 {
@@ -39,16 +37,12 @@ public class MainCharacterController : Character
 	}
 
 	/// <summary>
-	/// Joins the new match (after PlayerController emptied listPosition, the labels and the
-	/// particles): selected skin, name, exp, place and trail effect.
+	/// Joins a new match with the selected skin, at a random place.
 	/// </summary>
 	public void ReInitMain(int bugUserId)
 	{
 		BugUserID = bugUserId;
 		BugRevenger = null;
-		_isDieByStomped = false;
-		_isDieByBoom = false;
-		_isDieByWall = false;
 		BugModelSkin();
 		InitCharacter(BugType, PlayerController.Instance.expMain);
 		RandomPlace();
@@ -62,8 +56,7 @@ public class MainCharacterController : Character
 	}
 
 	/// <summary>
-	/// One frame of the player's bug: jump, run along the joystick (the last direction while in
-	/// the air), the shared rules, the trail and the rank.
+	/// One frame: jump, run (the last direction while in the air), the rules, the trail, the rank.
 	/// </summary>
 	public void UpdateMainRun(Vector3 vec)
 	{
@@ -72,10 +65,6 @@ public class MainCharacterController : Character
 			return;
 		}
 		UpdateJump();
-		if (YouDie)
-		{
-			return;
-		}
 		if (vec.sqrMagnitude > 0.01f || _isJumping)
 		{
 			MoveBug(vec);
@@ -139,13 +128,10 @@ public class MainCharacterController : Character
 	}
 
 	/// <summary>
-	/// Back to life after the revive countdown: fresh exp, a new place, death screen closed.
+	/// Back to life after the revive countdown.
 	/// </summary>
 	public void OnLive()
 	{
-		_isDieByStomped = false;
-		_isDieByBoom = false;
-		_isDieByWall = false;
 		RandomPlace();
 		Live(PlayerController.Instance.expMain);
 		StartGameManager.Instance.BlockDieEnd();
@@ -157,10 +143,7 @@ public class MainCharacterController : Character
 		return BugParticalId >= 0 && BugParticalId < listParticle.Count ? listParticle[BugParticalId] : null;
 	}
 
-	/// <summary>
-	/// Shows the bug's trail in the match when effects are allowed (StartGameManager sets
-	/// IsActiveEffect from the quality settings).
-	/// </summary>
+	// The trail, when StartGameManager allows effects.
 	public void ActiveEffect()
 	{
 		GameObject particle = GetParticle();

@@ -49,13 +49,9 @@ public class MultiplayerGame : BrineZoObject
 	public void InitForStartGame()
 	{
 		FirebaseManager.Instance.StopFindMatch();
-		CheckClearRoom();
-		_isResetRoom = false;
-		TimeOfRoom = 0;
+		ResetClock(false);
 		ListBotNameInfo = string.Empty;
 		arrowTop1.SetActive(false);
-		PanelTimeScore.Instance.StopAllCoroutines();
-		PanelTimeScore.Instance._isCounting = false;
 	}
 
 	/// <summary>
@@ -63,12 +59,17 @@ public class MultiplayerGame : BrineZoObject
 	/// </summary>
 	public void InitReset()
 	{
+		ResetClock(true);
+		FirebaseManager.Instance.StartFindMatchUpdate();
+	}
+
+	private void ResetClock(bool isResetRoom)
+	{
 		CheckClearRoom();
-		_isResetRoom = true;
+		_isResetRoom = isResetRoom;
 		TimeOfRoom = 0;
 		PanelTimeScore.Instance.StopAllCoroutines();
 		PanelTimeScore.Instance._isCounting = false;
-		FirebaseManager.Instance.StartFindMatchUpdate();
 	}
 
 	/// <summary>
@@ -207,37 +208,24 @@ public class MultiplayerGame : BrineZoObject
 	{
 		mMyUser.ImHost = isHost;
 		List<int> areas = new List<int>();
-		string listArea = string.Empty;
 		for (int i = 0; isHost && i <= PlayerController.Instance.botActiveArea; i++)
 		{
 			areas.Add(i);
-			listArea += i + ";";
 		}
 		MainCharacterController.Instance.botRefArea = areas;
-		mMyUser.ListBotRefArea = listArea;
 	}
 
 	private void ApplyBots(string infoBot)
 	{
 		string[] info = infoBot.Split(';');
-		List<GameSessionUser> bots = new List<GameSessionUser>();
 		for (int i = 0; i + 5 < info.Length; i += 6)
 		{
-			GameSessionUser bot = new GameSessionUser();
-			bot.UserId = int.Parse(info[i]);
-			bot.PosX = float.Parse(info[i + 1]);
-			bot.PosY = float.Parse(info[i + 2]);
-			bot.BugExp = float.Parse(info[i + 3]);
-			bot.YouDie = info[i + 4] == "1";
-			bot.IsJumped = info[i + 5] == "1";
-			bots.Add(bot);
-			PlayerCharacter player = PlayerManager.Instance.GetPlayer(bot.UserId);
-			player.netPosition = new Vector2(bot.PosX, bot.PosY);
-			player.netExp = bot.BugExp;
-			player.netDie = bot.YouDie;
-			player.netJump = bot.IsJumped;
+			PlayerCharacter player = PlayerManager.Instance.GetPlayer(int.Parse(info[i]));
+			player.netPosition = new Vector2(float.Parse(info[i + 1]), float.Parse(info[i + 2]));
+			player.netExp = float.Parse(info[i + 3]);
+			player.netDie = info[i + 4] == "1";
+			player.netJump = info[i + 5] == "1";
 		}
-		mCurrentRoom.BotList = bots;
 	}
 
 	private string InfoBots()
@@ -269,7 +257,6 @@ public class MultiplayerGame : BrineZoObject
 		mMyUser.TimeOfRoom = TimeOfRoom;
 		mMyUser.InfoBOTRef = mMyUser.ImHost ? InfoBots() : string.Empty;
 		mMyUser.TimeStamp = start;
-		mMyUser.LastTimeChanged = start;
 		usersRef.Child(mMyUser.UserId.ToString()).SetRawJsonValueAsync(JsonConvert.SerializeObject(mMyUser)).ContinueWithOnMainThread(task =>
 		{
 			mUploadDelay = (float)(FirebaseManager.Now() - start);
@@ -328,7 +315,7 @@ public class MultiplayerGame : BrineZoObject
 		}
 		if (controller.isOnlineModeActive)
 		{
-			panel.txtToalBot.text = (PlayerManager.Instance._listPlayer.FindAll(item => item != null && !item._isRemoved).Count + 1).ToString();
+			panel.txtToalBot.text = (PlayerManager.Instance._listPlayer.FindAll(item => !item._isRemoved).Count + 1).ToString();
 		}
 		UIManager.Instance.UpdatePanelTimeScore();
 		if (timeLeft <= 0f && !controller._isOverGame)

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The bug shift (breed) panel's picks: the skin ids on its left and right slots, 0 when none is
 /// picked. PanelButton.UpdateSkin clears both when a picked skin is used up.

@@ -3,9 +3,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Skin shop: one item per skin of every tier, owned ones lit and the rest dark. The arrows (or
-/// ChooseSkin) show a skin; btnSelect makes an owned one SkinSelected, the skin the bug wears in the
-/// next match. btnSelect's child 0 reads "Select" and child 1 "Selected".
+/// Skin shop: one item per skin of every tier, owned ones lit and the rest dark. ChooseSkin shows a
+/// skin; btnSelect makes an owned one SkinSelected, the skin the bug wears in the next match.
+/// btnSelect's child 0 reads "Select" and child 1 "Selected".
 /// </summary>
 public class PanelShopBee : BrineZoObject
 {
@@ -81,13 +81,11 @@ public class PanelShopBee : BrineZoObject
 	}
 
 	/// <summary>
-	/// Skins gained elsewhere (hatched, event pack) leave ListBugNotHave; items are relit and the
-	/// worn skin is shown.
+	/// Relights owned skins and shows the worn one.
 	/// </summary>
 	public void UpdateShopSave()
 	{
 		SaveGameData save = StartGameManager.Instance._saveGame;
-		save.ListBugNotHave.RemoveAll(skin => save.FindSkin(skin.skinId, skin.bugRare) != null);
 		for (int i = 0; i < _listSkin.Count; i++)
 		{
 			_listItem[i].color = save.FindSkin(_listSkin[i].skinId, _listSkin[i].bugRare) != null ? Color.white : colorNotHave;
@@ -111,14 +109,6 @@ public class PanelShopBee : BrineZoObject
 		btnSelect.interactable = !isWorn && StartGameManager.Instance._saveGame.FindSkin(skin.skinId, skin.bugRare) != null;
 		btnSelect.transform.GetChild(0).gameObject.SetActive(!isWorn);
 		btnSelect.transform.GetChild(1).gameObject.SetActive(isWorn);
-	}
-
-	/// <summary>
-	/// The arrows: step -1 or 1, wrapping around the list.
-	/// </summary>
-	public void ButtonMove(int step)
-	{
-		ChooseSkin((currentIndex + step + _listSkin.Count) % _listSkin.Count);
 	}
 
 	public void ButtonSelect()

@@ -3,17 +3,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A bug of PlayerManager's list: a bot (types 1 to 6, moved here by its BugAIModel) or a remote
-/// player (type 100, moved by the room). Bot AI, distances in cells of SearchFoodManager's grid
-/// (number units):
-/// - a larger bug within AvoidArea is fled from; within DodgeArea the bot jumps with DodgePersent %;
-/// - after eating numberFoodBug foods it hunts smaller bugs within BugArea and jumps on them when
-///   close;
-/// - otherwise it goes for the nearest food: dropped food within SearchArea, map food within
-///   NomalFoodArea; with none in sight it wanders across the map;
-/// - it steers clear of spikes and the fence; Accuracy is read as its aim error (a fraction of a
-///   half turn); its food is worth FoodMultiply times more; it starts each life with ExpDefault.
-/// A dead bot comes back after 3 s at a random place.
+/// A bug of PlayerManager's list: a bot (types 1 to 6, moved here by its BugAIModel, distances in
+/// cells of SearchFoodManager's grid) or a remote player (type 100, moved by the room). A bot flees
+/// larger bugs, hunts smaller ones once it has eaten numberFoodBug foods, else goes for the nearest
+/// food, and comes back 3 s after dying.
 /// </summary>
 public class PlayerCharacter : Character
 {
@@ -136,10 +129,6 @@ public class PlayerCharacter : Character
 			return;
 		}
 		UpdateJump();
-		if (YouDie)
-		{
-			return;
-		}
 		timeThink -= Time.deltaTime;
 		if (timeThink <= 0f)
 		{
@@ -245,6 +234,7 @@ public class PlayerCharacter : Character
 		{
 			direction.y = -Mathf.Sign(transform.localPosition.y);
 		}
+		// Accuracy is read as the aim error, in half turns.
 		float error = Random.Range(-bugAIModel.Accuracy, bugAIModel.Accuracy) * Mathf.PI;
 		targetDirection = new Vector2(direction.x * Mathf.Cos(error) - direction.y * Mathf.Sin(error), direction.x * Mathf.Sin(error) + direction.y * Mathf.Cos(error));
 	}
@@ -289,24 +279,12 @@ public class PlayerCharacter : Character
 	}
 
 	/// <summary>
-	/// Takes the bot's AI halfway to PlayerManager's strongest model.
+	/// Gives the bot PlayerManager's strongest AI model.
 	/// </summary>
 	public void UpLevelBOT()
 	{
-		BugAIModel max = PlayerManager.Instance.bugMaxModel;
-		BugAIModel ai = new BugAIModel();
-		ai.SearchArea = (bugAIModel.SearchArea + max.SearchArea) / 2f;
-		ai.NomalFoodArea = (bugAIModel.NomalFoodArea + max.NomalFoodArea) / 2;
-		ai.BugArea = (bugAIModel.BugArea + max.BugArea) / 2f;
-		ai.numberFoodBug = (bugAIModel.numberFoodBug + max.numberFoodBug) / 2f;
-		ai.Accuracy = (bugAIModel.Accuracy + max.Accuracy) / 2f;
-		ai.DodgePersent = (bugAIModel.DodgePersent + max.DodgePersent) / 2;
-		ai.DodgeArea = (bugAIModel.DodgeArea + max.DodgeArea) / 2f;
-		ai.AvoidArea = (bugAIModel.AvoidArea + max.AvoidArea) / 2f;
-		ai.FoodMultiply = (bugAIModel.FoodMultiply + max.FoodMultiply) / 2f;
-		ai.ExpDefault = (bugAIModel.ExpDefault + max.ExpDefault) / 2f;
-		bugAIModel = ai;
-		expMultiply = ai.FoodMultiply;
+		bugAIModel = PlayerManager.Instance.bugMaxModel;
+		expMultiply = bugAIModel.FoodMultiply;
 	}
 
 	/// <summary>

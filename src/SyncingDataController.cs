@@ -98,32 +98,23 @@ public class SyncingDataController : BrineZoObject
 			// Saving also upgrades a copy stored by an older version.
 			SaveGameManager.SaveGame();
 		}
-		callback?.Invoke(_CloudData != null);
+		callback(_CloudData != null);
 	}
 
 	private IEnumerator UploadDataCoro(Action<bool> callback)
 	{
-		bool isSuccessful = false;
-		if (FirebaseModuleManagerController.Instance.Authentication_GC.Auth.CurrentUser != null)
+		var task = GetUserDataReference().PutBytesAsync(Encoding.UTF8.GetBytes(GameDataHelper.ToJson(StartGameManager.Instance._saveGame)));
+		while (!task.IsCompleted)
 		{
-			var task = GetUserDataReference().PutBytesAsync(Encoding.UTF8.GetBytes(GameDataHelper.ToJson(StartGameManager.Instance._saveGame)));
-			while (!task.IsCompleted)
-			{
-				yield return null;
-			}
-			isSuccessful = task.IsCompletedSuccessfully;
+			yield return null;
 		}
-		callback?.Invoke(isSuccessful);
+		callback?.Invoke(task.IsCompletedSuccessfully);
 	}
 
 	// Brings the account's save down into _CloudData and the temp copy.
 	private IEnumerator DownloadTempData()
 	{
 		_CloudData = null;
-		if (FirebaseModuleManagerController.Instance.Authentication_GC.Auth.CurrentUser == null)
-		{
-			yield break;
-		}
 		var task = GetUserDataReference().GetBytesAsync(MAX_DATA_BYTES);
 		while (!task.IsCompleted)
 		{

@@ -1,20 +1,16 @@
 // Stand-in for CnControls' CnInputManager (virtual joystick and buttons). There is no on-screen
-// control: the host drives it with the added setters CnInputManager.SetAxis(name, value) (e.g.
-// "Horizontal", "Vertical"; GetAxis/GetAxisRaw read them back, 0 when never set) and
-// CnInputManager.PressButton(name) (GetButtonDown(name) is true during the next frame).
+// control: the host drives the joystick with the added setter CnInputManager.SetAxis(name, value)
+// ("Horizontal", "Vertical"; GetAxisRaw reads them back, 0 when never set). Nothing presses an
+// on-screen button, so GetButtonDown is never true.
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace CnControls
 {
 	public static class CnInputManager
 	{
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		static readonly Dictionary<string, int> pressedFrame = new Dictionary<string, int>();
 
 		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
-
-		public static void PressButton(string buttonName) { pressedFrame[buttonName] = Time.frameCount + 1; }
 
 		public static float GetAxisRaw(string axisName)
 		{
@@ -22,12 +18,6 @@ namespace CnControls
 			return axes.TryGetValue(axisName, out v) ? v : 0f;
 		}
 
-		public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
-
-		public static bool GetButtonDown(string buttonName)
-		{
-			int f;
-			return pressedFrame.TryGetValue(buttonName, out f) && f == Time.frameCount;
-		}
+		public static bool GetButtonDown(string buttonName) { return false; }
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Firebase Authentication (Firebase.Auth): anonymous sign-in only. The signed-in user's
 // generated id is kept in Application.persistentDataPath + "/firebase_auth_user" (as the SDK keeps its
-// session on the device): CurrentUser is null before sign-in and after SignOut.
+// session on the device): CurrentUser is null before sign-in.
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -12,8 +12,6 @@ namespace Firebase.Auth
 	{
 		internal FirebaseUser(string id) { UserId = id; }
 		public string UserId { get; }
-		public string DisplayName { get { return ""; } }
-		public bool IsAnonymous { get { return true; } }
 	}
 
 	public class FirebaseAuth
@@ -44,11 +42,6 @@ namespace Firebase.Auth
 				System.IO.File.WriteAllText(File, Guid.NewGuid().ToString("N"));
 			}
 			return Task.FromResult(CurrentUser);
-		}
-
-		public void SignOut()
-		{
-			System.IO.File.Delete(File);
 		}
 	}
 }

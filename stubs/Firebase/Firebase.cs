@@ -5,11 +5,10 @@ using System.Threading.Tasks;
 
 namespace Firebase
 {
-	public enum DependencyStatus { Available, UnavailableOther }
+	public enum DependencyStatus { Available }
 
 	public class FirebaseApp
 	{
-		public static FirebaseApp DefaultInstance { get; } = new FirebaseApp();
 		public static Task<DependencyStatus> CheckAndFixDependenciesAsync() { return Task.FromResult(DependencyStatus.Available); }
 	}
 }

@@ -11,14 +11,14 @@ using System.Threading.Tasks;
 namespace Firebase.RemoteConfig
 {
 	public enum LastFetchStatus { Success, Failure, Pending }
-	public enum FetchFailureReason { Invalid, Throttled, Error }
+	public enum FetchFailureReason { Error, Throttled }
 
 	public class ConfigInfo
 	{
 		public LastFetchStatus LastFetchStatus { get; internal set; } = LastFetchStatus.Pending;
-		public FetchFailureReason LastFetchFailureReason { get; internal set; } = FetchFailureReason.Invalid;
+		public FetchFailureReason LastFetchFailureReason { get; internal set; }
 		public DateTime FetchTime { get; internal set; }
-		public DateTime ThrottledEndTime { get; internal set; }
+		public DateTime ThrottledEndTime { get; }
 	}
 
 	public struct ConfigValue
@@ -32,11 +32,9 @@ namespace Firebase.RemoteConfig
 			get
 			{
 				long l;
-				return long.TryParse(StringValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out l) ? l : (long)DoubleValue;
+				return long.TryParse(StringValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out l) ? l : (long)double.Parse(StringValue, CultureInfo.InvariantCulture);
 			}
 		}
-		public double DoubleValue { get { return double.Parse(StringValue, CultureInfo.InvariantCulture); } }
-		public bool BooleanValue { get { return StringValue.Length != 0 && bool.Parse(StringValue); } }
 	}
 
 	public static class FirebaseRemoteConfig
@@ -56,8 +54,6 @@ namespace Firebase.RemoteConfig
 			defaults.Clear();
 			foreach (var kv in values) defaults[kv.Key] = Text(kv.Value);
 		}
-
-		public static Task FetchAsync() { return FetchAsync(TimeSpan.FromHours(12)); }
 
 		public static Task FetchAsync(TimeSpan cacheExpiration)
 		{

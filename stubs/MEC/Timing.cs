@@ -11,7 +11,6 @@ namespace MEC
 	public struct CoroutineHandle
 	{
 		internal int id;
-		public bool IsValid { get { return id != 0; } }
 	}
 
 	public static class Timing
@@ -32,9 +31,9 @@ namespace MEC
 		static Runner runner;
 		static int lastId;
 
-		public static float LocalTime { get; private set; }
+		static float localTime;
 
-		public static float WaitForSeconds(float waitTime) { return LocalTime + waitTime; }
+		public static float WaitForSeconds(float waitTime) { return localTime + waitTime; }
 
 		public static CoroutineHandle RunCoroutine(IEnumerator<float> coroutine)
 		{
@@ -42,7 +41,7 @@ namespace MEC
 			if (runner == null || UnityHost.Find<Runner>() != runner)
 			{
 				routines.Clear();
-				LocalTime = 0f;
+				localTime = 0f;
 				var go = new GameObject("~MEC");
 				UnityEngine.Object.DontDestroyOnLoad(go);
 				runner = go.AddComponent<Runner>();
@@ -70,9 +69,9 @@ namespace MEC
 
 		static void Tick(float dt)
 		{
-			LocalTime += dt;
+			localTime += dt;
 			foreach (Routine r in routines.ToArray())
-				if (routines.Contains(r) && LocalTime >= r.resumeAt) Advance(r);
+				if (routines.Contains(r) && localTime >= r.resumeAt) Advance(r);
 		}
 	}
 }

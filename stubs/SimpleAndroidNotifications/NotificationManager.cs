@@ -10,9 +10,8 @@ namespace Assets.SimpleAndroidNotifications
 
 	public class ScheduledNotification
 	{
-		public int Id;
 		public TimeSpan Delay;
-		public string Title, Message;
+		public string Message;
 	}
 
 	public static class NotificationManager
@@ -22,10 +21,9 @@ namespace Assets.SimpleAndroidNotifications
 
 		public static int SendWithAppIcon(TimeSpan delay, string title, string message, Color smallIconColor, NotificationIcon smallIcon = NotificationIcon.Bell)
 		{
-			var n = new ScheduledNotification { Id = ++lastId, Delay = delay, Title = title, Message = message };
-			Scheduled.Add(n);
+			Scheduled.Add(new ScheduledNotification { Delay = delay, Message = message });
 			Debug.Log("Notification scheduled in " + delay + ": " + title + " - " + message);
-			return n.Id;
+			return ++lastId;
 		}
 
 		public static void CancelAll() { Scheduled.Clear(); }

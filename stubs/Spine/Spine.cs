@@ -1,7 +1,6 @@
 // Stand-in for the Spine runtime (namespaces Spine and Spine.Unity): skeletons are not loaded, drawn
-// or animated; SkeletonGraphic only holds its state (color, timeScale, the animation set per track
-// and its loop flag) so the game and the host can read it.
-using System.Collections.Generic;
+// or animated; SkeletonGraphic only holds its color and timeScale, and its AnimationState the
+// entry last set (animation name and loop flag).
 using UnityEngine;
 
 namespace Spine
@@ -14,17 +13,11 @@ namespace Spine
 
 	public class AnimationState
 	{
-		readonly Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
+		public TrackEntry Current;
 
 		public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
 		{
-			return tracks[trackIndex] = new TrackEntry { AnimationName = animationName, Loop = loop };
-		}
-
-		public TrackEntry GetCurrent(int trackIndex)
-		{
-			TrackEntry t;
-			return tracks.TryGetValue(trackIndex, out t) ? t : null;
+			return Current = new TrackEntry { AnimationName = animationName, Loop = loop };
 		}
 	}
 }

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine.Advertisements
 {
-	public enum ShowResult { Failed, Skipped, Finished }
+	public enum ShowResult { Failed, Finished }
 
 	public class ShowOptions
 	{
@@ -16,9 +16,9 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
-		public static bool isInitialized { get; private set; }
+		static bool isInitialized;
 
-		public static void Initialize(string gameId, bool testMode = false)
+		public static void Initialize(string gameId, bool testMode)
 		{
 			isInitialized = true;
 		}

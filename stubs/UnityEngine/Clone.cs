@@ -11,14 +11,14 @@ namespace UnityEngine
 	internal static class Cloner
 	{
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-		static readonly Type[] engineBases = { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform), typeof(GameObject) };
+		static readonly Type[] engineBases = { typeof(Object), typeof(Component), typeof(MonoBehaviour), typeof(Transform), typeof(GameObject) };
 
 		internal static bool IsStub(Type t) { return t.Assembly == typeof(Object).Assembly; }
 
-		// What Unity saves for a field of a game script: public or [SerializeField], of a type it can save.
+		// What Unity saves for a field of a game script: public, of a type it can save.
 		internal static bool Serialized(FieldInfo f)
 		{
-			return !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Savable(f.FieldType);
+			return !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && f.IsPublic && Savable(f.FieldType);
 		}
 
 		static bool Savable(Type t)
@@ -78,7 +78,6 @@ namespace UnityEngine
 				var n = (Component)Activator.CreateInstance(c.GetType(), true);
 				dst.Attach(n);
 				map[c] = n;
-				if (c is Behaviour b) ((Behaviour)n).SetEnabledSilently(b.enabled);
 			}
 			foreach (Transform child in src.transform.children)
 			{

@@ -1,5 +1,5 @@
 // Stand-in for Unity's assets and built-in components (sprites, sound, renderers, animator, particles, colliders, camera,
-// canvas group, resources, Inspector attributes). Nothing is drawn or played: each holds its state.
+// canvas group, resources, Inspector attributes). Nothing is drawn or played: each holds the state that is read back.
 using System;
 using System.Collections.Generic;
 
@@ -9,7 +9,7 @@ namespace UnityEngine
 	public class AudioClip : Object { }
 	public class Font : Object { }
 
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		public float volume = 1f, spatialBlend;
 		public bool loop, playOnAwake = true;
@@ -53,16 +53,14 @@ namespace UnityEngine
 	public class CanvasGroup : Component
 	{
 		public float alpha { get; set; } = 1f;
-		public bool interactable { get; set; } = true;
 		public bool blocksRaycasts { get; set; } = true;
 	}
 
-	public class Animator : Behaviour
+	public class Animator : Component
 	{
-		public int stateHash;
-		public float normalizedTime;
+		int stateHash;
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { fullPathHash = stateHash }; }
-		public void Play(int stateNameHash, int layer, float normalizedTime) { stateHash = stateNameHash; this.normalizedTime = normalizedTime; }
+		public void Play(int stateNameHash, int layer, float normalizedTime) { stateHash = stateNameHash; }
 	}
 
 	public struct AnimatorStateInfo
@@ -73,16 +71,15 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public float time { get; private set; }
 		public void Play(bool withChildren) { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		// Jumps to time t and holds there (paused), as Unity does.
-		public void Simulate(float t, bool withChildren) { time = t; isPlaying = false; }
+		// Jumps to time t and holds there, paused.
+		public void Simulate(float t, bool withChildren) { isPlaying = false; }
 	}
 
 	public abstract class Collider : Component { }
 
-	public abstract class Collider2D : Behaviour
+	public abstract class Collider2D : Component
 	{
 		public bool isTrigger { get; set; }
 		internal abstract Vector2 Extents { get; }
@@ -90,30 +87,21 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		Vector2? _size;
-		// Unset, it fits the UI rectangle it sits on (1x1 elsewhere), as the scene's colliders are drawn.
-		public Vector2 size { get { return _size ?? (transform is RectTransform r ? r.sizeDelta : Vector2.one); } set { _size = value; } }
-		internal override Vector2 Extents { get { Vector3 s = transform.lossyScale; return new Vector2(Mathf.Abs(size.x * s.x), Mathf.Abs(size.y * s.y)) * 0.5f; } }
-	}
-
-	public class Camera : Behaviour
-	{
-		public float orthographicSize { get; set; } = 5f;
-
-		public static Camera main
+		// It fits the UI rectangle it sits on (1x1 elsewhere), as the scene's colliders are drawn.
+		internal override Vector2 Extents
 		{
 			get
 			{
-				Camera first = null;
-				foreach (Component c in UnityHost.components)
-					if (c is Camera cam && cam.isActiveAndEnabled)
-					{
-						if (cam.CompareTag("MainCamera")) return cam;
-						if (first == null) first = cam;
-					}
-				return first;
+				Vector2 size = transform is RectTransform r ? r.sizeDelta : Vector2.one;
+				Vector3 s = transform.lossyScale;
+				return new Vector2(Mathf.Abs(size.x * s.x), Mathf.Abs(size.y * s.y)) * 0.5f;
 			}
 		}
+	}
+
+	public class Camera : Component
+	{
+		public float orthographicSize { get; set; } = 5f;
 
 		// Orthographic: the view is 2*orthographicSize high and as wide as the screen's aspect makes it; z is the depth in front.
 		public Vector3 WorldToViewportPoint(Vector3 p)
@@ -136,7 +124,6 @@ namespace UnityEngine
 		}
 	}
 
-	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's GameObject, Component, Behaviour, MonoBehaviour and ScriptableObject (hierarchy, components, activation, lifecycle).
+// Stand-in for Unity's GameObject, Component, MonoBehaviour and ScriptableObject (hierarchy, components, activation, lifecycle).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -76,7 +76,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return UnityHost.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 	}
 
 	public class Component : Object
@@ -88,32 +87,10 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 
-		public bool CompareTag(string t) { return go.tag == t; }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 	}
 
-	public class Behaviour : Component
-	{
-		bool _enabled = true;
-		internal bool enabledState;
-
-		public bool enabled
-		{
-			get { return _enabled; }
-			set
-			{
-				if (_enabled == value) return;
-				_enabled = value;
-				UnityHost.EnabledChanged(this);
-			}
-		}
-
-		internal void SetEnabledSilently(bool value) { _enabled = value; }
-
-		public bool isActiveAndEnabled { get { return _enabled && go.activeInHierarchy; } }
-	}
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
@@ -126,8 +103,6 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-
 		public static ScriptableObject CreateInstance(Type type)
 		{
 			var o = (ScriptableObject)Activator.CreateInstance(type, true);

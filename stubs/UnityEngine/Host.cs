@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop: UnityHost builds a scene, fills empty Inspector fields with placeholders, runs frames
-// (Start, FixedUpdate, Update, coroutines, LateUpdate, triggers, destroys) and feeds input, pause and network state.
+// (Start, Update, coroutines, triggers, destroys) and feeds input and pause.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,9 +19,7 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 		static readonly HashSet<Tuple<Collider2D, Collider2D>> touching = new HashSet<Tuple<Collider2D, Collider2D>>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-		static double time, unscaledTime;
-
-		public static Action<string> LoadSceneHandler = name => Debug.Log("LoadScene " + name);
+		static double time;
 
 		public static void Reset()
 		{
@@ -35,10 +33,9 @@ namespace UnityEngine
 			touching.Clear();
 			Input.down.Clear();
 			building = false;
-			time = unscaledTime = 0;
-			Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0f;
+			time = 0;
+			Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0f;
 			Time.frameCount = 0;
-			Time.timeScale = 1f;
 		}
 
 		public static void BeginScene() { building = true; }
@@ -61,18 +58,14 @@ namespace UnityEngine
 			Input.down.UnionWith(pressed);
 			pressed.Clear();
 			Time.unscaledDeltaTime = step;
-			Time.deltaTime = step * Time.timeScale;
-			unscaledTime += step;
-			time += Time.deltaTime;
-			Time.unscaledTime = (float)unscaledTime;
+			Time.deltaTime = step;
+			time += step;
 			Time.time = (float)time;
 			Time.frameCount++;
 			RunStarts();
-			Broadcast("FixedUpdate");
 			Broadcast("Update");
 			foreach (MonoBehaviour m in Live().OfType<MonoBehaviour>().ToList())
 				if (m.coroutines.Count > 0) foreach (Coroutine co in m.coroutines.ToList()) co.Resume();
-			Broadcast("LateUpdate");
 			Triggers();
 			foreach (var d in toDestroy.Where(d => d.Item2 <= time).ToList())
 			{
@@ -84,26 +77,18 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			double end = unscaledTime + seconds - 1e-6;
-			while (unscaledTime < end) Step();
+			double end = time + seconds - 1e-6;
+			while (time < end) Step();
 		}
 
 		public static void PressKey(KeyCode k) { pressed.Add(k); }
-
-		public static void SetNetwork(bool on)
-		{
-			Application.internetReachability = on ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-		}
 
 		public static void SetPause(bool paused) { OnMainThread(() => PauseNow(paused)); }
 
 		static void PauseNow(bool paused)
 		{
 			foreach (Component c in Live().Where(c => c.awoken && c.gameObject.activeInHierarchy).ToList())
-			{
 				Call(c, "OnApplicationPause", paused);
-				Call(c, "OnApplicationFocus", !paused);
-			}
 		}
 
 		/// <summary>
@@ -167,20 +152,20 @@ namespace UnityEngine
 				Debug.LogException(e.InnerException);
 				return;
 			}
-			if (result is IEnumerator routine && c is MonoBehaviour mb && mb.isActiveAndEnabled) StartCoroutine(mb, routine);
+			if (result is IEnumerator routine && c is MonoBehaviour mb && mb.gameObject.activeInHierarchy) StartCoroutine(mb, routine);
 		}
 
 		static void Broadcast(string name)
 		{
 			foreach (Component c in components.ToList())
-				if (c is MonoBehaviour b && Method(b.GetType(), name) != null && !b.destroyed && b.started && b.isActiveAndEnabled) Call(b, name);
+				if (c is MonoBehaviour b && Method(b.GetType(), name) != null && !b.destroyed && b.started && b.gameObject.activeInHierarchy) Call(b, name);
 		}
 
 		static void RunStarts()
 		{
 			foreach (Component c in toStart.ToList())
 			{
-				if (c is Behaviour b && !b.destroyed && !b.isActiveAndEnabled) continue;
+				if (c is MonoBehaviour b && !b.destroyed && !b.gameObject.activeInHierarchy) continue;
 				toStart.Remove(c);
 				c.started = true;
 				if (!c.destroyed) Call(c, "Start");
@@ -198,19 +183,7 @@ namespace UnityEngine
 					toStart.Add(c);
 					Call(c, "Awake");
 				}
-				if (c is Behaviour b && b.enabled && !b.enabledState && b.gameObject.activeInHierarchy)
-				{
-					b.enabledState = true;
-					Call(b, "OnEnable");
-				}
 			}
-		}
-
-		static void Disable(Behaviour b)
-		{
-			if (!b.enabledState) return;
-			b.enabledState = false;
-			Call(b, "OnDisable");
 		}
 
 		internal static void Added(Component c)
@@ -226,19 +199,8 @@ namespace UnityEngine
 				GameObject o = t.gameObject;
 				if (nowActive && o.activeInHierarchy) Activate(o.components);
 				if (!nowActive)
-					foreach (Component c in o.components.ToList())
-					{
-						if (c is MonoBehaviour m) m.StopAllCoroutines();
-						if (c is Behaviour b) Disable(b);
-					}
+					foreach (MonoBehaviour m in o.components.OfType<MonoBehaviour>().ToList()) m.StopAllCoroutines();
 			}
-		}
-
-		internal static void EnabledChanged(Behaviour b)
-		{
-			if (building || !b.gameObject.activeInHierarchy) return;
-			if (b.enabled) Activate(new[] { b });
-			else Disable(b);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -273,7 +235,6 @@ namespace UnityEngine
 		static void Remove(Component c)
 		{
 			if (c is MonoBehaviour m) m.StopAllCoroutines();
-			if (c is Behaviour b) Disable(b);
 			if (c.awoken) Call(c, "OnDestroy");
 			c.destroyed = true;
 			components.Remove(c);
@@ -284,7 +245,7 @@ namespace UnityEngine
 
 		static void Triggers()
 		{
-			List<Collider2D> cols = components.OfType<Collider2D>().Where(c => c.isActiveAndEnabled).ToList();
+			List<Collider2D> cols = components.OfType<Collider2D>().Where(c => c.gameObject.activeInHierarchy).ToList();
 			var now = new HashSet<Tuple<Collider2D, Collider2D>>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
@@ -293,13 +254,9 @@ namespace UnityEngine
 					if (!(a.isTrigger || b.isTrigger) || !Overlap(a, b)) continue;
 					now.Add(Tuple.Create(a, b));
 				}
+			// From the second frame of an overlap on (the first would be OnTriggerEnter2D, which the game does not handle).
 			foreach (var p in now)
-			{
-				string msg = touching.Contains(p) ? "OnTriggerStay2D" : "OnTriggerEnter2D";
-				Send(p.Item1, p.Item2, msg);
-			}
-			foreach (var p in touching.Where(p => !now.Contains(p)).ToList())
-				if (p.Item1 && p.Item2) Send(p.Item1, p.Item2, "OnTriggerExit2D");
+				if (touching.Contains(p)) Send(p.Item1, p.Item2, "OnTriggerStay2D");
 			touching.Clear();
 			touching.UnionWith(now);
 		}

@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Object: base of every engine object (name, Instantiate, Destroy, null when destroyed).
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -43,11 +42,5 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t = 0f) { if (obj) UnityHost.ScheduleDestroy(obj, t); }
 
 		public static void DontDestroyOnLoad(Object target) { }
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return UnityHost.AllComponents().Where(c => c.gameObject.activeInHierarchy).OfType<T>()
-				.Concat(UnityHost.objects.Where(g => g.activeInHierarchy).OfType<T>()).FirstOrDefault();
-		}
 	}
 }

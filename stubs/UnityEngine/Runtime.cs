@@ -10,8 +10,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
-		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; internal set; }
 	}
 
@@ -24,12 +22,12 @@ namespace UnityEngine
 
 	public enum RuntimePlatform { Android, IPhonePlayer, OSXPlayer }
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
 		public static int targetFrameRate { get; set; } = 30;
-		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+		public static RuntimePlatform platform { get; } = RuntimePlatform.Android;
 		public static string version { get; } = "1.0";
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
@@ -50,8 +48,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
+		public static int width { get; } = 1280;
+		public static int height { get; } = 720;
 	}
 
 	public static class QualitySettings
@@ -62,12 +60,11 @@ namespace UnityEngine
 		public static void SetQualityLevel(int index) { level = index; }
 	}
 
-	public enum KeyCode { None, Space, Escape, Q, E }
+	public enum KeyCode { Space, Escape, Q, E }
 
 	public static class Input
 	{
 		internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKey(KeyCode key) { return down.Contains(key); }
 	}
 }

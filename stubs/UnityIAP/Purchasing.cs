@@ -13,8 +13,8 @@ using UnityEngine.Advertisements;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum ProductType { Consumable, NonConsumable }
+	public enum PurchaseProcessingResult { Complete }
 	public enum PurchaseFailureReason { PaymentDeclined }
 	public enum InitializationFailureReason { NoProductsAvailable }
 
@@ -48,17 +48,16 @@ namespace UnityEngine.Purchasing
 		{
 			bool apple = Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer;
 			string storeId = storeIDs == null ? null : storeIDs.For(apple ? AppleAppStore.Name : GooglePlay.Name);
-			products.Add(new ProductDefinition(id, storeId ?? id, type));
+			products.Add(new ProductDefinition(id, storeId ?? id));
 			return this;
 		}
 	}
 
 	public class ProductDefinition
 	{
-		internal ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId; this.type = type; }
+		internal ProductDefinition(string id, string storeSpecificId) { this.id = id; this.storeSpecificId = storeSpecificId; }
 		public string id { get; }
 		public string storeSpecificId { get; }
-		public ProductType type { get; }
 	}
 
 	public class ProductMetadata

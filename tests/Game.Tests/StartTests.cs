@@ -37,6 +37,7 @@ public class StartTests : GameTest
 	[Fact]
 	public void OfflineMatchRunsToItsEndAndPaysOnReturnHome()
 	{
+		UnityEngine.Random.InitState(7);
 		StartGame();
 		int coins = StartGameManager.Instance._saveGame.BitCoin;
 		Do("tap StartGameManager.ButtonOffLine");

@@ -1,0 +1,19 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class Level3ItemList : ScriptableObject
+{
+	public List<LevelAI> itemList;
+
+	public Level3ItemList()
+	{
+		itemList = new List<LevelAI>();
+
+		itemList.Add(new LevelAI("1", "chicken", "4", "8", "4", "20", "0", "0", "2", "6", "10", "1.3", "7"));
+		itemList.Add(new LevelAI("2", "drain", "6", "8", "6", "10", "0.033", "32", "1", "0", "10", "1.3", "2"));
+		itemList.Add(new LevelAI("3", "kill", "6", "8", "6", "1", "0.033", "17", "2", "6", "10", "1.3", "2"));
+		itemList.Add(new LevelAI("4", "food", "6", "8", "0", "5", "0.067", "27", "2", "6", "10", "1.3", "2"));
+		itemList.Add(new LevelAI("5", "blind", "1", "8", "6", "1", "0.067", "17", "1", "2", "10", "1.3", "2"));
+		itemList.Add(new LevelAI("6", "random", "0", "0", "0", "0", "0", "0", "0", "0", "10", "1.3", "5"));
+	}
+}
