@@ -5,7 +5,8 @@ using UnityEngine.UI;
 /// The in-match HUD and the end of the match. At the end it shows the top three with their flags
 /// and the player's rank, pays the player (exp: score / 10, plus 30/20/10 for places 1 to 3;
 /// coins: 30/20/10 for places 1 to 3, else 5), counts the play, opens the treasure chest whose
-/// coin the little bug walks to, and after timeShowResult seconds goes back home.
+/// coin the little bug walks to, and after timeShowResult seconds goes back home, where the rate
+/// pop-up comes when due and the notification pop-up otherwise.
 /// </summary>
 public class PanelInGame : BrineZoObject
 {
@@ -106,6 +107,10 @@ public class PanelInGame : BrineZoObject
 		{
 			MoveOut();
 			StartGameManager.Instance.BGBack();
+			if (!StartGameManager.Instance.CallRating())
+			{
+				StartGameManager.Instance.PopUpNotifyAutho();
+			}
 		}));
 		if (GameDefineConstant.Instance.chestEndGame != GameDefineConstant.enumFeatureType.FEATURE_TYPE_DISABLE)
 		{

@@ -159,34 +159,38 @@ public class ShopTests : GameTest
 		Assert.Equal(1, shown);
 	}
 
-	[Fact]
-	public void RateAndNotificationPopUpsComeOnTheirDays()
+	/// <summary>A short offline match, run to its end and back home.</summary>
+	static void PlayMatch()
 	{
-		StartGame();
-		Do("tap StartGameManager.CallRating");
-		Assert.True(Game.IsRateActive);
-		Do("tap StartGameManager.PopUpRateDeActive");
-		Do("tap StartGameManager.CallRating");
-		Assert.False(Game.IsRateActive);
-		Game._saveGame.dayCurrent += 2;
-		Do("tap StartGameManager.CallRating");
-		Assert.True(Game.IsRateActive);
-		Do("tap StartGameManager.GotoAndroidStore");
-		Game._saveGame.dayCurrent += 10;
-		Do("tap StartGameManager.CallRating");
-		Assert.False(Game.IsRateActive);
+		Do("tap StartGameManager.ButtonOffLine");
+		Do("wait 30");
+	}
 
-		Do("tap StartGameManager.PopUpNotifyAutho");
+	[Fact]
+	public void MatchEndOpensTheRatePopUpElseTheNotificationOnTheirDays()
+	{
+		RemoteConfig("{\"Match_Seconds\":\"10\"}");
+		StartGame();
+		PlayMatch();
+		Assert.True(Game.IsRateActive);
+		Assert.False(Game.IsNotyActive);
+		Do("tap StartGameManager.PopUpRateDeActive");
+		PlayMatch();
+		Assert.False(Game.IsRateActive);
 		Assert.True(Game.IsNotyActive);
 		Do("tap StartGameManager.PopUpNoButton");
 		Game._saveGame.dayCurrent += 2;
-		Do("tap StartGameManager.PopUpNotifyAutho");
+		PlayMatch();
+		Assert.True(Game.IsRateActive);
 		Assert.False(Game.IsNotyActive);
+		Do("tap StartGameManager.GotoAndroidStore");
 		Game._saveGame.dayCurrent += 1;
-		Do("tap StartGameManager.PopUpNotifyAutho");
+		PlayMatch();
+		Assert.False(Game.IsRateActive);
 		Assert.True(Game.IsNotyActive);
 		Do("tap StartGameManager.PopUpYesButton");
-		Do("tap StartGameManager.PopUpNotifyAutho");
+		PlayMatch();
+		Assert.False(Game.IsRateActive);
 		Assert.False(Game.IsNotyActive);
 	}
 }
