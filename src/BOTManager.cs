@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
@@ -353,75 +355,75 @@ public class BOTManager : BrineZoObject
         }
     }
     /// <summary>
-    /// Starts from entry 5 and raises each stat on its own to the largest value found in any entry.
+    /// Starts from a copy of entry 5 and raises each stat on its own to the largest value found in any entry.
     /// The result can mix stats from different entries. For example, SearchArea values "3", "7.5"
     /// and "5" give "7.5".
     /// </summary>
     public void SetMaxAI()
     {
         // At least six entries are needed here, or this index throws.
-        bugAIMax = BugAIDesign.itemList[5];
+        bugAIMax = JsonConvert.DeserializeObject<BugAI>(JsonConvert.SerializeObject(BugAIDesign.itemList[5]));
         BugAI bugAITemp;
         for (int i = 0; i < BugAIDesign.itemList.Count; i++)
         {
             bugAITemp = BugAIDesign.itemList[i];
-            // Values are compared as numbers, not as text, so "10" beats "9". float.Parse follows
-            // the current culture and throws on text that is not a number.
-            if (float.Parse(bugAIMax.SearchArea) < float.Parse(bugAITemp.SearchArea))
+            // Values are compared as numbers, not as text, so "10" beats "9". float.Parse reads a
+            // dot as the decimal mark on every device and throws on text that is not a number.
+            if (float.Parse(bugAIMax.SearchArea, CultureInfo.InvariantCulture) < float.Parse(bugAITemp.SearchArea, CultureInfo.InvariantCulture))
             {
                 bugAIMax.SearchArea = bugAITemp.SearchArea;
             }
-            if (float.Parse(bugAIMax.NomalFoodArea) < float.Parse(bugAITemp.NomalFoodArea))
+            if (float.Parse(bugAIMax.NomalFoodArea, CultureInfo.InvariantCulture) < float.Parse(bugAITemp.NomalFoodArea, CultureInfo.InvariantCulture))
             {
                 bugAIMax.NomalFoodArea = bugAITemp.NomalFoodArea;
             }
-            if (float.Parse(bugAIMax.BugArea) < float.Parse(bugAITemp.BugArea))
+            if (float.Parse(bugAIMax.BugArea, CultureInfo.InvariantCulture) < float.Parse(bugAITemp.BugArea, CultureInfo.InvariantCulture))
             {
                 bugAIMax.BugArea = bugAITemp.BugArea;
             }
-            if (float.Parse(bugAIMax.numberFoodBug) < float.Parse(bugAITemp.numberFoodBug))
+            if (float.Parse(bugAIMax.numberFoodBug, CultureInfo.InvariantCulture) < float.Parse(bugAITemp.numberFoodBug, CultureInfo.InvariantCulture))
             {
                 bugAIMax.numberFoodBug = bugAITemp.numberFoodBug;
             }
-            if (float.Parse(bugAIMax.Accuracy) < float.Parse(bugAITemp.Accuracy))
+            if (float.Parse(bugAIMax.Accuracy, CultureInfo.InvariantCulture) < float.Parse(bugAITemp.Accuracy, CultureInfo.InvariantCulture))
             {
                 bugAIMax.Accuracy = bugAITemp.Accuracy;
             }
-            if (float.Parse(bugAIMax.DodgePersent) < float.Parse(bugAITemp.DodgePersent))
+            if (float.Parse(bugAIMax.DodgePersent, CultureInfo.InvariantCulture) < float.Parse(bugAITemp.DodgePersent, CultureInfo.InvariantCulture))
             {
                 bugAIMax.DodgePersent = bugAITemp.DodgePersent;
             }
-            if (float.Parse(bugAIMax.DodgeArea) < float.Parse(bugAITemp.DodgeArea))
+            if (float.Parse(bugAIMax.DodgeArea, CultureInfo.InvariantCulture) < float.Parse(bugAITemp.DodgeArea, CultureInfo.InvariantCulture))
             {
                 bugAIMax.DodgeArea = bugAITemp.DodgeArea;
             }
-            if (float.Parse(bugAIMax.AvoidArea) < float.Parse(bugAITemp.AvoidArea))
+            if (float.Parse(bugAIMax.AvoidArea, CultureInfo.InvariantCulture) < float.Parse(bugAITemp.AvoidArea, CultureInfo.InvariantCulture))
             {
                 bugAIMax.AvoidArea = bugAITemp.AvoidArea;
             }
-            if (float.Parse(bugAIMax.FoodMultiply) < float.Parse(bugAITemp.FoodMultiply))
+            if (float.Parse(bugAIMax.FoodMultiply, CultureInfo.InvariantCulture) < float.Parse(bugAITemp.FoodMultiply, CultureInfo.InvariantCulture))
             {
                 bugAIMax.FoodMultiply = bugAITemp.FoodMultiply;
             }
-            if (float.Parse(bugAIMax.ExpDefault) < float.Parse(bugAITemp.ExpDefault))
+            if (float.Parse(bugAIMax.ExpDefault, CultureInfo.InvariantCulture) < float.Parse(bugAITemp.ExpDefault, CultureInfo.InvariantCulture))
             {
                 bugAIMax.ExpDefault = bugAITemp.ExpDefault;
             }
         }
         // A new model is built each call, so any earlier bugMaxModel keeps its old values.
         bugMaxModel = new BugAIModel();
-        bugMaxModel.SearchArea = float.Parse(bugAIMax.SearchArea);
+        bugMaxModel.SearchArea = float.Parse(bugAIMax.SearchArea, CultureInfo.InvariantCulture);
         // These two fields are converted with DesignHelper.ExcelToInt instead of float.Parse,
         // while the comparisons above still use float.Parse for them.
         bugMaxModel.NomalFoodArea = DesignHelper.ExcelToInt(bugAIMax.NomalFoodArea);
-        bugMaxModel.BugArea = float.Parse(bugAIMax.BugArea);
-        bugMaxModel.numberFoodBug = float.Parse(bugAIMax.numberFoodBug);
-        bugMaxModel.Accuracy = float.Parse(bugAIMax.Accuracy);
+        bugMaxModel.BugArea = float.Parse(bugAIMax.BugArea, CultureInfo.InvariantCulture);
+        bugMaxModel.numberFoodBug = float.Parse(bugAIMax.numberFoodBug, CultureInfo.InvariantCulture);
+        bugMaxModel.Accuracy = float.Parse(bugAIMax.Accuracy, CultureInfo.InvariantCulture);
         bugMaxModel.DodgePersent = DesignHelper.ExcelToInt(bugAIMax.DodgePersent);
-        bugMaxModel.DodgeArea = float.Parse(bugAIMax.DodgeArea);
-        bugMaxModel.AvoidArea = float.Parse(bugAIMax.AvoidArea);
-        bugMaxModel.FoodMultiply = float.Parse(bugAIMax.FoodMultiply);
-        bugMaxModel.ExpDefault = float.Parse(bugAIMax.ExpDefault);
+        bugMaxModel.DodgeArea = float.Parse(bugAIMax.DodgeArea, CultureInfo.InvariantCulture);
+        bugMaxModel.AvoidArea = float.Parse(bugAIMax.AvoidArea, CultureInfo.InvariantCulture);
+        bugMaxModel.FoodMultiply = float.Parse(bugAIMax.FoodMultiply, CultureInfo.InvariantCulture);
+        bugMaxModel.ExpDefault = float.Parse(bugAIMax.ExpDefault, CultureInfo.InvariantCulture);
     }
     /// <summary>
     /// Mirror of SetMaxAI, taking the smallest value of each stat instead of the largest. bugAIMax
@@ -429,7 +431,7 @@ public class BOTManager : BrineZoObject
     /// </summary>
     public void SetMinAI()
     {
-        bugAIMax = BugAIDesign.itemList[5];
+        bugAIMax = JsonConvert.DeserializeObject<BugAI>(JsonConvert.SerializeObject(BugAIDesign.itemList[5]));
         BugAI bugAITemp;
         for (int i = 0; i < BugAIDesign.itemList.Count; i++)
         {
@@ -437,59 +439,59 @@ public class BOTManager : BrineZoObject
             if (i == 5)
                 continue;
             bugAITemp = BugAIDesign.itemList[i];
-            if (float.Parse(bugAIMax.SearchArea) > float.Parse(bugAITemp.SearchArea))
+            if (float.Parse(bugAIMax.SearchArea, CultureInfo.InvariantCulture) > float.Parse(bugAITemp.SearchArea, CultureInfo.InvariantCulture))
             {
                 bugAIMax.SearchArea = bugAITemp.SearchArea;
             }
-            if (float.Parse(bugAIMax.NomalFoodArea) > float.Parse(bugAITemp.NomalFoodArea))
+            if (float.Parse(bugAIMax.NomalFoodArea, CultureInfo.InvariantCulture) > float.Parse(bugAITemp.NomalFoodArea, CultureInfo.InvariantCulture))
             {
                 bugAIMax.NomalFoodArea = bugAITemp.NomalFoodArea;
             }
-            if (float.Parse(bugAIMax.BugArea) > float.Parse(bugAITemp.BugArea))
+            if (float.Parse(bugAIMax.BugArea, CultureInfo.InvariantCulture) > float.Parse(bugAITemp.BugArea, CultureInfo.InvariantCulture))
             {
                 bugAIMax.BugArea = bugAITemp.BugArea;
             }
-            if (float.Parse(bugAIMax.numberFoodBug) > float.Parse(bugAITemp.numberFoodBug))
+            if (float.Parse(bugAIMax.numberFoodBug, CultureInfo.InvariantCulture) > float.Parse(bugAITemp.numberFoodBug, CultureInfo.InvariantCulture))
             {
                 bugAIMax.numberFoodBug = bugAITemp.numberFoodBug;
             }
-            if (float.Parse(bugAIMax.Accuracy) > float.Parse(bugAITemp.Accuracy))
+            if (float.Parse(bugAIMax.Accuracy, CultureInfo.InvariantCulture) > float.Parse(bugAITemp.Accuracy, CultureInfo.InvariantCulture))
             {
                 bugAIMax.Accuracy = bugAITemp.Accuracy;
             }
-            if (float.Parse(bugAIMax.DodgePersent) > float.Parse(bugAITemp.DodgePersent))
+            if (float.Parse(bugAIMax.DodgePersent, CultureInfo.InvariantCulture) > float.Parse(bugAITemp.DodgePersent, CultureInfo.InvariantCulture))
             {
                 bugAIMax.DodgePersent = bugAITemp.DodgePersent;
             }
-            if (float.Parse(bugAIMax.DodgeArea) > float.Parse(bugAITemp.DodgeArea))
+            if (float.Parse(bugAIMax.DodgeArea, CultureInfo.InvariantCulture) > float.Parse(bugAITemp.DodgeArea, CultureInfo.InvariantCulture))
             {
                 bugAIMax.DodgeArea = bugAITemp.DodgeArea;
             }
-            if (float.Parse(bugAIMax.AvoidArea) > float.Parse(bugAITemp.AvoidArea))
+            if (float.Parse(bugAIMax.AvoidArea, CultureInfo.InvariantCulture) > float.Parse(bugAITemp.AvoidArea, CultureInfo.InvariantCulture))
             {
                 bugAIMax.AvoidArea = bugAITemp.AvoidArea;
             }
-            if (float.Parse(bugAIMax.FoodMultiply) > float.Parse(bugAITemp.FoodMultiply))
+            if (float.Parse(bugAIMax.FoodMultiply, CultureInfo.InvariantCulture) > float.Parse(bugAITemp.FoodMultiply, CultureInfo.InvariantCulture))
             {
                 bugAIMax.FoodMultiply = bugAITemp.FoodMultiply;
             }
-            if (float.Parse(bugAIMax.ExpDefault) > float.Parse(bugAITemp.ExpDefault))
+            if (float.Parse(bugAIMax.ExpDefault, CultureInfo.InvariantCulture) > float.Parse(bugAITemp.ExpDefault, CultureInfo.InvariantCulture))
             {
                 bugAIMax.ExpDefault = bugAITemp.ExpDefault;
             }
         }
         // Built from the same working record as the max model, but after the lowering pass.
         bugMinModel = new BugAIModel();
-        bugMinModel.SearchArea = float.Parse(bugAIMax.SearchArea);
+        bugMinModel.SearchArea = float.Parse(bugAIMax.SearchArea, CultureInfo.InvariantCulture);
         bugMinModel.NomalFoodArea = DesignHelper.ExcelToInt(bugAIMax.NomalFoodArea);
-        bugMinModel.BugArea = float.Parse(bugAIMax.BugArea);
-        bugMinModel.numberFoodBug = float.Parse(bugAIMax.numberFoodBug);
-        bugMinModel.Accuracy = float.Parse(bugAIMax.Accuracy);
+        bugMinModel.BugArea = float.Parse(bugAIMax.BugArea, CultureInfo.InvariantCulture);
+        bugMinModel.numberFoodBug = float.Parse(bugAIMax.numberFoodBug, CultureInfo.InvariantCulture);
+        bugMinModel.Accuracy = float.Parse(bugAIMax.Accuracy, CultureInfo.InvariantCulture);
         bugMinModel.DodgePersent = DesignHelper.ExcelToInt(bugAIMax.DodgePersent);
-        bugMinModel.DodgeArea = float.Parse(bugAIMax.DodgeArea);
-        bugMinModel.AvoidArea = float.Parse(bugAIMax.AvoidArea);
-        bugMinModel.FoodMultiply = float.Parse(bugAIMax.FoodMultiply);
-        bugMinModel.ExpDefault = float.Parse(bugAIMax.ExpDefault);
+        bugMinModel.DodgeArea = float.Parse(bugAIMax.DodgeArea, CultureInfo.InvariantCulture);
+        bugMinModel.AvoidArea = float.Parse(bugAIMax.AvoidArea, CultureInfo.InvariantCulture);
+        bugMinModel.FoodMultiply = float.Parse(bugAIMax.FoodMultiply, CultureInfo.InvariantCulture);
+        bugMinModel.ExpDefault = float.Parse(bugAIMax.ExpDefault, CultureInfo.InvariantCulture);
     }
     /// <summary>
     /// Spawns GetTotalBot rivals, all using the stats at index 5 and type 6, without using the

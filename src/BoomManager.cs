@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -109,14 +110,14 @@ public class BoomManager : BrineZoObject
 			{
 				if (num == 1)
 				{
-					// Values go through float.Parse with the current culture, so the decimal mark
-					// must match the device locale.
-					vector.y = float.Parse(itemInfo[u]);
+					// Values are read with a dot as the decimal mark, as ListInfoBoom writes them,
+					// whatever the device locale.
+					vector.y = float.Parse(itemInfo[u], CultureInfo.InvariantCulture);
 				}
 			}
 			else
 			{
-				vector.x = float.Parse(itemInfo[u]);
+				vector.x = float.Parse(itemInfo[u], CultureInfo.InvariantCulture);
 			}
 			local++;
 			if (local == 2)

@@ -36,7 +36,7 @@ public class BotCharacter : BrineZoObject
         else
         {
             botOnline = transform.GetComponent<BOTOnline>();
-            botOnline.Init(BugType, -1);
+            botOnline.Init(BugType, bugOnlineId);
             BugUserID = botOnline.bugPositonModel.bugID;
         }
     }

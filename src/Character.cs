@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -56,12 +57,12 @@ public class Character : BrineZoObject
 		levelCamera = new float[rows.Count];
 		for (int i = 0; i < rows.Count; i++)
 		{
-			levelExp[i] = float.Parse(rows[i].Exp);
-			levelScale[i] = float.Parse(rows[i].Scale);
-			levelDieFood[i] = float.Parse(rows[i].DieFood);
-			levelDieFoodSize[i] = float.Parse(rows[i].DieFoodSize);
-			levelRunSpeed[i] = float.Parse(rows[i].RunSpeed);
-			levelCamera[i] = float.Parse(rows[i].Camera);
+			levelExp[i] = float.Parse(rows[i].Exp, CultureInfo.InvariantCulture);
+			levelScale[i] = float.Parse(rows[i].Scale, CultureInfo.InvariantCulture);
+			levelDieFood[i] = float.Parse(rows[i].DieFood, CultureInfo.InvariantCulture);
+			levelDieFoodSize[i] = float.Parse(rows[i].DieFoodSize, CultureInfo.InvariantCulture);
+			levelRunSpeed[i] = float.Parse(rows[i].RunSpeed, CultureInfo.InvariantCulture);
+			levelCamera[i] = float.Parse(rows[i].Camera, CultureInfo.InvariantCulture);
 		}
 	}
 

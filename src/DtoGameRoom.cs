@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -204,7 +205,7 @@ public class DtoGameRoom
             Vector2 vec = new Vector2(minX, minY);
 
             //save
-            infoList += vec.x.ToString(formatNumber) + seperator + vec.y.ToString(formatNumber) + seperator;
+            infoList += vec.x.ToString(formatNumber, CultureInfo.InvariantCulture) + seperator + vec.y.ToString(formatNumber, CultureInfo.InvariantCulture) + seperator;
         }
 
         return infoList;

@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using Firebase;
+using Firebase.Extensions;
 using Firebase.RemoteConfig;
 using MEC;
 using UnityEngine;
@@ -137,9 +139,8 @@ public class FirebaseRemoteController : BrineZoObject
         _isFetchDataDone = false;
         System.Threading.Tasks.Task fetchTask =
         FirebaseRemoteConfig.FetchAsync(TimeSpan.Zero);
-        // The continuation may run off Unity's main thread, and FetchComplete touches UI and save
-        // data from there.
-        fetchTask.ContinueWith(FetchComplete);
+        // FetchComplete touches UI and save data, so it runs back on Unity's main thread.
+        fetchTask.ContinueWithOnMainThread(FetchComplete);
     }
     /// <summary>
     /// Outcome is decided by Info.LastFetchStatus, not by the task state, which is only logged.
@@ -529,7 +530,7 @@ public class FirebaseRemoteController : BrineZoObject
             Debug.Log(String.Format("<====### Error when GetROOM_TEST_PATH : {0}", ex));
         }
 
-        return "Release/Android_Global";
+        return result;
     }
 
     public string GetROOM_REAL_PATH()
@@ -541,7 +542,7 @@ public class FirebaseRemoteController : BrineZoObject
         }
         catch (Exception ex)
         {
-            result = Room_DefaultTest;
+            result = Room_DefaultReal;
             Debug.Log(String.Format("<====### Error when GetROOM_REAL_PATH : {0}", ex));
         }
         return result;
@@ -703,15 +704,15 @@ public class FirebaseRemoteController : BrineZoObject
     }
 
     /// <summary>
-    /// Parsed from the string because the value is fractional; float.Parse uses the current
-    /// culture's decimal separator.
+    /// Parsed from the string because the value is fractional; the decimal mark is a dot
+    /// whatever the device locale.
     /// </summary>
     public float Get_TimeSynpot_Server()
     {
         float result = 0.5f;
         try
         {
-            result = float.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.TIMESYNPOT_SERVER).StringValue);
+            result = float.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.TIMESYNPOT_SERVER).StringValue, CultureInfo.InvariantCulture);
         }
         catch (Exception ex)
         {
@@ -743,7 +744,7 @@ public class FirebaseRemoteController : BrineZoObject
         float result = 3.0f;
         try
         {
-            result = float.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.TIME_LIMIT_JOIN_ROOM).StringValue);
+            result = float.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.TIME_LIMIT_JOIN_ROOM).StringValue, CultureInfo.InvariantCulture);
         }
         catch (Exception ex)
         {

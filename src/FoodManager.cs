@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using FoodGame;
 using MEC;
@@ -48,11 +49,11 @@ public class FoodManager : BrineZoObject
 		this.foodValueItemList = new FoodValueItemList();
 		this.foodValue = this.foodValueItemList.itemList[0];
 		this.foodValueModel = new FoodValueModel();
-		// Food tuning values are stored as strings and parsed with the current culture.
-		this.foodValueModel.Scale = float.Parse(this.foodValue.Scale);
-		this.foodValueModel.Speed = float.Parse(this.foodValue.Speed);
-		this.foodValueModel.Camera = float.Parse(this.foodValue.Camera);
-		this.foodValueModel.FoodSize = float.Parse(this.foodValue.FoodSize);
+		// Food tuning values are stored as strings and parsed with a dot as the decimal mark.
+		this.foodValueModel.Scale = float.Parse(this.foodValue.Scale, CultureInfo.InvariantCulture);
+		this.foodValueModel.Speed = float.Parse(this.foodValue.Speed, CultureInfo.InvariantCulture);
+		this.foodValueModel.Camera = float.Parse(this.foodValue.Camera, CultureInfo.InvariantCulture);
+		this.foodValueModel.FoodSize = float.Parse(this.foodValue.FoodSize, CultureInfo.InvariantCulture);
 		this._listFood = new List<FoodModel>();
 		this._listFoodAni = new List<FoodModel>();
 		// The remote-config limit applies only when online play is disabled; either way the total

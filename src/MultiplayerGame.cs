@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Firebase.Database;
 using Firebase.Extensions;
 using Newtonsoft.Json;
@@ -221,8 +222,8 @@ public class MultiplayerGame : BrineZoObject
 		for (int i = 0; i + 5 < info.Length; i += 6)
 		{
 			PlayerCharacter player = PlayerManager.Instance.GetPlayer(int.Parse(info[i]));
-			player.netPosition = new Vector2(float.Parse(info[i + 1]), float.Parse(info[i + 2]));
-			player.netExp = float.Parse(info[i + 3]);
+			player.netPosition = new Vector2(float.Parse(info[i + 1], CultureInfo.InvariantCulture), float.Parse(info[i + 2], CultureInfo.InvariantCulture));
+			player.netExp = float.Parse(info[i + 3], CultureInfo.InvariantCulture);
 			player.netDie = info[i + 4] == "1";
 			player.netJump = info[i + 5] == "1";
 		}
@@ -237,8 +238,8 @@ public class MultiplayerGame : BrineZoObject
 			for (int i = manager.ListBotSplit[area][0]; i < manager.ListBotSplit[area][1] && i < PlayerController.Instance.GetTotalBot(); i++)
 			{
 				PlayerCharacter bot = manager._listPlayer[i];
-				infoBot += i + ";" + bot.transform.localPosition.x.ToString("0.00") + ";" + bot.transform.localPosition.y.ToString("0.00") + ";"
-					+ bot.BugExp.ToString("0.00") + ";" + (bot.YouDie ? 1 : 0) + ";" + (bot._isJumping ? 1 : 0) + ";";
+				infoBot += i + ";" + bot.transform.localPosition.x.ToString("0.00", CultureInfo.InvariantCulture) + ";" + bot.transform.localPosition.y.ToString("0.00", CultureInfo.InvariantCulture) + ";"
+					+ bot.BugExp.ToString("0.00", CultureInfo.InvariantCulture) + ";" + (bot.YouDie ? 1 : 0) + ";" + (bot._isJumping ? 1 : 0) + ";";
 			}
 		}
 		return infoBot;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Assets.SimpleAndroidNotifications;
 using Instant;
 using UnityEngine;
@@ -137,16 +138,16 @@ public class NameBugManager : BrineZoObject
             switch (_countVector)
             {
                 case 0:
-                    tempMaxV4.x = float.Parse(arrSplitListBotInfo[i]);
+                    tempMaxV4.x = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
                     break;
                 case 1:
-                    tempMaxV4.y = float.Parse(arrSplitListBotInfo[i]);
+                    tempMaxV4.y = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
                     break;
                 case 2:
-                    tempMaxV4.z = float.Parse(arrSplitListBotInfo[i]);
+                    tempMaxV4.z = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
                     break;
                 case 3:
-                    tempMaxV4.w = float.Parse(arrSplitListBotInfo[i]);
+                    tempMaxV4.w = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
                     break;
                 default:
                     break;

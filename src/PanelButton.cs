@@ -148,7 +148,7 @@ public class PanelButton : BrineZoObject
 
         StartGameManager.Instance.inputName.text = StartGameManager.Instance._saveGame.Name;
         txtBitCoin.text = Instance.GetCurrentC().ToString("n0");
-        txtSunCoin.text = Instance.GetCurrentC().ToString("n0");
+        txtSunCoin.text = StartGameManager.Instance._saveGame.SunCoin.ToString("n0");
 
         // _listButton layout: 0..4 are the active tab buttons, 5..9 their disabled twins in the
         // same order, and 10 is btnNoAds. onClickButton and the Ani methods depend on this order.
@@ -314,6 +314,7 @@ public class PanelButton : BrineZoObject
         // twin, so it must never reach the loop below, which reads _listButton[i + countButton].
         if(index == 10)
         {
+            _isCanClick = true;
             return;
         }
 
@@ -1165,10 +1166,15 @@ public class PanelButton : BrineZoObject
     public void ShowAvatarWithoutBackUpData()
     {
         Debug.Log("<====#### ShowAvatarWithoutBackUpData");
+        // The buttons close the backup button's gap only when it is hidden here, not on later calls.
+        if (!UISetting.Instance.btnFbBackup.gameObject.activeSelf)
+        {
+            return;
+        }
         UISetting.Instance.btnFbBackup.gameObject.SetActive(false);
 
-        // The shifts are relative to the current positions. Each call moves the buttons another 46
-        // units: sound and notification down, contact and the two social buttons up.
+        // The shifts are relative to the current positions. They move the buttons 46 units: sound
+        // and notification down, contact and the two social buttons up.
         float offsetPosY = 46f;
         UISetting.Instance.btnSound.transform.SetLocalPositionY(UISetting.Instance.btnSound.transform.localPosition.y - offsetPosY);
         UISetting.Instance.btnNoti.transform.SetLocalPositionY(UISetting.Instance.btnNoti.transform.localPosition.y - offsetPosY);

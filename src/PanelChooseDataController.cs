@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Spine;
 using Spine.Unity;
 using UnityEngine;
@@ -47,15 +48,14 @@ public class PanelChooseDataController : BrineZoObject
 		LevelValueTxt.text 	= (data.CurrentLevel + 1).ToString();
 		// Level is zero-based, so the label shows CurrentLevel + 1 while the exp threshold is read
 		// at CurrentLevel itself; an index past the level list throws here.
-		ExpCoreImg.fillAmount = data.CurrentExp * 1.0f / float.Parse(PanelButton.Instance.levelItemList.itemList[data.CurrentLevel].exp);
+		ExpCoreImg.fillAmount = data.CurrentExp * 1.0f / float.Parse(PanelButton.Instance.levelItemList.itemList[data.CurrentLevel].exp, CultureInfo.InvariantCulture);
 		CoinTxt.text		= data.BitCoin.ToString("n0");
 		SunTxt.text			= data.SunCoin.ToString("n0");
 
-		// Only the hours component is shown, so play time of a day or more wraps: 90000 seconds is
-		// 1 day 1 hour and displays as 1h: 0m: 0s.
+		// Whole hours are shown, days included: 90000 seconds displays as 25h: 0m: 0s.
 		TimeSpan time = TimeSpan.FromSeconds(data.TimePlay);
 
-		int hour = time.Hours;
+		int hour = (int)time.TotalHours;
 		int min = time.Minutes;
 		int sec = time.Seconds;
 		DateTimeTxt.text = string.Format("{0}h: {1}m: {2}s", hour, min, sec);

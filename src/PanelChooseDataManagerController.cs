@@ -292,7 +292,7 @@ public class PanelChooseDataManagerController : BrineZoObject
 		else 
 		{
 			//gui 
-			PausePnl.color = new Color(0, 0, 0, 0);
+			PausePnl.color = new Color(0, 0, 0, 0.7f);
 			PausePnl.raycastTarget								= true 			;
 
 			PauseSkeletonSpine.gameObject.SetActive(true);

@@ -134,7 +134,7 @@ public class PanelSpeedUp : BrineZoObject
     public void MoveOut()
     {
         _isActive = false;
-        canvasGroup.blocksRaycasts = true;
+        canvasGroup.blocksRaycasts = false;
         LeanTween.scale(PanelBuy, Vector3.zero, 0.2f).setEaseOutQuad();
 
         LeanTween.value(1, 0, 0.2f)
@@ -158,7 +158,7 @@ public class PanelSpeedUp : BrineZoObject
         else
         {
             _isActive = false;
-            canvasGroup.blocksRaycasts = true;
+            canvasGroup.blocksRaycasts = false;
             PanelTree.Instance.ChageFlowerToCanOpen();
             LeanTween.scale(PanelBuy, Vector3.zero, 0.2f).setEaseOutQuad();
             // Currency is taken off by adding the negative price.

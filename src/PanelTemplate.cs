@@ -68,6 +68,7 @@ public class PanelTemplate : BrineZoObject
                     });
                 break;
             default:
+                _isBtnDownDone = true;
                 break;
         }
     }
@@ -92,6 +93,7 @@ public class PanelTemplate : BrineZoObject
                     });
                 break;
             default:
+                _isBtnUpDone = true;
                 break;
         }
     }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -47,16 +48,16 @@ public class PlayerCharacter : Character
 	protected void SetAI(BugAI bugAI)
 	{
 		bugAIModel = new BugAIModel();
-		bugAIModel.SearchArea = float.Parse(bugAI.SearchArea);
+		bugAIModel.SearchArea = float.Parse(bugAI.SearchArea, CultureInfo.InvariantCulture);
 		bugAIModel.NomalFoodArea = DesignHelper.ExcelToInt(bugAI.NomalFoodArea);
-		bugAIModel.BugArea = float.Parse(bugAI.BugArea);
-		bugAIModel.numberFoodBug = float.Parse(bugAI.numberFoodBug);
-		bugAIModel.Accuracy = float.Parse(bugAI.Accuracy);
+		bugAIModel.BugArea = float.Parse(bugAI.BugArea, CultureInfo.InvariantCulture);
+		bugAIModel.numberFoodBug = float.Parse(bugAI.numberFoodBug, CultureInfo.InvariantCulture);
+		bugAIModel.Accuracy = float.Parse(bugAI.Accuracy, CultureInfo.InvariantCulture);
 		bugAIModel.DodgePersent = DesignHelper.ExcelToInt(bugAI.DodgePersent);
-		bugAIModel.DodgeArea = float.Parse(bugAI.DodgeArea);
-		bugAIModel.AvoidArea = float.Parse(bugAI.AvoidArea);
-		bugAIModel.FoodMultiply = float.Parse(bugAI.FoodMultiply);
-		bugAIModel.ExpDefault = float.Parse(bugAI.ExpDefault);
+		bugAIModel.DodgeArea = float.Parse(bugAI.DodgeArea, CultureInfo.InvariantCulture);
+		bugAIModel.AvoidArea = float.Parse(bugAI.AvoidArea, CultureInfo.InvariantCulture);
+		bugAIModel.FoodMultiply = float.Parse(bugAI.FoodMultiply, CultureInfo.InvariantCulture);
+		bugAIModel.ExpDefault = float.Parse(bugAI.ExpDefault, CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>

@@ -1,6 +1,7 @@
 using CnControls;
 using LitJson;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -1029,17 +1030,17 @@ public class PlayerController : BrineZoObject
         //Init design
         //Load Default
         //Default bug
-        bugDefaultModel.Scale = float.Parse(getBugDefault().Scale);
-        bugDefaultModel.Speed = float.Parse(getBugDefault().Speed);
-        bugDefaultModel.Camera = float.Parse(getBugDefault().Camera);
-        bugDefaultModel.JumpSpeedMultiply = float.Parse(getBugDefault().JumpSpeedMultiply);//1.5 nhan voi speed de cho ra toc do nhay
-        bugDefaultModel.JumpSpeed = float.Parse(getBugDefault().JumpSpeed);// 0.2 thoi gian nhay
-        bugDefaultModel.BuffSpeed = float.Parse(getBugDefault().BuffSpeed);
-        bugDefaultModel.TimeStartBuff = float.Parse(getBugDefault().TimeStartBuff);
-        bugDefaultModel.TimeEndBuff = float.Parse(getBugDefault().TimeEndBuff);
+        bugDefaultModel.Scale = float.Parse(getBugDefault().Scale, CultureInfo.InvariantCulture);
+        bugDefaultModel.Speed = float.Parse(getBugDefault().Speed, CultureInfo.InvariantCulture);
+        bugDefaultModel.Camera = float.Parse(getBugDefault().Camera, CultureInfo.InvariantCulture);
+        bugDefaultModel.JumpSpeedMultiply = float.Parse(getBugDefault().JumpSpeedMultiply, CultureInfo.InvariantCulture);//1.5 nhan voi speed de cho ra toc do nhay
+        bugDefaultModel.JumpSpeed = float.Parse(getBugDefault().JumpSpeed, CultureInfo.InvariantCulture);// 0.2 thoi gian nhay
+        bugDefaultModel.BuffSpeed = float.Parse(getBugDefault().BuffSpeed, CultureInfo.InvariantCulture);
+        bugDefaultModel.TimeStartBuff = float.Parse(getBugDefault().TimeStartBuff, CultureInfo.InvariantCulture);
+        bugDefaultModel.TimeEndBuff = float.Parse(getBugDefault().TimeEndBuff, CultureInfo.InvariantCulture);
         bugDefaultModel.DieFood = DesignHelper.ExcelToInt(getBugDefault().DieFood);
-        bugDefaultModel.TimeJumpUp = float.Parse(getBugDefault().TimeJumpUp);
-        bugDefaultModel.TimeJumpDown = float.Parse(getBugDefault().TimeJumpDown);
-        bugDefaultModel.JumpHight = float.Parse(getBugDefault().JumpHight);
+        bugDefaultModel.TimeJumpUp = float.Parse(getBugDefault().TimeJumpUp, CultureInfo.InvariantCulture);
+        bugDefaultModel.TimeJumpDown = float.Parse(getBugDefault().TimeJumpDown, CultureInfo.InvariantCulture);
+        bugDefaultModel.JumpHight = float.Parse(getBugDefault().JumpHight, CultureInfo.InvariantCulture);
     }
 }

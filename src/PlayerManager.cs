@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
@@ -414,50 +416,50 @@ public class PlayerManager : BrineZoObject
 
     /// <summary>
     /// Builds bugMaxModel from the largest value of each field across all design entries. It starts
-    /// from entry 5, so the list needs at least six entries. Fields are strings parsed with
+    /// from a copy of entry 5, so the list needs at least six entries. Fields are strings parsed with
     /// float.Parse. NomalFoodArea and DodgePersent go through ExcelToInt instead.
     /// </summary>
     public void SetMaxAI()
     {
-        bugAIMax = BugAIDesign.itemList[5];
+        bugAIMax = JsonConvert.DeserializeObject<BugAI>(JsonConvert.SerializeObject(BugAIDesign.itemList[5]));
         for (int i = 0; i < BugAIDesign.itemList.Count; i++)
         {
             BugAI _modelTemp = BugAIDesign.itemList[i];
-            if (float.Parse(bugAIMax.SearchArea) < float.Parse(_modelTemp.SearchArea))
+            if (float.Parse(bugAIMax.SearchArea, CultureInfo.InvariantCulture) < float.Parse(_modelTemp.SearchArea, CultureInfo.InvariantCulture))
                 bugAIMax.SearchArea = _modelTemp.SearchArea;
-            if (float.Parse(bugAIMax.NomalFoodArea) < float.Parse(_modelTemp.NomalFoodArea))
+            if (float.Parse(bugAIMax.NomalFoodArea, CultureInfo.InvariantCulture) < float.Parse(_modelTemp.NomalFoodArea, CultureInfo.InvariantCulture))
                 bugAIMax.NomalFoodArea = _modelTemp.NomalFoodArea;
-            if (float.Parse(bugAIMax.BugArea) < float.Parse(_modelTemp.BugArea))
+            if (float.Parse(bugAIMax.BugArea, CultureInfo.InvariantCulture) < float.Parse(_modelTemp.BugArea, CultureInfo.InvariantCulture))
                 bugAIMax.BugArea = _modelTemp.BugArea;
-            if (float.Parse(bugAIMax.numberFoodBug) < float.Parse(_modelTemp.numberFoodBug))
+            if (float.Parse(bugAIMax.numberFoodBug, CultureInfo.InvariantCulture) < float.Parse(_modelTemp.numberFoodBug, CultureInfo.InvariantCulture))
                 bugAIMax.numberFoodBug = _modelTemp.numberFoodBug;
-            if (float.Parse(bugAIMax.Accuracy) < float.Parse(_modelTemp.Accuracy))
+            if (float.Parse(bugAIMax.Accuracy, CultureInfo.InvariantCulture) < float.Parse(_modelTemp.Accuracy, CultureInfo.InvariantCulture))
                 bugAIMax.Accuracy = _modelTemp.Accuracy;
-            if (float.Parse(bugAIMax.DodgePersent) < float.Parse(_modelTemp.DodgePersent))
+            if (float.Parse(bugAIMax.DodgePersent, CultureInfo.InvariantCulture) < float.Parse(_modelTemp.DodgePersent, CultureInfo.InvariantCulture))
                 bugAIMax.DodgePersent = _modelTemp.DodgePersent;
-            if (float.Parse(bugAIMax.DodgeArea) < float.Parse(_modelTemp.DodgeArea))
+            if (float.Parse(bugAIMax.DodgeArea, CultureInfo.InvariantCulture) < float.Parse(_modelTemp.DodgeArea, CultureInfo.InvariantCulture))
                 bugAIMax.DodgeArea = _modelTemp.DodgeArea;
-            if (float.Parse(bugAIMax.AvoidArea) < float.Parse(_modelTemp.AvoidArea))
+            if (float.Parse(bugAIMax.AvoidArea, CultureInfo.InvariantCulture) < float.Parse(_modelTemp.AvoidArea, CultureInfo.InvariantCulture))
                 bugAIMax.AvoidArea = _modelTemp.AvoidArea;
-            if (float.Parse(bugAIMax.FoodMultiply) < float.Parse(_modelTemp.FoodMultiply))
+            if (float.Parse(bugAIMax.FoodMultiply, CultureInfo.InvariantCulture) < float.Parse(_modelTemp.FoodMultiply, CultureInfo.InvariantCulture))
                 bugAIMax.FoodMultiply = _modelTemp.FoodMultiply;
-            if (float.Parse(bugAIMax.ExpDefault) < float.Parse(_modelTemp.ExpDefault))
+            if (float.Parse(bugAIMax.ExpDefault, CultureInfo.InvariantCulture) < float.Parse(_modelTemp.ExpDefault, CultureInfo.InvariantCulture))
                 bugAIMax.ExpDefault = _modelTemp.ExpDefault;
         }
 
         // Each field of the model is taken on its own, so the maximum for each field can come from
         // a different entry.
         bugMaxModel = new BugAIModel();
-        bugMaxModel.SearchArea = float.Parse(bugAIMax.SearchArea);
+        bugMaxModel.SearchArea = float.Parse(bugAIMax.SearchArea, CultureInfo.InvariantCulture);
         bugMaxModel.NomalFoodArea = DesignHelper.ExcelToInt(bugAIMax.NomalFoodArea);
-        bugMaxModel.BugArea = float.Parse(bugAIMax.BugArea);
-        bugMaxModel.numberFoodBug = float.Parse(bugAIMax.numberFoodBug);
-        bugMaxModel.Accuracy = float.Parse(bugAIMax.Accuracy);
+        bugMaxModel.BugArea = float.Parse(bugAIMax.BugArea, CultureInfo.InvariantCulture);
+        bugMaxModel.numberFoodBug = float.Parse(bugAIMax.numberFoodBug, CultureInfo.InvariantCulture);
+        bugMaxModel.Accuracy = float.Parse(bugAIMax.Accuracy, CultureInfo.InvariantCulture);
         bugMaxModel.DodgePersent = DesignHelper.ExcelToInt(bugAIMax.DodgePersent);
-        bugMaxModel.DodgeArea = float.Parse(bugAIMax.DodgeArea);
-        bugMaxModel.AvoidArea = float.Parse(bugAIMax.AvoidArea);
-        bugMaxModel.FoodMultiply = float.Parse(bugAIMax.FoodMultiply);
-        bugMaxModel.ExpDefault = float.Parse(bugAIMax.ExpDefault);
+        bugMaxModel.DodgeArea = float.Parse(bugAIMax.DodgeArea, CultureInfo.InvariantCulture);
+        bugMaxModel.AvoidArea = float.Parse(bugAIMax.AvoidArea, CultureInfo.InvariantCulture);
+        bugMaxModel.FoodMultiply = float.Parse(bugAIMax.FoodMultiply, CultureInfo.InvariantCulture);
+        bugMaxModel.ExpDefault = float.Parse(bugAIMax.ExpDefault, CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -466,47 +468,47 @@ public class PlayerManager : BrineZoObject
     /// </summary>
     public void SetMinAI()
     {
-        bugAIMax = BugAIDesign.itemList[5];
+        bugAIMax = JsonConvert.DeserializeObject<BugAI>(JsonConvert.SerializeObject(BugAIDesign.itemList[5]));
 
         for (int i = 0; i < BugAIDesign.itemList.Count; i++)
         {
             if (i == 5)
                 continue;
             BugAI _modelTemp = BugAIDesign.itemList[i];
-            if (float.Parse(bugAIMax.SearchArea) > float.Parse(_modelTemp.SearchArea))
+            if (float.Parse(bugAIMax.SearchArea, CultureInfo.InvariantCulture) > float.Parse(_modelTemp.SearchArea, CultureInfo.InvariantCulture))
                 bugAIMax.SearchArea = _modelTemp.SearchArea;
-            if (float.Parse(bugAIMax.NomalFoodArea) > float.Parse(_modelTemp.NomalFoodArea))
+            if (float.Parse(bugAIMax.NomalFoodArea, CultureInfo.InvariantCulture) > float.Parse(_modelTemp.NomalFoodArea, CultureInfo.InvariantCulture))
                 bugAIMax.NomalFoodArea = _modelTemp.NomalFoodArea;
-            if (float.Parse(bugAIMax.BugArea) > float.Parse(_modelTemp.BugArea))
+            if (float.Parse(bugAIMax.BugArea, CultureInfo.InvariantCulture) > float.Parse(_modelTemp.BugArea, CultureInfo.InvariantCulture))
                 bugAIMax.BugArea = _modelTemp.BugArea;
-            if (float.Parse(bugAIMax.numberFoodBug) > float.Parse(_modelTemp.numberFoodBug))
+            if (float.Parse(bugAIMax.numberFoodBug, CultureInfo.InvariantCulture) > float.Parse(_modelTemp.numberFoodBug, CultureInfo.InvariantCulture))
                 bugAIMax.numberFoodBug = _modelTemp.numberFoodBug;
-            if (float.Parse(bugAIMax.Accuracy) > float.Parse(_modelTemp.Accuracy))
+            if (float.Parse(bugAIMax.Accuracy, CultureInfo.InvariantCulture) > float.Parse(_modelTemp.Accuracy, CultureInfo.InvariantCulture))
                 bugAIMax.Accuracy = _modelTemp.Accuracy;
-            if (float.Parse(bugAIMax.DodgePersent) > float.Parse(_modelTemp.DodgePersent))
+            if (float.Parse(bugAIMax.DodgePersent, CultureInfo.InvariantCulture) > float.Parse(_modelTemp.DodgePersent, CultureInfo.InvariantCulture))
                 bugAIMax.DodgePersent = _modelTemp.DodgePersent;
-            if (float.Parse(bugAIMax.DodgeArea) > float.Parse(_modelTemp.DodgeArea))
+            if (float.Parse(bugAIMax.DodgeArea, CultureInfo.InvariantCulture) > float.Parse(_modelTemp.DodgeArea, CultureInfo.InvariantCulture))
                 bugAIMax.DodgeArea = _modelTemp.DodgeArea;
-            if (float.Parse(bugAIMax.AvoidArea) > float.Parse(_modelTemp.AvoidArea))
+            if (float.Parse(bugAIMax.AvoidArea, CultureInfo.InvariantCulture) > float.Parse(_modelTemp.AvoidArea, CultureInfo.InvariantCulture))
                 bugAIMax.AvoidArea = _modelTemp.AvoidArea;
-            if (float.Parse(bugAIMax.FoodMultiply) > float.Parse(_modelTemp.FoodMultiply))
+            if (float.Parse(bugAIMax.FoodMultiply, CultureInfo.InvariantCulture) > float.Parse(_modelTemp.FoodMultiply, CultureInfo.InvariantCulture))
                 bugAIMax.FoodMultiply = _modelTemp.FoodMultiply;
-            if (float.Parse(bugAIMax.ExpDefault) > float.Parse(_modelTemp.ExpDefault))
+            if (float.Parse(bugAIMax.ExpDefault, CultureInfo.InvariantCulture) > float.Parse(_modelTemp.ExpDefault, CultureInfo.InvariantCulture))
                 bugAIMax.ExpDefault = _modelTemp.ExpDefault;
         }
 
         // The result is stored in bugMinModel, using the same conversions as bugMaxModel.
         bugMinModel = new BugAIModel();
-        bugMinModel.SearchArea = float.Parse(bugAIMax.SearchArea);
+        bugMinModel.SearchArea = float.Parse(bugAIMax.SearchArea, CultureInfo.InvariantCulture);
         bugMinModel.NomalFoodArea = DesignHelper.ExcelToInt(bugAIMax.NomalFoodArea);
-        bugMinModel.BugArea = float.Parse(bugAIMax.BugArea);
-        bugMinModel.numberFoodBug = float.Parse(bugAIMax.numberFoodBug);
-        bugMinModel.Accuracy = float.Parse(bugAIMax.Accuracy);
+        bugMinModel.BugArea = float.Parse(bugAIMax.BugArea, CultureInfo.InvariantCulture);
+        bugMinModel.numberFoodBug = float.Parse(bugAIMax.numberFoodBug, CultureInfo.InvariantCulture);
+        bugMinModel.Accuracy = float.Parse(bugAIMax.Accuracy, CultureInfo.InvariantCulture);
         bugMinModel.DodgePersent = DesignHelper.ExcelToInt(bugAIMax.DodgePersent);
-        bugMinModel.DodgeArea = float.Parse(bugAIMax.DodgeArea);
-        bugMinModel.AvoidArea = float.Parse(bugAIMax.AvoidArea);
-        bugMinModel.FoodMultiply = float.Parse(bugAIMax.FoodMultiply);
-        bugMinModel.ExpDefault = float.Parse(bugAIMax.ExpDefault);
+        bugMinModel.DodgeArea = float.Parse(bugAIMax.DodgeArea, CultureInfo.InvariantCulture);
+        bugMinModel.AvoidArea = float.Parse(bugAIMax.AvoidArea, CultureInfo.InvariantCulture);
+        bugMinModel.FoodMultiply = float.Parse(bugAIMax.FoodMultiply, CultureInfo.InvariantCulture);
+        bugMinModel.ExpDefault = float.Parse(bugAIMax.ExpDefault, CultureInfo.InvariantCulture);
     }
 
     /// <summary>

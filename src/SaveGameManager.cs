@@ -34,14 +34,15 @@ public class SaveGameManager
         {
             gameData = new SaveGameData();
             AddListNotHave(gameData);
-            // SaveGame writes StartGameManager's save object, not the new gameData here, so the
-            // fresh data is only persisted if that instance holds it.
+            // SaveGame writes StartGameManager's save object, so the new data is put there first.
+            StartGameManager.Instance._saveGame = gameData;
             SaveGame();
             Debug.Log("No game saved!");
         }
         else
         {
             // Saves again only when an upgrade actually ran; current data is returned untouched.
+            StartGameManager.Instance._saveGame = gameData;
             if (SynsNewVersionCode(gameData))
                 SaveGame();
         }
@@ -54,10 +55,10 @@ public class SaveGameManager
         if (saveData._versionCode >= GameDataHelper.CURRENT_VERSION_CODE)
             return false;
 		Debug.Log("<Q>==## version code: " + saveData._versionCode);
-        // Each step from the stored version up to and including the current one runs in order, so
-        // data at version 3 gets steps 3, 4, 5 and on. A step must only fill fields its version
+        // Each step after the stored version up to and including the current one runs in order, so
+        // data at version 3 gets steps 4, 5 and on. A step must only fill fields its version
         // introduced; codes without a case do nothing.
-        for (int vc = saveData._versionCode; vc <= GameDataHelper.CURRENT_VERSION_CODE; vc++)
+        for (int vc = saveData._versionCode + 1; vc <= GameDataHelper.CURRENT_VERSION_CODE; vc++)
         {
             switch (vc)
             {

@@ -248,7 +248,7 @@ public class StartGameManager : BrineZoObject
     {
         Instance._saveGame.TimePlay += Time.deltaTime;
         TimeSpan currentGameTime = TimeSpan.FromSeconds((double)Instance._saveGame.TimePlay);
-        var HH = currentGameTime.Hours;
+        var HH = (int)currentGameTime.TotalHours;
         var mm = currentGameTime.Minutes;
         var ss = currentGameTime.Seconds;
         txtTimePlay.text = string.Format("{0}h: {1}m: {2}s", HH, mm, ss);
@@ -953,8 +953,8 @@ public class StartGameManager : BrineZoObject
 
         MusicGameController.Instance.PlaySoundOneShort("sfx_menu_slide_out", 1);
 
-        // TimeSpan.Seconds is only the seconds component, 0 to 59. A stay of 75 s gives 15.
-        float timeDraggerAds = (DateTime.Now - timeJoinGame).Seconds;
+        // The whole stay in seconds: 75 s gives 75.
+        float timeDraggerAds = (float)(DateTime.Now - timeJoinGame).TotalSeconds;
         PanelButton.Instance.UpdateTimePlay(timeDraggerAds);
         UIMoveIn();
 
@@ -980,7 +980,7 @@ public class StartGameManager : BrineZoObject
 
         MusicGameController.Instance.PlaySoundOneShort("sfx_menu_slide_out", 1);
 
-        float timeDraggerAds = (DateTime.Now - timeJoinGame).Seconds;
+        float timeDraggerAds = (float)(DateTime.Now - timeJoinGame).TotalSeconds;
 
         // The main-menu event is only logged while the log state is 5.
         if (_saveGame._isLogState == 5)
@@ -1255,7 +1255,10 @@ public class StartGameManager : BrineZoObject
         {
             return;
         }
-        
+
+        // Blocks double taps, as in ButtonOffLine.
+        _isStartGame = true;
+
         timeJoinGame = DateTime.Now;
 
         string name = inputName.text;

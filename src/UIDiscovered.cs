@@ -415,6 +415,7 @@ public class UIDiscovered : BrineZoObject
         {
             return;
         }
+        _isCanOut = false;
         CanvasGroup canvasGroupShow = PanelDiscovered.gameObject.GetComponent<CanvasGroup>();
         canvasGroupShow.alpha = 1;
 		Color colorBG = imgBG.color;

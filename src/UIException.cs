@@ -299,6 +299,7 @@ public class UIException : BrineZoObject
 
 	private void MoveInForNoNetOpen()
 	{
+		IsActive = true;
 		LeanTween.scale(imgDialog.gameObject, Vector3.one * 1.2f, 0.2f).setDelay(0.1f).setOnComplete(() =>
 		{
 			LeanTween.scale(imgDialog.gameObject, Vector3.one, 0.1f);

@@ -111,15 +111,15 @@ public class UINoCoins : BrineZoObject
             }
         }
         string moneySing = "$ ";
-        // A need of exactly one switches to the singular word, which is "coin" even in sun mode.
+        // A need of exactly one names the needed amount in the singular, "sun" or "coin"; the pack
+        // keeps the plural.
         if (valueNeed > 1)
         {
             txtMessage.text = string.Format("You need {0} more {1}. \n Buy {2} {3} for {4} {5}?", valueNeed, nameCoinAndSun, valuePrice, nameCoinAndSun, moneySing, priceCoin);
         }
         else
         {
-            nameCoinAndSun = "coin";
-            txtMessage.text = string.Format("You need {0} more {1}. \n Buy {2} {3} for {4} {5}?", valueNeed, nameCoinAndSun, valuePrice, nameCoinAndSun, moneySing, priceCoin);
+            txtMessage.text = string.Format("You need {0} more {1}. \n Buy {2} {3} for {4} {5}?", valueNeed, isSun ? "sun" : "coin", valuePrice, nameCoinAndSun, moneySing, priceCoin);
         }
     }
     /// <summary>

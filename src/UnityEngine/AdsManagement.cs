@@ -239,6 +239,10 @@ namespace UnityEngine
                     },
                     onFail);
                 }
+                else
+                {
+                    NoAds();
+                }
             }
 
             // Recount save key numShowAdsPopUp

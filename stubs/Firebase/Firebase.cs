@@ -1,5 +1,5 @@
 // Stand-in for the Firebase app core (Firebase, Firebase.Extensions): dependencies are always
-// available in-process; stand-in tasks complete at once, so main-thread continuations run inline.
+// available in-process; main-thread continuations run on the next frame.
 using System;
 using System.Threading.Tasks;
 
@@ -17,23 +17,16 @@ namespace Firebase.Extensions
 {
 	public static class TaskExtension
 	{
-		// Runs the continuation on the calling (main) thread; an exception in it faults the returned task, as an async continuation would.
-		static Task Run(Action a)
-		{
-			try { a(); return Task.CompletedTask; }
-			catch (Exception e) { return Task.FromException(e); }
-		}
-
+		// Queues the continuation on the main thread, where it runs at the start of a later frame, as Firebase's
+		// dispatcher runs it from Update; an exception in it faults the returned task.
 		public static Task ContinueWithOnMainThread(this Task task, Action<Task> continuation)
 		{
-			if (!task.IsCompleted) ((IAsyncResult)task).AsyncWaitHandle.WaitOne();
-			return Run(() => continuation(task));
+			return task.ContinueWith(continuation, TaskScheduler.Current);
 		}
 
 		public static Task ContinueWithOnMainThread<T>(this Task<T> task, Action<Task<T>> continuation)
 		{
-			if (!task.IsCompleted) ((IAsyncResult)task).AsyncWaitHandle.WaitOne();
-			return Run(() => continuation(task));
+			return task.ContinueWith(continuation, TaskScheduler.Current);
 		}
 	}
 }

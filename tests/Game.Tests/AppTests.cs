@@ -11,12 +11,14 @@ public class AppTests : GameTest
 	public void OlderSaveIsUpgradedFromItsVersionAndShownOnTheHomeScreen()
 	{
 		Directory.CreateDirectory(DataPath);
-		File.WriteAllText(Path.Combine(DataPath, "PlayerData.json"), "{\"_versionCode\":2,\"SaveGameId\":7,\"Name\":\"Bartholomew\",\"BitCoin\":999,"
+		File.WriteAllText(Path.Combine(DataPath, "PlayerData.json"), "{\"_versionCode\":1,\"SaveGameId\":7,\"Name\":\"Bartholomew\",\"BitCoin\":999,"
 			+ "\"CurrentLevel\":2,\"CurrentExp\":30,\"CountOpenedBud\":3,\"isNotifyEnable\":false,\"ListBug\":[{\"skinId\":2,\"bugRare\":0},{\"skinId\":5,\"bugRare\":1}]}");
-		StartGame();
+		StartGame(0.01f);
+		Assert.Contains("\"BitCoin\":999", File.ReadAllText(Path.Combine(DataPath, "PlayerData.json"))); // the upgraded save is written as it loads
+		UnityEngine.UnityHost.Run(3f);
 		UnityEngine.SaveGameData save = StartGameManager.Instance._saveGame;
 		Assert.Equal(16, save._versionCode);
-		Assert.Equal(3, save.CountOpenedBud); // step 1 is older than the save: not run
+		Assert.Equal(3, save.CountOpenedBud); // step 1 is the save's own version: not run again
 		Assert.True(save.isNotifyEnable); // step 4
 		Assert.Equal(125, save.ListBugNotHave.Count); // step 3: every skin but the two owned
 		string file = File.ReadAllText(Path.Combine(DataPath, "PlayerData.json"));
@@ -36,6 +38,7 @@ public class AppTests : GameTest
 		StartGame();
 		Assert.Equal(90, FirebaseRemoteController.Instance.Get_Match_Seconds());
 		Assert.True(FirebaseRemoteController.Instance._isFetchDataDone);
+		Assert.Equal("DevTest/IOS_Global", FirebaseRemoteController.Instance.GetROOM_TEST_PATH());
 		string file = Path.Combine(DataPath, "remote.json");
 		File.WriteAllText(file, "{\"Match_Seconds\":60,\"Enable_Ads\":\"OFF\",\"Game_Version\":17,\"LevelAI_Max\":\"many\"}");
 		Environment.SetEnvironmentVariable("FIREBASE_REMOTE_CONFIG", file);
@@ -105,6 +108,7 @@ public class AppTests : GameTest
 		Do("wait 1");
 		Assert.True(StartGameManager.Instance._saveGame.IsSetupSyncData);
 		Assert.False(UISetting.Instance.btnFbBackup.gameObject.activeSelf);
+		float soundY = UISetting.Instance.btnSound.transform.localPosition.y;
 
 		Do("tap PanelButton.AddBitCoin 100");
 		Do("tap PanelButton.OnBackupBtnTouch");
@@ -130,5 +134,6 @@ public class AppTests : GameTest
 		Do("tap PanelButton.OnBackupBtnTouch");
 		Do("wait 1");
 		Assert.Equal("300", Show("PanelChooseDataManagerController.AccountDataPnl.CoinTxt.text"));
+		Assert.Equal(soundY, UISetting.Instance.btnSound.transform.localPosition.y); // the settings buttons closed the gap once
 	}
 }

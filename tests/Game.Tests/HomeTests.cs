@@ -15,9 +15,14 @@ public class HomeTests : GameTest
 		Do("wait 1");
 		Do("tap PanelTree.ButtonFlower 0");
 		Do("wait 1");
+		Do("tap PanelSpeedUp.MoveOut");
+		Assert.False((bool)Show("PanelSpeedUp.canvasGroup.blocksRaycasts")); // a closed panel lets taps through
+		Do("tap PanelTree.ButtonFlower 0");
+		Do("wait 1");
 		Assert.True(PanelSpeedUp.Instance._isActive);
 		int cost = int.Parse(PanelSpeedUp.Instance.txtSun.text);
 		Do("tap PanelSpeedUp.ButtonBuy");
+		Assert.False((bool)Show("PanelSpeedUp.canvasGroup.blocksRaycasts"));
 		Assert.Equal(250 - cost, Save.BitCoin);
 		Assert.Equal("Open!", Show("PanelTree.txtCountTime.text"));
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -124,6 +125,7 @@ public class MatchTests : GameTest
 	public void BotsEatFoodFleeLargerBugsAndHuntSmallerOnes()
 	{
 		StartMatch();
+		Assert.Equal("0", PlayerManager.Instance.GetBugAIItemList().itemList[5].SearchArea); // the strongest and weakest sets leave the table as it was
 		PlayerCharacter bot = Bot(0);
 		float score = bot.bugScore;
 		Vector3 at = FoodManager.Instance._listFood[0].foodObj.transform.position;
@@ -144,6 +146,25 @@ public class MatchTests : GameTest
 		Do("wait 4");
 		Assert.True(Main.YouDie);
 		Assert.Equal(bot, Main.BugRevenger);
+	}
+
+	[Fact]
+	public void DesignValuesReadTheSameUnderACommaDecimalLocale()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			StartMatch();
+			Assert.Equal(1.5f, PlayerController.Instance.bugDefaultModel.JumpSpeedMultiply);
+			Assert.Equal(0.75f, FirebaseRemoteController.Instance.Get_TimeSynpot_Server());
+			Assert.DoesNotContain(",", new DtoGameRoom().ListInfoBoom());
+			Assert.Equal(new Vector2(1.25f, -3.4f), BoomManager.Instance.splitInfoBoom("1.25;-3.40;")[0]);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]

@@ -53,7 +53,9 @@ public class OnlineTests : GameTest
 
 		Do("wait 3");
 		Do("tap StartGameManager.ButtonOnLine");
+		Do("tap StartGameManager.ButtonOnLine"); // a double tap starts one match
 		Do("wait 7");
+		Assert.Equal(4, StartGameManager.Instance.countOnlinePlay); // each start: LoadingActiveOnline and PlayerController.Init count it
 		Assert.True(PlayerController.Instance._isFakeOnline && PlayerController.Instance.Inited);
 		Assert.Equal(20, BoomManager.Instance._listBoom.Count);
 	}

@@ -67,6 +67,9 @@ public class ShopTests : GameTest
 		Do("tap UISetting.ButtonNoAds");
 		Do("wait 2");
 		Assert.True(Game._saveGame._IsNoAds);
+		Do("tap PanelButton.onClickButton 10"); // the no-ads tab button opens no panel and leaves the tabs working
+		Do("tap PanelButton.onClickButton 3");
+		Assert.Equal(3, PanelButton.Instance.currentBtn);
 		Assert.False(PanelButton.Instance.btnNoAds.gameObject.activeSelf);
 		Assert.False(UISetting.Instance.btnNoAds.gameObject.activeSelf);
 		shown = 0;

@@ -7,8 +7,9 @@ public class StartTests : GameTest
 	[Fact]
 	public void FirstRunCreatesTheSaveAndTheNextRunReadsItBack()
 	{
-		StartGame();
-		Assert.True(File.Exists(Path.Combine(DataPath, "PlayerData.json")));
+		StartGame(0.01f);
+		Assert.Contains("\"ListBugNotHave\":[{", File.ReadAllText(Path.Combine(DataPath, "PlayerData.json"))); // the new save is written as it is made
+		UnityEngine.UnityHost.Run(3f);
 		Assert.Equal("250", Show("PanelButton.txtBitCoin.text"));
 		StartGameManager.Instance._saveGame.BitCoin = 777;
 		SaveGameManager.SaveGame();
@@ -41,6 +42,8 @@ public class StartTests : GameTest
 		StartGame();
 		int coins = StartGameManager.Instance._saveGame.BitCoin;
 		Do("tap StartGameManager.ButtonOffLine");
+		typeof(StartGameManager).GetField("timeJoinGame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.SetValue(StartGameManager.Instance, System.DateTime.Now.AddSeconds(-75)); // a stay of 75 s on the clock
 		Do("wait 5");
 		Assert.Equal(20, PlayerManager.Instance._listPlayer.Count);
 		Assert.Equal(50, FoodManager.Instance._listFood.Count);
@@ -50,6 +53,7 @@ public class StartTests : GameTest
 		Assert.True(MainCharacterController.Instance.transform.position.x > before.x + 1f);
 		Do("wait 100");
 		Assert.Equal(1, StartGameManager.Instance.countPlayGame);
+		Assert.True(StartGameManager.Instance._saveGame.TimePlay >= 75f);
 		Assert.True(StartGameManager.Instance._saveGame.BitCoin > coins);
 		Assert.False(StartGameManager.Instance._isInGame);
 	}
