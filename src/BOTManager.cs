@@ -355,9 +355,9 @@ public class BOTManager : BrineZoObject
         }
     }
     /// <summary>
-    /// Starts from a copy of entry 5 and raises each stat on its own to the largest value found in any entry.
-    /// The result can mix stats from different entries. For example, SearchArea values "3", "7.5"
-    /// and "5" give "7.5".
+    /// Starts from a copy of entry 5 and raises each stat on its own to the largest value found in
+    /// any entry. The result can mix stats from different entries. For example, SearchArea values
+    /// "3", "7.5" and "5" give "7.5".
     /// </summary>
     public void SetMaxAI()
     {

@@ -1166,7 +1166,8 @@ public class PanelButton : BrineZoObject
     public void ShowAvatarWithoutBackUpData()
     {
         Debug.Log("<====#### ShowAvatarWithoutBackUpData");
-        // The buttons close the backup button's gap only when it is hidden here, not on later calls.
+        // The buttons close the backup button's gap only on the call that hides it, not on later
+        // calls.
         if (!UISetting.Instance.btnFbBackup.gameObject.activeSelf)
         {
             return;

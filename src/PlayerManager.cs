@@ -416,8 +416,8 @@ public class PlayerManager : BrineZoObject
 
     /// <summary>
     /// Builds bugMaxModel from the largest value of each field across all design entries. It starts
-    /// from a copy of entry 5, so the list needs at least six entries. Fields are strings parsed with
-    /// float.Parse. NomalFoodArea and DodgePersent go through ExcelToInt instead.
+    /// from a copy of entry 5, so the list needs at least six entries. Fields are strings parsed
+    /// with float.Parse. NomalFoodArea and DodgePersent go through ExcelToInt instead.
     /// </summary>
     public void SetMaxAI()
     {
