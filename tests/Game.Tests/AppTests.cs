@@ -4,7 +4,7 @@ using System.IO;
 using Assets.SimpleAndroidNotifications;
 using Xunit;
 
-/// <summary>Job 1 (save upgrade, remote config, home screen), job 5 (app leaving/returning), job 14 (exit dialog), job 15 (cloud backup).</summary>
+/// <summary>Save upgrade, remote config and home screen; the app leaving and returning; the exit dialog; the cloud backup.</summary>
 public class AppTests : GameTest
 {
 	[Fact]

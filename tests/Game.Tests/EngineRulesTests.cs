@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Rules of the game's own base classes that every job rests on, run by the frame loop.
+/// Rules of the game's own base classes that the whole game rests on, run by the frame loop.
 /// </summary>
 public class EngineRulesTests : GameTest
 {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 6 (tree), job 7 (skins) and job 13 (Halloween event), with the tree's part of the app leaving.</summary>
+/// <summary>The tree, the skins and the Halloween event, with the tree's part of the app leaving.</summary>
 public class HomeTests : GameTest
 {
 	static SaveGameData Save { get { return StartGameManager.Instance._saveGame; } }

@@ -3,7 +3,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 3 (offline match rules), job 5 (pause in a match), job 16 (level, time played, debug, sounds).</summary>
+/// <summary>Offline match rules, pause in a match, and level, time played, debug and sounds.</summary>
 public class MatchTests : GameTest
 {
 	static MainCharacterController Main => MainCharacterController.Instance;

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 4 (online match) and the online pause rule of job 5.</summary>
+/// <summary>The online match and its pause rule.</summary>
 public class OnlineTests : GameTest
 {
 	readonly string roomPath = "Test/" + Guid.NewGuid().ToString("N");

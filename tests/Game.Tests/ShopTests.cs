@@ -5,7 +5,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 8 to 12: coin shop and purchases, settings, free gift, ads, rate and notification pop-ups.</summary>
+/// <summary>The coin shop and purchases, settings, the free gift, ads, and the rate and notification pop-ups.</summary>
 public class ShopTests : GameTest
 {
 	static StartGameManager Game { get { return StartGameManager.Instance; } }

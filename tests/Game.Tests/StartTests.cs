@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-/// <summary>Job 1 (start), job 2 (name) and job 3 (offline match).</summary>
+/// <summary>The start, the name and the offline match.</summary>
 public class StartTests : GameTest
 {
 	[Fact]
