@@ -248,10 +248,10 @@ public class StartGameManager : BrineZoObject
     {
         Instance._saveGame.TimePlay += Time.deltaTime;
         TimeSpan currentGameTime = TimeSpan.FromSeconds((double)Instance._saveGame.TimePlay);
-        var HH = (int)currentGameTime.TotalHours;
-        var mm = currentGameTime.Minutes;
-        var ss = currentGameTime.Seconds;
-        txtTimePlay.text = string.Format("{0}h: {1}m: {2}s", HH, mm, ss);
+        var hours = (int)currentGameTime.TotalHours;
+        var minutes = currentGameTime.Minutes;
+        var seconds = currentGameTime.Seconds;
+        txtTimePlay.text = string.Format("{0}h: {1}m: {2}s", hours, minutes, seconds);
     }
 
     void Update()
@@ -478,17 +478,17 @@ public class StartGameManager : BrineZoObject
         ImgBack.gameObject.SetActive(true);
 
 
-        Color colorFL = ImgBack.color;
+        Color backColor = ImgBack.color;
 
-        colorFL.a = 1;//start black
+        backColor.a = 1;//start black
 
-        ImgBack.color = colorFL;
+        ImgBack.color = backColor;
 
         LeanTween.value(1, 0, 1).setEaseLinear().setOnUpdate(
             (float value) =>
             {
-                colorFL.a = value;
-                ImgBack.color = colorFL;
+                backColor.a = value;
+                ImgBack.color = backColor;
             }).setOnComplete(() =>
         {
             if (GameDefineConstant.Instance.mainScenceWithTree == GameDefineConstant.enumFeatureType.FEATURE_TYPE_DISABLE)
@@ -954,8 +954,8 @@ public class StartGameManager : BrineZoObject
         MusicGameController.Instance.PlaySoundOneShort("sfx_menu_slide_out", 1);
 
         // The whole stay in seconds: 75 s gives 75.
-        float timeDraggerAds = (float)(DateTime.Now - timeJoinGame).TotalSeconds;
-        PanelButton.Instance.UpdateTimePlay(timeDraggerAds);
+        float secondsPlayed = (float)(DateTime.Now - timeJoinGame).TotalSeconds;
+        PanelButton.Instance.UpdateTimePlay(secondsPlayed);
         UIMoveIn();
 
         if (GameDefineConstant.Instance.particalBg == GameDefineConstant.enumFeatureType.FEATURE_TYPE_DISABLE)
@@ -980,7 +980,7 @@ public class StartGameManager : BrineZoObject
 
         MusicGameController.Instance.PlaySoundOneShort("sfx_menu_slide_out", 1);
 
-        float timeDraggerAds = (float)(DateTime.Now - timeJoinGame).TotalSeconds;
+        float secondsPlayed = (float)(DateTime.Now - timeJoinGame).TotalSeconds;
 
         // The main-menu event is only logged while the log state is 5.
         if (_saveGame._isLogState == 5)
@@ -988,7 +988,7 @@ public class StartGameManager : BrineZoObject
             FirebaseModuleManagerController.Instance.Analytic_GC.LogEvent_Main_Menu();
         }
 
-        PanelButton.Instance.UpdateTimePlay(timeDraggerAds);
+        PanelButton.Instance.UpdateTimePlay(secondsPlayed);
 
         LeanTween.value(0f, 0.95f, 0.3f).setEaseLinear().setOnUpdate(
         (float value) =>
@@ -1314,18 +1314,18 @@ public class StartGameManager : BrineZoObject
 
     public void NameChangeColorDown()
     {
-        Color fLColor = new Color(0.8f, 0.8f, 0.8f);
+        Color highlightColor = new Color(0.8f, 0.8f, 0.8f);
         ColorBlock cBlock = inputName.colors;
-        cBlock.highlightedColor = fLColor;
+        cBlock.highlightedColor = highlightColor;
 
         inputName.colors = cBlock;
     }
 
     public void NameChangeColorUp()
     {
-        Color fLColor = new Color(1f, 1f, 1f);
+        Color highlightColor = new Color(1f, 1f, 1f);
         ColorBlock cBlock = inputName.colors;
-        cBlock.highlightedColor = fLColor;
+        cBlock.highlightedColor = highlightColor;
 
         inputName.colors = cBlock;
 
@@ -1376,25 +1376,25 @@ public class StartGameManager : BrineZoObject
     {
         // The colour is captured at call time, so only alpha animates and RGB stays as it was
         // then.
-        Color c = imgTaget.color;
+        Color color = imgTaget.color;
 
         LeanTween.value(from, to, timeDis).setEaseLinear().setOnUpdate(
             (float value) =>
             {
-                c.a = value;
-                imgTaget.color = c;
+                color.a = value;
+                imgTaget.color = color;
             });
     }
 
     public void DisAppearText(Text txtTaget, float from, float to, float timeDis = 0.2f)
     {
-        Color c = txtTaget.color;
+        Color color = txtTaget.color;
 
         LeanTween.value(from, to, timeDis).setEaseLinear().setOnUpdate(
             (float value) =>
             {
-                c.a = value;
-                txtTaget.color = c;
+                color.a = value;
+                txtTaget.color = color;
             });
     }
 
@@ -1854,25 +1854,25 @@ public class StartGameManager : BrineZoObject
         numCoinEffCollected = 0;
 
 
-        int ct = 30;
+        int coinObjectCount = 30;
 
-        numCoininCoinOb = _saveGame.designNumCoinAGift / ct;
+        numCoininCoinOb = _saveGame.designNumCoinAGift / coinObjectCount;
 
         // Gifts under 30 coins fly one coin per object, with the count equal to the gift size. A
         // gift of 0 spawns nothing, so no completion runs.
         if (numCoininCoinOb < 1)
         {
             numCoininCoinOb = 1;
-            ct = _saveGame.designNumCoinAGift;
+            coinObjectCount = _saveGame.designNumCoinAGift;
         }
 
-        for (int i = 0; i < ct; i++)
+        for (int i = 0; i < coinObjectCount; i++)
         {
             float timeDelayOB = UnityEngine.Random.Range(0.3f, 1.2f);
 
-            CoroutineHandle cor;
+            CoroutineHandle spawnHandle;
 
-            cor = Timing.RunCoroutine(GameObjectHelper.Instance.DelayMethodCoro_Float(timeDelayOB, () =>
+            spawnHandle = Timing.RunCoroutine(GameObjectHelper.Instance.DelayMethodCoro_Float(timeDelayOB, () =>
             {
                 GameObject coinOb = Instantiate(PanelInGame.Instance.coinInChestObject);
                 coinOb.transform.SetParent(btnFreeGift.transform, false);
@@ -1891,7 +1891,7 @@ public class StartGameManager : BrineZoObject
             }));
 
             // Handles are kept so that ForceOffEffectCoin can cancel coins not yet spawned.
-            _listCoroutine.Add(cor);
+            _listCoroutine.Add(spawnHandle);
         }
     }
 
@@ -1929,7 +1929,7 @@ public class StartGameManager : BrineZoObject
         Vector3 posFinal = PanelTree.Instance.SunCoinIcon.transform.position;
 
         // The id is kept so that ForceOffEffectCoin can cancel flights in progress.
-        int aa = LeanTween.move(coinOb, posFinal, 0.6f).setEase(LeanTweenType.easeOutExpo).setEaseInBack().setOnComplete((complete) =>
+        int tweenId = LeanTween.move(coinOb, posFinal, 0.6f).setEase(LeanTweenType.easeOutExpo).setEaseInBack().setOnComplete((complete) =>
         {
             numCoinEffCollected++;
 
@@ -1980,7 +1980,7 @@ public class StartGameManager : BrineZoObject
             }
         }).id;
 
-        _listLeanTween.Add(aa);
+        _listLeanTween.Add(tweenId);
 
     }
 
@@ -2106,14 +2106,14 @@ public class StartGameManager : BrineZoObject
 
         Debug.Log("<^_^> ShowFreeGiftIcon");
 
-        GameObject ob = btnFreeGift.transform.GetChild(0).gameObject;
+        GameObject giftIcon = btnFreeGift.transform.GetChild(0).gameObject;
 
-        ob.transform.SetLocalPositionX(500);
+        giftIcon.transform.SetLocalPositionX(500);
 
-        ob.GetComponent<CanvasGroup>().alpha = 1;
+        giftIcon.GetComponent<CanvasGroup>().alpha = 1;
 
         // The icon slides in from x 500. The ad button only becomes usable when the slide ends.
-        ltFreeGiftMoveIn = LeanTween.moveLocalX(ob, 0, PanelButton.Instance.timeHome)
+        ltFreeGiftMoveIn = LeanTween.moveLocalX(giftIcon, 0, PanelButton.Instance.timeHome)
             .setEaseOutQuart().setOnComplete(() => 
         {
             btnFreeGiftViewAds.transform.SetLocalPositionX(0);
@@ -2128,9 +2128,9 @@ public class StartGameManager : BrineZoObject
     {
         Debug.Log("<^_^> HideFreeGiftIcon");
 
-        GameObject ob = btnFreeGift.transform.GetChild(0).gameObject;
+        GameObject giftIcon = btnFreeGift.transform.GetChild(0).gameObject;
 
-        CanvasGroup cg = ob.GetComponent<CanvasGroup>();
+        CanvasGroup cg = giftIcon.GetComponent<CanvasGroup>();
 
         // Fades out in half the home transition time. The button is disabled only on completion,
         // so HasActiveFreeGift still treats it as shown during the fade.
@@ -2197,7 +2197,7 @@ public class StartGameManager : BrineZoObject
             }
 
             // Time spent outside the app, in seconds, measured from the pause stamp above.
-            double timerFlower = (DateTime.Now - _saveGame.timeInteruptForFlower).TotalSeconds;
+            double secondsAway = (DateTime.Now - _saveGame.timeInteruptForFlower).TotalSeconds;
 
             if (PlayerController.Instance.isOnlineModeActive)
             {
@@ -2206,14 +2206,14 @@ public class StartGameManager : BrineZoObject
                     // An online round away for over 5 s is marked paused. Shorter absences advance
                     // the room clock by the time away plus 1 s, move the character to a random
                     // place and open the pause panel.
-                    if (timerFlower > 5)
+                    if (secondsAway > 5)
                     {
                         PlayerController.Instance.isPaused = true;
                     }
 
                     else
                     {
-                        float newTime = MultiplayerGame.Instance.TimeOfRoom + (float)timerFlower + 1f;
+                        float newTime = MultiplayerGame.Instance.TimeOfRoom + (float)secondsAway + 1f;
 
                         MultiplayerGame.Instance.UpdateTimeInGame(newTime);
 
@@ -2232,7 +2232,7 @@ public class StartGameManager : BrineZoObject
             {
                 // The loading screen only appears after the intro finished and after more than 30
                 // s away.
-                if (_isMoveFirstTimeDone && timerFlower > 30)
+                if (_isMoveFirstTimeDone && secondsAway > 30)
                 {
                     Debug.Log("<^_^> Interupt ==> loading");
                     //=> load ads if cannot
@@ -2251,9 +2251,9 @@ public class StartGameManager : BrineZoObject
 
             if (PanelTree.Instance._isActive)
             {
-                if (timerFlower > 2)
+                if (secondsAway > 2)
                 {
-                    Debug.Log("Update Flower : " + timerFlower);
+                    Debug.Log("Update Flower : " + secondsAway);
 
                     for (int i = 0; i < _saveGame.ListFlower.Count; i++)
                     {
@@ -2261,7 +2261,7 @@ public class StartGameManager : BrineZoObject
                         // Timers are moved back by the time away, so they advance while the app
                         // was paused, but only if the tree panel is active and more than 2 s
                         // passed.
-                        _saveGame.ListFlower[i].FTime -= TimeSpan.FromSeconds(timerFlower);
+                        _saveGame.ListFlower[i].FTime -= TimeSpan.FromSeconds(secondsAway);
 
                     }
 
