@@ -247,7 +247,7 @@ public class StartGameManager : BrineZoObject
     void UpdateTimePlay()
     {
         Instance._saveGame.TimePlay += Time.deltaTime;
-        TimeSpan currentGameTime = TimeSpan.FromSeconds((double)Instance._saveGame.TimePlay);
+        TimeSpan currentGameTime = TimeSpan.FromSeconds(Instance._saveGame.TimePlay);
         var hours = (int)currentGameTime.TotalHours;
         var minutes = currentGameTime.Minutes;
         var seconds = currentGameTime.Seconds;
@@ -1232,9 +1232,7 @@ public class StartGameManager : BrineZoObject
 
         timeJoinGame = DateTime.Now;
 
-        string name = inputName.text;
-
-        if (name.Length < 1)
+        if (inputName.text.Length < 1)
         {
             inputName.text = string.Empty;
         }
@@ -1261,9 +1259,7 @@ public class StartGameManager : BrineZoObject
 
         timeJoinGame = DateTime.Now;
 
-        string name = inputName.text;
-
-        if (name.Length < 1)
+        if (inputName.text.Length < 1)
         {
             inputName.text = string.Empty;
         }
@@ -1998,8 +1994,7 @@ public class StartGameManager : BrineZoObject
 
         foreach (var item in _listLeanTween)
         {
-            var leanTweenitem = LeanTween.descr(item);
-            if (leanTweenitem != null)
+            if (LeanTween.descr(item) != null)
             {
                 LeanTween.cancel(item);
             }
@@ -2236,8 +2231,8 @@ public class StartGameManager : BrineZoObject
                 {
                     Debug.Log("<^_^> Interupt ==> loading");
                     //=> load ads if cannot
-                    bool hasads = AdsController.Instance.HasRewardAds();
-                    hasads = AdsController.Instance.HasAdsPopUp();
+                    AdsController.Instance.HasRewardAds();
+                    AdsController.Instance.HasAdsPopUp();
 
                     UILoading.Instance.Active();
                 }
