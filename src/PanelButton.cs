@@ -196,19 +196,19 @@ public class PanelButton : BrineZoObject
         // shown.
         PanelTree.Instance.gameObject.SetActive(false);
 
-        var data = PanelBugCount.GetComponent<RectTransform>();
+        var bugCountRect = PanelBugCount.GetComponent<RectTransform>();
         // The PanelBugCount size depends on the detected screen type. Small and Big use the same
         // size.
         switch ((eScreenType)GameObjectHelper.Instance.DetectScreen())
         {
             case eScreenType.Other:
-                data.sizeDelta = new Vector2(20, 20);
+                bugCountRect.sizeDelta = new Vector2(20, 20);
                 break;
             case eScreenType.Small:
-                data.sizeDelta = new Vector2(150, 150);
+                bugCountRect.sizeDelta = new Vector2(150, 150);
                 break;
             case eScreenType.Big:
-                data.sizeDelta = new Vector2(150, 150);
+                bugCountRect.sizeDelta = new Vector2(150, 150);
                 break;
         }
         #endregion

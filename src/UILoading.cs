@@ -64,13 +64,13 @@ public class UILoading : BrineZoObject
 			DisActive();
 		});
 
-		Color colorUpdate2 = SkeletonGraphicSpine.color;
+		Color spineColor = SkeletonGraphicSpine.color;
 		// The spinner fades in 0.8s, faster than the 1s image fade, so it is gone before
 		// DisActive.
 		LeanTween.value(1, 0, timeTool - 0.2f).setOnUpdate((value) =>
 		{
-			colorUpdate2.a = value;
-			SkeletonGraphicSpine.color = colorUpdate2;
+			spineColor.a = value;
+			SkeletonGraphicSpine.color = spineColor;
 		});
 	}
 
@@ -103,10 +103,10 @@ public class UILoading : BrineZoObject
 		this.gameObject.SetActive(false);
 	}
 
-	void UpdateColor(Color colorChange, float form, float to, float timeColor)
+	void UpdateColor(Color colorChange, float from, float to, float timeColor)
 	{
 		Color colorUpdate = colorChange;
-		LeanTween.value(form, to, timeTool).setOnUpdate((value) =>
+		LeanTween.value(from, to, timeTool).setOnUpdate((value) =>
 		{
 			colorUpdate.a = value;
 			colorChange = colorUpdate;

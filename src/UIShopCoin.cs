@@ -83,14 +83,14 @@ public class UIShopCoin : BrineZoObject
             if (APItemList.itemList[i].type == "2")
             {
                 _NoAdsID = APItemList.itemList[i].storeID;
-                string tempValue = APItemList.itemList[i].price + "$";
-                var t = UnityIAPController.Instance.GetLocalizedPrice(_NoAdsID);
-                if (t != null)
+                string noAdsPrice = APItemList.itemList[i].price + "$";
+                var localizedPrice = UnityIAPController.Instance.GetLocalizedPrice(_NoAdsID);
+                if (localizedPrice != null)
                 {
-                    tempValue = t;
+                    noAdsPrice = localizedPrice;
                 }
 
-                _NoAdsValue = tempValue;
+                _NoAdsValue = noAdsPrice;
             }
         }
 
@@ -103,10 +103,10 @@ public class UIShopCoin : BrineZoObject
         {
             string priceValue;
             priceValue = _listBitCoin[i].price + "$";
-            var temp  = UnityIAPController.Instance.GetLocalizedPrice(_listBitCoin[i].storeID);
-            if (temp != null)
+            var localizedPrice  = UnityIAPController.Instance.GetLocalizedPrice(_listBitCoin[i].storeID);
+            if (localizedPrice != null)
             {
-                priceValue = temp;
+                priceValue = localizedPrice;
             }
 
             string valueItem = int.Parse(_listBitCoin[i].value).ToString("n0");
@@ -145,10 +145,10 @@ public class UIShopCoin : BrineZoObject
         {
             string priceValue;
             priceValue = _listSunCoin[i].price + "$";
-            var temp  = UnityIAPController.Instance.GetLocalizedPrice(_listSunCoin[i].storeID);
-            if (temp != null)
+            var localizedPrice  = UnityIAPController.Instance.GetLocalizedPrice(_listSunCoin[i].storeID);
+            if (localizedPrice != null)
             {
-                priceValue = temp;
+                priceValue = localizedPrice;
             }
 
             string valueItem = int.Parse(_listSunCoin[i].value).ToString("n0");
@@ -191,9 +191,9 @@ public class UIShopCoin : BrineZoObject
 
     public void ResetUIShopCoin()
     {
-        foreach (var VARIABLE in _listButton)
+        foreach (var button in _listButton)
         {
-            VARIABLE.transform.localScale = Vector3.one;
+            button.transform.localScale = Vector3.one;
         }
         _listButton[0].transform.GetChild(0).gameObject.transform.localScale = Vector3.one;
         UpdateTextCoin();
@@ -213,14 +213,14 @@ public class UIShopCoin : BrineZoObject
             if (APItemList.itemList[i].type == "2")
             {
                 _NoAdsID = APItemList.itemList[i].storeID;
-                string tempValue = APItemList.itemList[i].price + "$";
-                var t = UnityIAPController.Instance.GetLocalizedPrice(_NoAdsID);
-                if (t != null)
+                string noAdsPrice = APItemList.itemList[i].price + "$";
+                var localizedPrice = UnityIAPController.Instance.GetLocalizedPrice(_NoAdsID);
+                if (localizedPrice != null)
                 {
-                    tempValue = t;
+                    noAdsPrice = localizedPrice;
                 }
 
-                _NoAdsValue = tempValue;
+                _NoAdsValue = noAdsPrice;
                 btnRemoveAds.transform.GetChild(1).gameObject.GetComponent<Text>().text = _NoAdsValue;
             }
             
@@ -236,10 +236,10 @@ public class UIShopCoin : BrineZoObject
         {
             string priceValue;
             priceValue = _listBitCoin[i].price + "$";
-            var temp  = UnityIAPController.Instance.GetLocalizedPrice(_listBitCoin[i].storeID);
-            if (temp != null)
+            var localizedPrice  = UnityIAPController.Instance.GetLocalizedPrice(_listBitCoin[i].storeID);
+            if (localizedPrice != null)
             {
-                priceValue = temp;
+                priceValue = localizedPrice;
             }
             string valueItem = int.Parse(_listBitCoin[i].value).ToString("n0");
             switch (i)
@@ -270,10 +270,10 @@ public class UIShopCoin : BrineZoObject
         {
             string priceValue;
             priceValue = _listSunCoin[i].price + "$";
-            var temp  = UnityIAPController.Instance.GetLocalizedPrice(_listSunCoin[i].storeID);
-            if (temp != null)
+            var localizedPrice  = UnityIAPController.Instance.GetLocalizedPrice(_listSunCoin[i].storeID);
+            if (localizedPrice != null)
             {
-                priceValue = temp;
+                priceValue = localizedPrice;
             }
             string valueItem = int.Parse(_listSunCoin[i].value).ToString("n0");
             switch (i)
