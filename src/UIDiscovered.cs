@@ -189,19 +189,14 @@ public class UIDiscovered : BrineZoObject
 	/// </summary>
 	void NumberRun()
 	{
-        int numskin = NumSkinCount;
         int numNeed = PanelShopBee.Instance.BugAllCount - StartGameManager.Instance._saveGame.ListBug.Count;
-		float numInt = numskin;
-        float numNeedInt = numNeed;
-        LeanTween.value(0f, numInt, 0.5f).setDelay(0.5f).setOnUpdate((float value) => {
-            float numvalue = value;
+        LeanTween.value(0f, NumSkinCount, 0.5f).setDelay(0.5f).setOnUpdate((float value) => {
             // The cast truncates, so the final number appears only when the tween ends.
-            txtBugHave.text = ((int)numvalue).ToString();
+            txtBugHave.text = ((int)value).ToString();
         });
-        LeanTween.value(0f, numNeedInt, 0.5f).setDelay(0.5f).setOnUpdate((float value) =>
+        LeanTween.value(0f, numNeed, 0.5f).setDelay(0.5f).setOnUpdate((float value) =>
         {
-            float numvalue = value;
-            txtBugNeed.text = ((int)numvalue).ToString();
+            txtBugNeed.text = ((int)value).ToString();
         });
     }
 

@@ -73,8 +73,7 @@ public class UIEvent : BrineZoObject
     /// </summary>
     public void RollLineActive(Transform LaneTranform, float speed, float bottom, Vector3 tagetPosition, float stopPosition)
     {
-        Vector3 laneVector3 = new Vector3(0, LaneTranform.localPosition.y - speed, 0);
-        LaneTranform.SetLocalPositionY(laneVector3.y);
+        LaneTranform.SetLocalPositionY(LaneTranform.localPosition.y - speed);
         if (LaneTranform.localPosition.y < stopPosition)
         {
             LaneTranform.SetLocalPositionY(bottom);

@@ -166,8 +166,8 @@ public class UIHalloween : BrineZoObject
 		TimeSpan t = TimeSpan.FromSeconds(toalTimeCount);
 
 		int hours = (int)t.TotalHours;
-		int minutes = (int)t.Minutes;
-		int second = (int)t.Seconds;
+		int minutes = t.Minutes;
+		int second = t.Seconds;
 
 		if (second < 0)
 		{

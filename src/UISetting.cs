@@ -120,53 +120,46 @@ public class UISetting : BrineZoObject
             float speed = 2.5f;
             float valueReset = -800;
             float valueShow = 490;
-            Vector3 tempPanelItem = new Vector3(0, PanelItem.transform.localPosition.y + speed * 1, 0);
-            PanelItem.transform.SetLocalPositionY(tempPanelItem.y);
+            PanelItem.transform.SetLocalPositionY(PanelItem.transform.localPosition.y + speed * 1);
 
             if (PanelItem.transform.localPosition.y > valueShow)
             {
                 PanelItem.transform.SetLocalPositionY(valueReset);
             }
 
-            tempPanelItem = new Vector3(0, PanelItem1.transform.localPosition.y + speed * 1, 0);
-            PanelItem1.transform.SetLocalPositionY(tempPanelItem.y);
+            PanelItem1.transform.SetLocalPositionY(PanelItem1.transform.localPosition.y + speed * 1);
 
             if (PanelItem1.transform.localPosition.y > valueShow)
             {
 
                 PanelItem1.transform.SetLocalPositionY(valueReset);
             }
-            tempPanelItem = new Vector3(0, PanelItem2.transform.localPosition.y + speed * 1, 0);
-            PanelItem2.transform.SetLocalPositionY(tempPanelItem.y);
+            PanelItem2.transform.SetLocalPositionY(PanelItem2.transform.localPosition.y + speed * 1);
 
             if (PanelItem2.transform.localPosition.y > valueShow)
             {
 
                 PanelItem2.transform.SetLocalPositionY(valueReset);
             }
-            tempPanelItem = new Vector3(0, PanelItem3.transform.localPosition.y + speed * 1, 0);
-            PanelItem3.transform.SetLocalPositionY(tempPanelItem.y);
+            PanelItem3.transform.SetLocalPositionY(PanelItem3.transform.localPosition.y + speed * 1);
             if (PanelItem3.transform.localPosition.y > valueShow)
             {
 
                 PanelItem3.transform.SetLocalPositionY(valueReset);
             }
-            tempPanelItem = new Vector3(0, PanelItem4.transform.localPosition.y + speed * 1, 0);
-            PanelItem4.transform.SetLocalPositionY(tempPanelItem.y);
+            PanelItem4.transform.SetLocalPositionY(PanelItem4.transform.localPosition.y + speed * 1);
             if (PanelItem4.transform.localPosition.y > valueShow)
             {
 
                 PanelItem4.transform.SetLocalPositionY(valueReset);
             }
-            tempPanelItem = new Vector3(0, PanelItem5.transform.localPosition.y + speed * 1, 0);
-            PanelItem5.transform.SetLocalPositionY(tempPanelItem.y);
+            PanelItem5.transform.SetLocalPositionY(PanelItem5.transform.localPosition.y + speed * 1);
             if (PanelItem5.transform.localPosition.y > valueShow)
             {
 
                 PanelItem5.transform.SetLocalPositionY(valueReset);
             }
-            tempPanelItem = new Vector3(0, PanelItem6.transform.localPosition.y + speed * 1, 0);
-            PanelItem6.transform.SetLocalPositionY(tempPanelItem.y);
+            PanelItem6.transform.SetLocalPositionY(PanelItem6.transform.localPosition.y + speed * 1);
             if (PanelItem6.transform.localPosition.y > valueShow)
             {
 
