@@ -95,35 +95,35 @@ public class BoomManager : BrineZoObject
 		{
 			return listVectorPos;
 		}
-		Vector2 vector;
-		vector = new Vector2();
+		Vector2 point;
+		point = new Vector2();
 		char separator = ';';
 		string[] itemInfo = InfoBoom.Split(new char[]
 		{
 			separator
 		});
-		int local = 0;
+		int axis = 0;
 		for (int u = 0; u < itemInfo.Length - 1; u++)
 		{
-			int num = local;
+			int num = axis;
 			if (num != 0)
 			{
 				if (num == 1)
 				{
 					// Values are read with a dot as the decimal mark, as ListInfoBoom writes them,
 					// whatever the device locale.
-					vector.y = float.Parse(itemInfo[u], CultureInfo.InvariantCulture);
+					point.y = float.Parse(itemInfo[u], CultureInfo.InvariantCulture);
 				}
 			}
 			else
 			{
-				vector.x = float.Parse(itemInfo[u], CultureInfo.InvariantCulture);
+				point.x = float.Parse(itemInfo[u], CultureInfo.InvariantCulture);
 			}
-			local++;
-			if (local == 2)
+			axis++;
+			if (axis == 2)
 			{
-				local = 0;
-				Vector2 item = new Vector2(vector.x, vector.y);
+				axis = 0;
+				Vector2 item = new Vector2(point.x, point.y);
 				listVectorPos.Add(item);
 			}
 		}

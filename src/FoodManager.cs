@@ -102,8 +102,8 @@ public class FoodManager : BrineZoObject
 		for (int index = this._listFood.Count; index < this._totalFood; index++)
 		{
 			// Picks one of ten templates, so listFoodTemp must hold at least ten tagged objects.
-			int rd = randoms.Next(0, 10);
-			this.FoodTemp = this.listFoodTemp[rd];
+			int templateIndex = randoms.Next(0, 10);
+			this.FoodTemp = this.listFoodTemp[templateIndex];
 			// The spawn position is the same random value on all three axes; it lands on a
 			// diagonal line before any later repositioning.
 			GameObject foodGameObject = UnityEngine.Object.Instantiate<GameObject>(this.FoodTemp, Vector3.one * (float)randoms.Next(-1000, 1000), this.FoodTemp.transform.rotation);
@@ -200,16 +200,16 @@ public class FoodManager : BrineZoObject
 		List<Vector2> vectorList = this.GetVectorCircle(dieFood, Bugcharacter.GetR());
 		float time = 0.5f;
 		List<FoodModel> ListFoodModel = this.GetListFoodForJump(Bugcharacter, dieFood);
-		for (int num = 0; num < dieFood; num++)
+		for (int i = 0; i < dieFood; i++)
 		{
-			FoodModel foodmodel = ListFoodModel[num];
+			FoodModel foodmodel = ListFoodModel[i];
 			foodmodel.foodObj.SetActive(true);
 			foodmodel.foodExp = expFood / (float)dieFood;
 			foodmodel.foodSize *= sizeMutiple;
 			this.FoodStartColor(foodmodel.foodObj);
 			foodmodel.foodObj.transform.SetLocalPositionZ(0f);
 			float distMoveOut = UnityEngine.Random.Range(Bugcharacter.GetScale() + 4f, Bugcharacter.GetScale() + 6f);
-			Vector2 vectorFoodMove = vectorList[num];
+			Vector2 vectorFoodMove = vectorList[i];
 			vectorFoodMove.Normalize();
 			Vector2 foodPositionTarget = foodmodel.transform.localPosition;
 			foodPositionTarget = new Vector2(foodPositionTarget.x + vectorFoodMove.x * distMoveOut + UnityEngine.Random.Range(-1f, 1f) * Bugcharacter.GetScale(), foodPositionTarget.y + vectorFoodMove.y * distMoveOut + UnityEngine.Random.Range(-1f, 1f) * Bugcharacter.GetScale());
@@ -259,8 +259,8 @@ public class FoodManager : BrineZoObject
 	/// </summary>
 	public void FoodStartColor(GameObject gameObject)
 	{
-		Animator simple = gameObject.GetComponent<Animator>();
-		AnimatorStateInfo info = simple.GetCurrentAnimatorStateInfo(0);
-		simple.Play(info.fullPathHash, -1, UnityEngine.Random.Range(0f, 1f));
+		Animator animator = gameObject.GetComponent<Animator>();
+		AnimatorStateInfo info = animator.GetCurrentAnimatorStateInfo(0);
+		animator.Play(info.fullPathHash, -1, UnityEngine.Random.Range(0f, 1f));
 	}
 }

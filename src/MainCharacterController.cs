@@ -58,16 +58,16 @@ public class MainCharacterController : Character
 	/// <summary>
 	/// One frame: jump, run (the last direction while in the air), the rules, the trail, the rank.
 	/// </summary>
-	public void UpdateMainRun(Vector3 vec)
+	public void UpdateMainRun(Vector3 moveInput)
 	{
 		if (YouDie)
 		{
 			return;
 		}
 		UpdateJump();
-		if (vec.sqrMagnitude > 0.01f || _isJumping)
+		if (moveInput.sqrMagnitude > 0.01f || _isJumping)
 		{
-			MoveBug(vec);
+			MoveBug(moveInput);
 		}
 		UpdateBug();
 		GameObject particle = GetParticle();

@@ -123,40 +123,40 @@ public class NameBugManager : BrineZoObject
     /// </summary>
     public List<Vector4> GetBotNameInfo()
     {
-        string ListBotName = PlayerController.Instance.multiplayerGame_ref.ListBotNameInfo;
+        string botNameInfo = PlayerController.Instance.multiplayerGame_ref.ListBotNameInfo;
         List<Vector4> listBotName = new List<Vector4>();
-        if (ListBotName == string.Empty)
+        if (botNameInfo == string.Empty)
         {
             return listBotName;
         }
-        Vector4 tempMaxV4 = new Vector4();
-        char charCheck = ';';
-        string[] arrSplitListBotInfo = ListBotName.Split(charCheck);
-        int _countVector = 0;
+        Vector4 botInfo = new Vector4();
+        char separator = ';';
+        string[] arrSplitListBotInfo = botNameInfo.Split(separator);
+        int componentIndex = 0;
         for (int i = 0; i < arrSplitListBotInfo.Length - 1; i++)
         {
-            switch (_countVector)
+            switch (componentIndex)
             {
                 case 0:
-                    tempMaxV4.x = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
+                    botInfo.x = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
                     break;
                 case 1:
-                    tempMaxV4.y = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
+                    botInfo.y = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
                     break;
                 case 2:
-                    tempMaxV4.z = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
+                    botInfo.z = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
                     break;
                 case 3:
-                    tempMaxV4.w = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
+                    botInfo.w = float.Parse(arrSplitListBotInfo[i], CultureInfo.InvariantCulture);
                     break;
                 default:
                     break;
             }
-            _countVector++;
-            if (_countVector == 4)
+            componentIndex++;
+            if (componentIndex == 4)
             {
-                _countVector = 0;
-                Vector4 tempBotInfo = new Vector4(tempMaxV4.x, tempMaxV4.y, tempMaxV4.z, tempMaxV4.w);
+                componentIndex = 0;
+                Vector4 tempBotInfo = new Vector4(botInfo.x, botInfo.y, botInfo.z, botInfo.w);
                 listBotName.Add(tempBotInfo);
             }
         }
@@ -209,10 +209,10 @@ public class NameBugManager : BrineZoObject
                     // Field z of the server bot entry, indexed by BugUserID, picks the name row.
                     // This throws if BugUserID is past the parsed bot list.
                     List<Vector4> botInfo = GetBotNameInfo();
-                    int idx = 0;
+                    int nameIndex = 0;
                     Vector4 tempBotInfo = botInfo[bugMain.BugUserID];
-                    idx = int.Parse(tempBotInfo.z.ToString());
-                    string tempBotName = bugNameDesign.itemList[idx].name;
+                    nameIndex = int.Parse(tempBotInfo.z.ToString());
+                    string tempBotName = bugNameDesign.itemList[nameIndex].name;
                     if (tempBotName.Length > 12)
                     {
                         tempBotName = tempBotName.Substring(0, 10) + "...";

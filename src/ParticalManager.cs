@@ -31,10 +31,10 @@ public class ParticalManager : BrineZoObject
     /// </summary>
     public void SetBugParticle(Character MainBug)
     {
-        GameObject particleTemplate = Instantiate(ParticleTemplate, ParticleTemplate.transform.position, ParticleTemplate.transform.rotation);
-        particleTemplate.name = MainBug.BugName + "-" + MainBug.BugID;
+        GameObject particle = Instantiate(ParticleTemplate, ParticleTemplate.transform.position, ParticleTemplate.transform.rotation);
+        particle.name = MainBug.BugName + "-" + MainBug.BugID;
         MainBug.BugParticalId = _listParticle.Count;
-        _listParticle.Add(particleTemplate);
+        _listParticle.Add(particle);
     }
 
     /// <summary>
@@ -54,10 +54,10 @@ public class ParticalManager : BrineZoObject
     {
         GameObject particleBug = Instantiate(ParticleDieTemplate, ParticleDieTemplate.transform.position, ParticleDieTemplate.transform.rotation);
         particleBug.transform.localPosition = vectorPosition;
-        float tempNum = vectorScale.x;
+        float scale = vectorScale.x;
         // Only the x scale is used, made uniform and multiplied by 4, so a bug at scale 0.5 gives
         // an effect of scale 2.
-        particleBug.transform.localScale = new Vector3(tempNum, tempNum, tempNum) * 4;
+        particleBug.transform.localScale = new Vector3(scale, scale, scale) * 4;
         particleBug.gameObject.GetComponent<ParticleSystem>().Play(true);
         // The death effect destroys itself after 2 seconds.
         StartCoroutine(GameObjectHelper.Instance.DelayMethodCore(2, () =>

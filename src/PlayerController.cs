@@ -327,30 +327,30 @@ public class PlayerController : BrineZoObject
             else
             {
                 //0 off - 1 online
-                List<int> listArray = FirebaseRemoteController.Instance.GetFIREBASE_CONTROL_BALANCE();
-                Debug.Log(string.Format("<===### BALANCE {0}/{1}", listArray[0].ToString(),
+                List<int> balance = FirebaseRemoteController.Instance.GetFIREBASE_CONTROL_BALANCE();
+                Debug.Log(string.Format("<===### BALANCE {0}/{1}", balance[0].ToString(),
                                                                  StartGameManager.Instance.countOnlinePlay.ToString()));
 
-                if (listArray[0] == 0)
+                if (balance[0] == 0)
                 {
                     FirebaseManager.Instance.StartFindMatchUpdate();
                 }
-                else if (listArray[0] == 1)
+                else if (balance[0] == 1)
                 {
                     // Clamps the play count to the last entry so later matches reuse the final
                     // chance.
-                    if (StartGameManager.Instance.countOnlinePlay > listArray.Count - 1)
+                    if (StartGameManager.Instance.countOnlinePlay > balance.Count - 1)
                     {
-                        StartGameManager.Instance.countOnlinePlay = listArray.Count - 1;
+                        StartGameManager.Instance.countOnlinePlay = balance.Count - 1;
                     }
 
                     int randomValue = UnityEngine.Random.Range(0, 100);
-                    Debug.Log(string.Format("<===### Check BALANCE : {0}/{1}", listArray[StartGameManager.Instance.countOnlinePlay],
+                    Debug.Log(string.Format("<===### Check BALANCE : {0}/{1}", balance[StartGameManager.Instance.countOnlinePlay],
                                                                     randomValue));
 
                     // Random value 0–99 against chance+1: for an entry of 30, values 0–30 win, so
                     // 31 of 100 rolls go to real matchmaking.
-                    if (randomValue < listArray[StartGameManager.Instance.countOnlinePlay] + 1)
+                    if (randomValue < balance[StartGameManager.Instance.countOnlinePlay] + 1)
                     {
                         FirebaseManager.Instance.StartFindMatchUpdate();
                     }
@@ -738,22 +738,22 @@ public class PlayerController : BrineZoObject
         else
         {
             //0 off - 1 online
-            List<int> listArray = FirebaseRemoteController.Instance.GetFIREBASE_CONTROL_BALANCE();
-            Debug.Log(string.Format("<===### BALANCE {0}/{1}", listArray[0].ToString(),
+            List<int> balance = FirebaseRemoteController.Instance.GetFIREBASE_CONTROL_BALANCE();
+            Debug.Log(string.Format("<===### BALANCE {0}/{1}", balance[0].ToString(),
                                                              StartGameManager.Instance.countOnlinePlay.ToString()));
 
-            if (listArray[0] == 1)
+            if (balance[0] == 1)
             {
-                if (StartGameManager.Instance.countOnlinePlay > listArray.Count - 1)
+                if (StartGameManager.Instance.countOnlinePlay > balance.Count - 1)
                 {
-                    StartGameManager.Instance.countOnlinePlay = listArray.Count - 1;
+                    StartGameManager.Instance.countOnlinePlay = balance.Count - 1;
                 }
 
                 int randomValue = UnityEngine.Random.Range(0, 100);
-                Debug.Log(string.Format("<===### Check BALANCE : {0}/{1}", listArray[StartGameManager.Instance.countOnlinePlay],
+                Debug.Log(string.Format("<===### Check BALANCE : {0}/{1}", balance[StartGameManager.Instance.countOnlinePlay],
                                                                 randomValue));
 
-                if (randomValue < listArray[StartGameManager.Instance.countOnlinePlay] + 1)
+                if (randomValue < balance[StartGameManager.Instance.countOnlinePlay] + 1)
                 {
                     //online
                     multiplayerGame_ref.InitReset();
@@ -860,10 +860,10 @@ public class PlayerController : BrineZoObject
     public void UpdateMainChar()
     {
         //Thay đổi vị trí của con bug trong game
-        Vector3 vec = new Vector3(CnInputManager.GetAxisRaw("Horizontal"), CnInputManager.GetAxisRaw("Vertical"), 0);
+        Vector3 moveInput = new Vector3(CnInputManager.GetAxisRaw("Horizontal"), CnInputManager.GetAxisRaw("Vertical"), 0);
 
         //Gọi hàm cập nhật vị trí cho con bug
-        MainCharacterController.Instance.UpdateMainRun(vec);
+        MainCharacterController.Instance.UpdateMainRun(moveInput);
 
         //Check nhảy
         MainCharacterController.Instance.CheckJumpTouch();
@@ -899,10 +899,10 @@ public class PlayerController : BrineZoObject
     */
     public float BugDistance(Vector3 positionA, Vector3 positionB)
     {
-        Vector2 v2 = new Vector2(positionA.x, positionA.y);
-        Vector2 v3 = new Vector2(positionB.x, positionB.y);
+        Vector2 pointA = new Vector2(positionA.x, positionA.y);
+        Vector2 pointB = new Vector2(positionB.x, positionB.y);
 
-        return Vector2.Distance(v2, v3);
+        return Vector2.Distance(pointA, pointB);
     }
 
     /*
@@ -925,14 +925,14 @@ public class PlayerController : BrineZoObject
     public void UpdateTopScore()
     {
         _listTop = new List<int>(); //empty list
-        List<BugPositonModel> listNew = listPosition.OrderByDescending(id => id.character.bugScore).ToList();
+        List<BugPositonModel> ranking = listPosition.OrderByDescending(id => id.character.bugScore).ToList();
         // Requires at least numShowTopPlayer entries in listPosition, otherwise indexing throws.
         for (int i = 0; i < numShowTopPlayer; i++)
         {
             if (i == 0)
             {
                 //top1
-                BugTop1 = listNew[i].character;
+                BugTop1 = ranking[i].character;
 
                 //update arrow
                 MultiplayerGame.Instance.UpdateArrowTop1Pos(BugTop1.transform);
@@ -940,18 +940,18 @@ public class PlayerController : BrineZoObject
             if (i == 1)
             {
                 //top2
-                BugTop2 = listNew[i].character;
+                BugTop2 = ranking[i].character;
             }
             if (i == 2)
             {
                 //top3
-                BugTop3 = listNew[i].character;
+                BugTop3 = ranking[i].character;
             }
 
-            ScoreManager.Instance.UpdateScore(listNew[i].character.BugName, listNew[i].character.bugScore, i, listNew[i].character.BugType, listNew[i].character.BugFlagId);
+            ScoreManager.Instance.UpdateScore(ranking[i].character.BugName, ranking[i].character.bugScore, i, ranking[i].character.BugType, ranking[i].character.BugFlagId);
 
 
-            _listTop.Add(listNew[i].character.BugID);
+            _listTop.Add(ranking[i].character.BugID);
         }
 
         //Show icon for Top bug

@@ -70,43 +70,43 @@ public class PlayerManager : BrineZoObject
             StartGameManager.Instance._saveGame.CountPlay = 0;
             SaveGameManager.SaveGame();
         }
-        int ind = 0;
+        int indexPlay = 0;
         // Integer division gives one level step per Get_LevelAI_Count games, offset by the remote
         // minimum. For example, 23 games with a count of 10 and a minimum of 2 gives 2 + 2 = 4. A
         // remote maximum of 3 would then clamp it to 3.
-        ind = countPlay / FirebaseRemoteController.Instance.Get_LevelAI_Count() + FirebaseRemoteController.Instance.Get_LevelAI_Min();
-        if (ind > FirebaseRemoteController.Instance.Get_LevelAI_Max())
+        indexPlay = countPlay / FirebaseRemoteController.Instance.Get_LevelAI_Count() + FirebaseRemoteController.Instance.Get_LevelAI_Min();
+        if (indexPlay > FirebaseRemoteController.Instance.Get_LevelAI_Max())
         {
-            ind = FirebaseRemoteController.Instance.Get_LevelAI_Max();
+            indexPlay = FirebaseRemoteController.Instance.Get_LevelAI_Max();
         }
-        BugAI bugAI1 = new BugAI();
+        BugAI bugAI = new BugAI();
         Debug.Log("Max : " + FirebaseRemoteController.Instance.Get_LevelAI_Max());
         Debug.Log("Min : " + FirebaseRemoteController.Instance.Get_LevelAI_Min());
         Debug.Log("countPlay : " + countPlay);
-        Debug.Log("indexPlay : " + ind);
+        Debug.Log("indexPlay : " + indexPlay);
         // Only levels 0 to 11 have a table. Any other value matches no case and leaves
         // BugAIDesign.itemList empty.
-        switch (ind)
+        switch (indexPlay)
         {
             case 0:
                 Level0ItemList bugAIItemList0 = new Level0ItemList();
                 for (int i = 0; i < bugAIItemList0.itemList.Count; i++)
                 {
                     // A fresh BugAI per row, so each entry in BugAIDesign is its own object.
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList0.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList0.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList0.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList0.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList0.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList0.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList0.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList0.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList0.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList0.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList0.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList0.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList0.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList0.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList0.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList0.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList0.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList0.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList0.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList0.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList0.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList0.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList0.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList0.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     // Row i of the level table sets the online count for bot type i. BugOnline
                     // must have at least as many entries as the table has rows.
                     BugOnline.itemList[i].Num = bugAIItemList0.itemList[i].Count;
@@ -116,20 +116,20 @@ public class PlayerManager : BrineZoObject
                 Level1ItemList bugAIItemList1 = new Level1ItemList();
                 for (int i = 0; i < bugAIItemList1.itemList.Count; i++)
                 {
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList1.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList1.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList1.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList1.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList1.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList1.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList1.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList1.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList1.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList1.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList1.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList1.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList1.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList1.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList1.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList1.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList1.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList1.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList1.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList1.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList1.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList1.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList1.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList1.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     BugOnline.itemList[i].Num = bugAIItemList1.itemList[i].Count;
                 }
                 break;
@@ -137,20 +137,20 @@ public class PlayerManager : BrineZoObject
                 Level2ItemList bugAIItemList2 = new Level2ItemList();
                 for (int i = 0; i < bugAIItemList2.itemList.Count; i++)
                 {
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList2.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList2.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList2.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList2.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList2.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList2.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList2.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList2.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList2.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList2.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList2.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList2.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList2.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList2.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList2.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList2.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList2.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList2.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList2.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList2.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList2.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList2.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList2.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList2.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     BugOnline.itemList[i].Num = bugAIItemList2.itemList[i].Count;
                 }
                 break;
@@ -158,20 +158,20 @@ public class PlayerManager : BrineZoObject
                 Level3ItemList bugAIItemList3 = new Level3ItemList();
                 for (int i = 0; i < bugAIItemList3.itemList.Count; i++)
                 {
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList3.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList3.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList3.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList3.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList3.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList3.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList3.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList3.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList3.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList3.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList3.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList3.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList3.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList3.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList3.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList3.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList3.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList3.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList3.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList3.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList3.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList3.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList3.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList3.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     BugOnline.itemList[i].Num = bugAIItemList3.itemList[i].Count;
                 }
                 break;
@@ -179,20 +179,20 @@ public class PlayerManager : BrineZoObject
                 Level4ItemList bugAIItemList4 = new Level4ItemList();
                 for (int i = 0; i < bugAIItemList4.itemList.Count; i++)
                 {
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList4.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList4.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList4.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList4.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList4.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList4.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList4.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList4.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList4.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList4.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList4.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList4.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList4.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList4.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList4.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList4.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList4.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList4.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList4.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList4.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList4.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList4.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList4.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList4.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     BugOnline.itemList[i].Num = bugAIItemList4.itemList[i].Count;
                 }
                 break;
@@ -200,20 +200,20 @@ public class PlayerManager : BrineZoObject
                 Level5ItemList bugAIItemList5 = new Level5ItemList();
                 for (int i = 0; i < bugAIItemList5.itemList.Count; i++)
                 {
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList5.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList5.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList5.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList5.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList5.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList5.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList5.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList5.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList5.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList5.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList5.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList5.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList5.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList5.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList5.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList5.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList5.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList5.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList5.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList5.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList5.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList5.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList5.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList5.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     BugOnline.itemList[i].Num = bugAIItemList5.itemList[i].Count;
                 }
                 break;
@@ -221,20 +221,20 @@ public class PlayerManager : BrineZoObject
                 Level6ItemList bugAIItemList6 = new Level6ItemList();
                 for (int i = 0; i < bugAIItemList6.itemList.Count; i++)
                 {
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList6.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList6.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList6.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList6.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList6.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList6.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList6.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList6.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList6.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList6.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList6.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList6.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList6.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList6.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList6.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList6.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList6.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList6.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList6.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList6.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList6.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList6.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList6.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList6.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     BugOnline.itemList[i].Num = bugAIItemList6.itemList[i].Count;
                 }
                 break;
@@ -242,20 +242,20 @@ public class PlayerManager : BrineZoObject
                 Level7ItemList bugAIItemList7 = new Level7ItemList();
                 for (int i = 0; i < bugAIItemList7.itemList.Count; i++)
                 {
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList7.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList7.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList7.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList7.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList7.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList7.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList7.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList7.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList7.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList7.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList7.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList7.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList7.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList7.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList7.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList7.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList7.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList7.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList7.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList7.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList7.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList7.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList7.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList7.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     BugOnline.itemList[i].Num = bugAIItemList7.itemList[i].Count;
                 }
                 break;
@@ -263,20 +263,20 @@ public class PlayerManager : BrineZoObject
                 Level8ItemList bugAIItemList8 = new Level8ItemList();
                 for (int i = 0; i < bugAIItemList8.itemList.Count; i++)
                 {
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList8.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList8.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList8.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList8.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList8.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList8.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList8.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList8.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList8.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList8.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList8.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList8.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList8.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList8.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList8.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList8.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList8.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList8.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList8.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList8.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList8.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList8.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList8.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList8.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     BugOnline.itemList[i].Num = bugAIItemList8.itemList[i].Count;
                 }
                 break;
@@ -284,20 +284,20 @@ public class PlayerManager : BrineZoObject
                 Level9ItemList bugAIItemList9 = new Level9ItemList();
                 for (int i = 0; i < bugAIItemList9.itemList.Count; i++)
                 {
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList9.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList9.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList9.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList9.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList9.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList9.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList9.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList9.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList9.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList9.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList9.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList9.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList9.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList9.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList9.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList9.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList9.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList9.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList9.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList9.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList9.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList9.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList9.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList9.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     BugOnline.itemList[i].Num = bugAIItemList9.itemList[i].Count;
                 }
                 break;
@@ -305,20 +305,20 @@ public class PlayerManager : BrineZoObject
                 Level10ItemList bugAIItemList10 = new Level10ItemList();
                 for (int i = 0; i < bugAIItemList10.itemList.Count; i++)
                 {
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList10.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList10.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList10.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList10.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList10.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList10.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList10.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList10.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList10.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList10.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList10.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList10.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList10.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList10.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList10.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList10.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList10.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList10.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList10.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList10.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList10.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList10.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList10.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList10.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     BugOnline.itemList[i].Num = bugAIItemList10.itemList[i].Count;
                 }
                 break;
@@ -326,20 +326,20 @@ public class PlayerManager : BrineZoObject
                 Level11ItemList bugAIItemList11 = new Level11ItemList();
                 for (int i = 0; i < bugAIItemList11.itemList.Count; i++)
                 {
-                    bugAI1 = new BugAI();
-                    bugAI1.Accuracy = bugAIItemList11.itemList[i].Accuracy;
-                    bugAI1.AvoidArea = bugAIItemList11.itemList[i].AvoidArea;
-                    bugAI1.BugArea = bugAIItemList11.itemList[i].BugArea;
-                    bugAI1.BugType = bugAIItemList11.itemList[i].BugType;
-                    bugAI1.DodgeArea = bugAIItemList11.itemList[i].DodgeArea;
-                    bugAI1.DodgePersent = bugAIItemList11.itemList[i].DodgePersent;
-                    bugAI1.NomalFoodArea = bugAIItemList11.itemList[i].NomalFoodArea;
-                    bugAI1.numberFoodBug = bugAIItemList11.itemList[i].numberFoodBug;
-                    bugAI1.SearchArea = bugAIItemList11.itemList[i].SearchArea;
-                    bugAI1.TypeName = bugAIItemList11.itemList[i].TypeName;
-                    bugAI1.FoodMultiply = bugAIItemList11.itemList[i].FoodMultiply;
-                    bugAI1.ExpDefault = bugAIItemList11.itemList[i].ExpDefault;
-                    BugAIDesign.itemList.Add(bugAI1);
+                    bugAI = new BugAI();
+                    bugAI.Accuracy = bugAIItemList11.itemList[i].Accuracy;
+                    bugAI.AvoidArea = bugAIItemList11.itemList[i].AvoidArea;
+                    bugAI.BugArea = bugAIItemList11.itemList[i].BugArea;
+                    bugAI.BugType = bugAIItemList11.itemList[i].BugType;
+                    bugAI.DodgeArea = bugAIItemList11.itemList[i].DodgeArea;
+                    bugAI.DodgePersent = bugAIItemList11.itemList[i].DodgePersent;
+                    bugAI.NomalFoodArea = bugAIItemList11.itemList[i].NomalFoodArea;
+                    bugAI.numberFoodBug = bugAIItemList11.itemList[i].numberFoodBug;
+                    bugAI.SearchArea = bugAIItemList11.itemList[i].SearchArea;
+                    bugAI.TypeName = bugAIItemList11.itemList[i].TypeName;
+                    bugAI.FoodMultiply = bugAIItemList11.itemList[i].FoodMultiply;
+                    bugAI.ExpDefault = bugAIItemList11.itemList[i].ExpDefault;
+                    BugAIDesign.itemList.Add(bugAI);
                     BugOnline.itemList[i].Num = bugAIItemList11.itemList[i].Count;
                 }
                 break;
@@ -537,7 +537,7 @@ public class PlayerManager : BrineZoObject
         int i = 0;
         int typeIndex = 0;
         // All three tables must have at least six entries, or the later typeIndex lookups throw.
-        BugAI BugAIIndex = BugAIDesign.itemList[typeIndex];
+        BugAI bugAI = BugAIDesign.itemList[typeIndex];
         Online online = BugOnline.itemList[typeIndex];
         Offine offline = BugOffline.itemList[typeIndex];
         int BOTNumber = DesignHelper.ExcelToInt(online.Num);
@@ -559,7 +559,7 @@ public class PlayerManager : BrineZoObject
             i++;
         }
         typeIndex = 1;
-        BugAIIndex = BugAIDesign.itemList[typeIndex];
+        bugAI = BugAIDesign.itemList[typeIndex];
         online = BugOnline.itemList[typeIndex];
         offline = BugOffline.itemList[typeIndex];
 
@@ -578,7 +578,7 @@ public class PlayerManager : BrineZoObject
         }
 
         typeIndex = 2;
-        BugAIIndex = BugAIDesign.itemList[typeIndex];
+        bugAI = BugAIDesign.itemList[typeIndex];
         online = BugOnline.itemList[typeIndex];
         offline = BugOffline.itemList[typeIndex];
         BOTNumber = DesignHelper.ExcelToInt(online.Num);
@@ -596,7 +596,7 @@ public class PlayerManager : BrineZoObject
         }
 
         typeIndex = 3;
-        BugAIIndex = BugAIDesign.itemList[typeIndex];
+        bugAI = BugAIDesign.itemList[typeIndex];
         online = BugOnline.itemList[typeIndex];
         offline = BugOffline.itemList[typeIndex];
         BOTNumber = DesignHelper.ExcelToInt(online.Num);
@@ -614,7 +614,7 @@ public class PlayerManager : BrineZoObject
         }
 
         typeIndex = 4;
-        BugAIIndex = BugAIDesign.itemList[typeIndex];
+        bugAI = BugAIDesign.itemList[typeIndex];
         online = BugOnline.itemList[typeIndex];
         offline = BugOffline.itemList[typeIndex];
         BOTNumber = DesignHelper.ExcelToInt(online.Num);
@@ -632,7 +632,7 @@ public class PlayerManager : BrineZoObject
         }
 
         typeIndex = 5;
-        BugAIIndex = BugAIDesign.itemList[typeIndex];
+        bugAI = BugAIDesign.itemList[typeIndex];
         online = BugOnline.itemList[typeIndex];
         offline = BugOffline.itemList[typeIndex];
         BOTNumber = DesignHelper.ExcelToInt(online.Num);
@@ -803,13 +803,13 @@ public class PlayerManager : BrineZoObject
     /// </summary>
     public void RemovePlayerBug(int userID)
     {
-        PlayerCharacter tmp = GetPlayerByUserId(userID);
-        if (tmp != null)
+        PlayerCharacter player = GetPlayerByUserId(userID);
+        if (player != null)
         {
-            tmp.YouDie = true;
-            tmp._isRemoved = true;
-            tmp.DisActiveBOT();
-            Debug.Log("<====### Dis Active " + tmp.BugName);
+            player.YouDie = true;
+            player._isRemoved = true;
+            player.DisActiveBOT();
+            Debug.Log("<====### Dis Active " + player.BugName);
         }
     }
 
