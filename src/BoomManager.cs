@@ -182,7 +182,7 @@ public class BoomManager : BrineZoObject
 		for (int i = 0; i < loopCount; i++)
 		{
 			yield return new WaitForSeconds(0.01f);
-			speedOut -= speedOut / ((float)loopCount * 0.5f);
+			speedOut -= speedOut / (loopCount * 0.5f);
 			Vector2 desiredPosition = new Vector2(boomObject.transform.position.x + vectorMove.x, boomObject.transform.position.y + vectorMove.y);
 			Vector2 smoothedPositon = Vector2.Lerp(boomObject.transform.position, desiredPosition, speedOut);
 			boomObject.transform.SetPositionX(smoothedPositon.x);

@@ -106,7 +106,7 @@ public class FoodManager : BrineZoObject
 			this.FoodTemp = this.listFoodTemp[templateIndex];
 			// The spawn position is the same random value on all three axes; it lands on a
 			// diagonal line before any later repositioning.
-			GameObject foodGameObject = UnityEngine.Object.Instantiate<GameObject>(this.FoodTemp, Vector3.one * (float)randoms.Next(-1000, 1000), this.FoodTemp.transform.rotation);
+			GameObject foodGameObject = UnityEngine.Object.Instantiate<GameObject>(this.FoodTemp, Vector3.one * randoms.Next(-1000, 1000), this.FoodTemp.transform.rotation);
 			foodGameObject.transform.SetParent(this.C_Transform);
 			foodGameObject.name = "FoodNomal " + index;
 			foodGameObject.transform.SetLocalPositionZ(0f);
@@ -138,7 +138,7 @@ public class FoodManager : BrineZoObject
 				// Works only because each id equals its index in _listFood.
 				FoodModel foodmodel = this._listFood[foodid];
 				foodmodel.foodObj.SetActive(true);
-				foodmodel.foodExp = Bugcharacter.BugExp / (float)dieFoodClone;
+				foodmodel.foodExp = Bugcharacter.BugExp / dieFoodClone;
 				foodmodel.foodSize = foodmodel.foodSize * Bugcharacter.GetScale();
 				this.FoodStartColor(foodmodel.foodObj);
 				float multiple = Bugcharacter.GetScale() * 4f;
@@ -189,7 +189,7 @@ public class FoodManager : BrineZoObject
 	/// </summary>
 	public void FoodJumpAction(Character Bugcharacter)
 	{
-		if ((double)Bugcharacter.BugExp < 40.0 || Bugcharacter.YouDie)
+		if (Bugcharacter.BugExp < 40f || Bugcharacter.YouDie)
 		{
 			return;
 		}
@@ -204,7 +204,7 @@ public class FoodManager : BrineZoObject
 		{
 			FoodModel foodmodel = ListFoodModel[i];
 			foodmodel.foodObj.SetActive(true);
-			foodmodel.foodExp = expFood / (float)dieFood;
+			foodmodel.foodExp = expFood / dieFood;
 			foodmodel.foodSize *= sizeMutiple;
 			this.FoodStartColor(foodmodel.foodObj);
 			foodmodel.foodObj.transform.SetLocalPositionZ(0f);
@@ -231,10 +231,10 @@ public class FoodManager : BrineZoObject
 	public List<Vector2> GetVectorCircle(int DieFood, float BugR)
 	{
 		List<Vector2> vectorList = new List<Vector2>();
-		float eachAngle = 360f / (float)DieFood;
+		float eachAngle = 360f / DieFood;
 		for (int i = 0; i < DieFood; i++)
 		{
-			float angle = eachAngle * (float)i * 3.14f / 180f;
+			float angle = eachAngle * i * 3.14f / 180f;
 			float vectorMoveX = Mathf.Cos(angle) * BugR;
 			float vectorMoveY = Mathf.Sin(angle) * BugR;
 			Vector2 newVectorMove = new Vector2(vectorMoveX, vectorMoveY);
@@ -248,8 +248,8 @@ public class FoodManager : BrineZoObject
 	/// </summary>
 	public float GetScaleDieFood(int BugExp, float BugExpDown, int DieFoodJump, float bugScale)
 	{
-		float result = (float)BugExp - BugExpDown;
-		float BugFleshFood = (65536f + 7056f * result) / (float)(DieFoodJump + ((int)bugScale - 1));
+		float result = BugExp - BugExpDown;
+		float BugFleshFood = (65536f + 7056f * result) / (DieFoodJump + ((int)bugScale - 1));
 		float scaleDie = Mathf.Sqrt(BugFleshFood / 7056f);
 		return scaleDie;
 	}
