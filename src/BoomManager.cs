@@ -105,10 +105,9 @@ public class BoomManager : BrineZoObject
 		int axis = 0;
 		for (int u = 0; u < itemInfo.Length - 1; u++)
 		{
-			int num = axis;
-			if (num != 0)
+			if (axis != 0)
 			{
-				if (num == 1)
+				if (axis == 1)
 				{
 					// Values are read with a dot as the decimal mark, as ListInfoBoom writes them,
 					// whatever the device locale.
@@ -123,8 +122,7 @@ public class BoomManager : BrineZoObject
 			if (axis == 2)
 			{
 				axis = 0;
-				Vector2 item = new Vector2(point.x, point.y);
-				listVectorPos.Add(item);
+				listVectorPos.Add(new Vector2(point.x, point.y));
 			}
 		}
 		return listVectorPos;
@@ -160,10 +158,9 @@ public class BoomManager : BrineZoObject
 			{
 				break;
 			}
-			Vector2 desiredPosition = vectorMoveTaget;
 			// Lerping from the current position each frame makes the motion ease out rather than
 			// move at constant speed.
-			Vector2 smoothedPositon = Vector2.Lerp(boomObject.transform.localPosition, desiredPosition, timeDone);
+			Vector2 smoothedPositon = Vector2.Lerp(boomObject.transform.localPosition, vectorMoveTaget, timeDone);
 			boomObject.transform.SetLocalPositionX(smoothedPositon.x);
 			boomObject.transform.SetLocalPositionY(smoothedPositon.y);
 			yield return null;

@@ -237,8 +237,7 @@ public class FoodManager : BrineZoObject
 			float angle = eachAngle * i * 3.14f / 180f;
 			float vectorMoveX = Mathf.Cos(angle) * BugR;
 			float vectorMoveY = Mathf.Sin(angle) * BugR;
-			Vector2 newVectorMove = new Vector2(vectorMoveX, vectorMoveY);
-			vectorList.Add(newVectorMove);
+			vectorList.Add(new Vector2(vectorMoveX, vectorMoveY));
 		}
 		return vectorList;
 	}
@@ -250,8 +249,7 @@ public class FoodManager : BrineZoObject
 	{
 		float result = BugExp - BugExpDown;
 		float BugFleshFood = (65536f + 7056f * result) / (DieFoodJump + ((int)bugScale - 1));
-		float scaleDie = Mathf.Sqrt(BugFleshFood / 7056f);
-		return scaleDie;
+		return Mathf.Sqrt(BugFleshFood / 7056f);
 	}
 
 	/// <summary>

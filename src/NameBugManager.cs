@@ -156,8 +156,7 @@ public class NameBugManager : BrineZoObject
             if (componentIndex == 4)
             {
                 componentIndex = 0;
-                Vector4 tempBotInfo = new Vector4(botInfo.x, botInfo.y, botInfo.z, botInfo.w);
-                listBotName.Add(tempBotInfo);
+                listBotName.Add(new Vector4(botInfo.x, botInfo.y, botInfo.z, botInfo.w));
             }
         }
         return listBotName;

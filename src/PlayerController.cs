@@ -629,7 +629,7 @@ public class PlayerController : BrineZoObject
                 PanelButton.Instance.Panel_Main_menu_effect.gameObject.SetActive(false);
             }
 
-            var dtoData = LeanTween.value(1, 0, 0.5f).setEaseLinear()
+            LeanTween.value(1, 0, 0.5f).setEaseLinear()
             .setOnUpdate((float value) =>
             {
                 Color startColor = StartGameManager.Instance.ImgBackGroup.color;
@@ -691,7 +691,7 @@ public class PlayerController : BrineZoObject
                     PanelButton.Instance.Panel_Main_menu_effect.gameObject.SetActive(false);
                 }
 
-                var dtoData = LeanTween.value(1, 0, 0.5f).setEaseLinear()
+                LeanTween.value(1, 0, 0.5f).setEaseLinear()
                 .setOnUpdate((float value) =>
                 {
                     Color startColor = StartGameManager.Instance.ImgBackGroup.color;
@@ -844,10 +844,8 @@ public class PlayerController : BrineZoObject
         */
     public void AddTextKill(string BugKill, string BugDie)
     {
-        //Load model
-        KillNameModel CharMD = new KillNameModel(BugKill, BugDie);
         //add to list
-        listKillName.Add(CharMD);
+        listKillName.Add(new KillNameModel(BugKill, BugDie));
         //force text to show new informations
         TextKillManager.Instance.startClear = true;
     }
@@ -984,8 +982,7 @@ public class PlayerController : BrineZoObject
 
     public bool BugInTop(int id)
     {
-        List<int> listIDTop = _listTop;
-        foreach (int item in listIDTop)
+        foreach (int item in _listTop)
         {
             if (item == id)
                 return true;

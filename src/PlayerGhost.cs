@@ -35,8 +35,7 @@ public class PlayerGhost : MonoBehaviour
                 LeanTween.value(0.5f, 0, 0.05f).setEaseLinear()
                     .setOnUpdate((float value) =>
                     {
-                        Color startColor = new Color(DefaultColor, DefaultColor, DefaultColor, value);
-                        spriteShadow.color = startColor;
+                        spriteShadow.color = new Color(DefaultColor, DefaultColor, DefaultColor, value);
                     }).setOnComplete(() =>
                     {
                         Destroy(gameObject);

@@ -144,8 +144,7 @@ public class ScoreManager : BrineZoObject
         catch(Exception e)
         {
             Debug.Log("<===### Game Error When Get Flag: " + e);
-            Sprite tempSprite = defaultSprite;
-            return tempSprite;
+            return defaultSprite;
         }
     }
     public Sprite getFlagByCode(string CountryCode)
@@ -168,7 +167,6 @@ public class ScoreManager : BrineZoObject
         {
             CountryCode = "UnKnow";
         }
-        int tempIndex = -1;
         for(int i = 0; i < _listSprite.Length; i++)
         {
             // Compares only the first two letters of each sprite name. The first match wins, and
@@ -178,7 +176,7 @@ public class ScoreManager : BrineZoObject
                 return i;
             }
         }
-        return tempIndex;
+        return -1;
     }
     /// <summary>
     /// top must be 0 to 4. Bots (bugType not 0) keep the top-three colors but use the bot font, and

@@ -76,7 +76,6 @@ public class SkinManager : BrineZoObject
 
     public string getSkinName(int id, int skinType)
     {
-        string tempId = id.ToString();
         string tempName = string.Empty;
         // Skin IDs start at 1 while itemList starts at 0, so ID 1 reads item 0. An unknown skin
         // type returns an empty string.
