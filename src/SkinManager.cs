@@ -67,7 +67,7 @@ public class SkinManager : BrineZoObject
     /// </summary>
     public GameObject getSkinAni(int id, int skinType)
     {
-        if(skinType == 3)
+        if((SKINSTYLE)skinType == SKINSTYLE.EPIC)
         {
             return EpicTemplate.transform.GetChild(id - 1).gameObject;
         }
