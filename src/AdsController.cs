@@ -140,26 +140,26 @@ public class AdsController : BrineZoObject
         LoadAllAds();
     }
 
-    private void Instance_OnRewardShowFinished(REWARD_TYPE arg1, bool arg2)
+    private void Instance_OnRewardShowFinished(REWARD_TYPE rewardType, bool isFinished)
     {
         if (onRewardShowValidated != null)
         {
-            onRewardShowValidated(arg1, arg2);
+            onRewardShowValidated(rewardType, isFinished);
         }
-        ShowAdsVideoComplete(arg1, arg2);
+        ShowAdsVideoComplete(rewardType, isFinished);
     }
 
-    private void Instance_OnRewardLoadComplete(REWARD_TYPE arg1, bool arg2)
+    private void Instance_OnRewardLoadComplete(REWARD_TYPE rewardType, bool isLoaded)
     {
         if (onRewardLoadValidated != null)
         {
-            onRewardLoadValidated(arg1, arg2);
+            onRewardLoadValidated(rewardType, isLoaded);
         }
         // A ready flag is only raised here, never lowered, so a failed load for one ad type cannot
         // clear readiness set by another that succeeded.
         if (!rewardIsReady)
         {
-            rewardIsReady = arg2;
+            rewardIsReady = isLoaded;
         }
         // A failed load triggers another load straight away, and each failure triggers the next.
         if (!rewardIsReady)
@@ -168,15 +168,15 @@ public class AdsController : BrineZoObject
         }
     }
 
-    private void Instance_OnVideoLoadComplete(VIDEO_TYPE arg1, bool arg2)
+    private void Instance_OnVideoLoadComplete(VIDEO_TYPE videoType, bool isLoaded)
     {
         if (onVideoLoadValidated != null)
         {
-            onVideoLoadValidated(arg1, arg2);
+            onVideoLoadValidated(videoType, isLoaded);
         }
         if (!videoIsReady)
         {
-            videoIsReady = arg2;
+            videoIsReady = isLoaded;
         }
         if (!videoIsReady)
         {
@@ -184,33 +184,33 @@ public class AdsController : BrineZoObject
         }
     }
 
-    private void Instance_OnVideoShowFinished(VIDEO_TYPE arg1, bool arg2)
+    private void Instance_OnVideoShowFinished(VIDEO_TYPE videoType, bool isFinished)
     {
         if (onVideoShowValidated != null)
         {
-            onVideoShowValidated(arg1, arg2);
+            onVideoShowValidated(videoType, isFinished);
         }
-        ShowAdsVideoInterstititalComplete(arg1, arg2);
+        ShowAdsVideoInterstititalComplete(videoType, isFinished);
     }
 
-    private void Instance_OnInterstitialShowFinished(INTERSTITIAL_TYPE arg1, bool arg2)
+    private void Instance_OnInterstitialShowFinished(INTERSTITIAL_TYPE interstitialType, bool isFinished)
     {
         if (onAdsPopUpValidated != null)
         {
-            onAdsPopUpValidated(arg1, arg2);
+            onAdsPopUpValidated(interstitialType, isFinished);
         }
-        ShowAdsPopupComplete(arg1, arg2);
+        ShowAdsPopupComplete(interstitialType, isFinished);
     }
 
-    private void Instance_OnInterstitialLoadComplete(INTERSTITIAL_TYPE arg1, bool arg2)
+    private void Instance_OnInterstitialLoadComplete(INTERSTITIAL_TYPE interstitialType, bool isLoaded)
     {
         if (onAdsPopUpLoadValidated != null)
         {
-            onAdsPopUpLoadValidated(arg1, arg2);
+            onAdsPopUpLoadValidated(interstitialType, isLoaded);
         }
         if (!interstitalIsReady)
         {
-            interstitalIsReady = arg2;
+            interstitalIsReady = isLoaded;
         }
         if (!interstitalIsReady)
         {
@@ -276,12 +276,12 @@ public class AdsController : BrineZoObject
         AdsManager.instance.LoadAllVideo();
     }
 
-    private void ShowAdsPopupComplete(INTERSTITIAL_TYPE arg1, bool arg2)
+    private void ShowAdsPopupComplete(INTERSTITIAL_TYPE interstitialType, bool isFinished)
     {
         stateShowAds = 0;
         // Only a shown interstitial resets the timer; a failed one leaves it at its current value,
         // so with the state back at 0 the next Update can mark an ad due again at once.
-        if (arg2)
+        if (isFinished)
         {
             timeShowAds = 0f;
             StartGameManager.Instance._saveGame.numShowAdsPopUp++;
@@ -296,13 +296,13 @@ public class AdsController : BrineZoObject
         interstitalIsReady = false;
     }
 
-    private void ShowAdsVideoComplete(REWARD_TYPE arg1, bool arg2)
+    private void ShowAdsVideoComplete(REWARD_TYPE rewardType, bool isFinished)
     {
         stateShowAds = 0;
         rewardIsReady = false;
     }
 
-    private void ShowAdsVideoInterstititalComplete(VIDEO_TYPE arg1, bool arg2)
+    private void ShowAdsVideoInterstititalComplete(VIDEO_TYPE videoType, bool isFinished)
     {
         stateShowAds = 0;
         videoIsReady = false;

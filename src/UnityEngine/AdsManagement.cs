@@ -108,7 +108,7 @@ namespace UnityEngine
             }
         }
 
-        public void ShowVideoAds( System.Action<float, bool> onRewardVideoValidated, System.Action onFail, System.Action NoAds)
+        public void ShowVideoAds( System.Action<float, bool> onRewardVideoValidated, System.Action onFail, System.Action onNoAds)
         {
             UnityAdsController.enumUnityAdsType unityAdsType = UnityAdsController.enumUnityAdsType.UNITY_ADS_TYPE_REWARD;
 
@@ -139,7 +139,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    NoAds();
+                    onNoAds();
                 }
             }
             else
@@ -163,12 +163,12 @@ namespace UnityEngine
                 }
                 else
                 {
-                    NoAds();
+                    onNoAds();
                 }
             }
         }
 
-        private void ShowAdsPopup( System.Action<float, bool> onAdsPopUpValidated, System.Action onFail, System.Action NoAds)
+        private void ShowAdsPopup( System.Action<float, bool> onAdsPopUpValidated, System.Action onFail, System.Action onNoAds)
         {
             bool isShowAds = false;
             // Unity Ads
@@ -215,7 +215,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    NoAds();
+                    onNoAds();
                 }
             }
             else //Unity Ads
@@ -241,7 +241,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    NoAds();
+                    onNoAds();
                 }
             }
 
