@@ -236,17 +236,17 @@ public class FirebaseRemoteController : BrineZoObject
 
         // int.Parse throws on an empty or non-numeric remote value and aborts the rest of this
         // method, including the save.
-        int newTimeShow = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.SHOW_VIDEO_RATE).StringValue);
-        if (StartGameManager.Instance._saveGame._TimesShowVideo != newTimeShow)
+        int newTimesShowVideo = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.SHOW_VIDEO_RATE).StringValue);
+        if (StartGameManager.Instance._saveGame._TimesShowVideo != newTimesShowVideo)
         {
-            StartGameManager.Instance._saveGame._TimesShowVideo = newTimeShow;
+            StartGameManager.Instance._saveGame._TimesShowVideo = newTimesShowVideo;
             isSaveGame = true;
         }
 
-        int newShowTime = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.SHOW_ADS_SECOND).StringValue);
-        if (StartGameManager.Instance._saveGame._TimeShowSecond != newShowTime)
+        int newTimeShowSecond = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.SHOW_ADS_SECOND).StringValue);
+        if (StartGameManager.Instance._saveGame._TimeShowSecond != newTimeShowSecond)
         {
-            StartGameManager.Instance._saveGame._TimeShowSecond = newShowTime;
+            StartGameManager.Instance._saveGame._TimeShowSecond = newTimeShowSecond;
             isSaveGame = true;
         }
 
@@ -308,39 +308,39 @@ public class FirebaseRemoteController : BrineZoObject
             }
         }
 
-        int designNumCoinAGift = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.DESIGN_FREEGIFT_NUM_COIN).StringValue);
-        if (designNumCoinAGift != StartGameManager.Instance._saveGame.designNumCoinAGift)
+        int newDesignValue = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.DESIGN_FREEGIFT_NUM_COIN).StringValue);
+        if (newDesignValue != StartGameManager.Instance._saveGame.designNumCoinAGift)
         {
-            StartGameManager.Instance._saveGame.designNumCoinAGift = designNumCoinAGift;
+            StartGameManager.Instance._saveGame.designNumCoinAGift = newDesignValue;
             isSaveGame = true;
         }
 
         // The same local is reused for each free-gift field that follows.
-        designNumCoinAGift = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.DESIGN_FREEGIFT_COUNT_PLAY).StringValue);
-        if (designNumCoinAGift != StartGameManager.Instance._saveGame.designNumPlayForAGift)
+        newDesignValue = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.DESIGN_FREEGIFT_COUNT_PLAY).StringValue);
+        if (newDesignValue != StartGameManager.Instance._saveGame.designNumPlayForAGift)
         {
-            StartGameManager.Instance._saveGame.designNumPlayForAGift = designNumCoinAGift;
+            StartGameManager.Instance._saveGame.designNumPlayForAGift = newDesignValue;
             isSaveGame = true;
         }
 
-        designNumCoinAGift = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.DESIGN_FREEGIFT_COUNT_VIEW).StringValue);
-        if (designNumCoinAGift != StartGameManager.Instance._saveGame.designViewAdsAGift)
+        newDesignValue = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.DESIGN_FREEGIFT_COUNT_VIEW).StringValue);
+        if (newDesignValue != StartGameManager.Instance._saveGame.designViewAdsAGift)
         {
-            StartGameManager.Instance._saveGame.designViewAdsAGift = designNumCoinAGift;
+            StartGameManager.Instance._saveGame.designViewAdsAGift = newDesignValue;
             isSaveGame = true;
         }
 
-        designNumCoinAGift = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.DESIGN_FREEGIFT_TIME_RESPAW).StringValue);
-        if (designNumCoinAGift != StartGameManager.Instance._saveGame.designtimingInteruptForAGift)
+        newDesignValue = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.DESIGN_FREEGIFT_TIME_RESPAW).StringValue);
+        if (newDesignValue != StartGameManager.Instance._saveGame.designtimingInteruptForAGift)
         {
-            StartGameManager.Instance._saveGame.designtimingInteruptForAGift = designNumCoinAGift;
+            StartGameManager.Instance._saveGame.designtimingInteruptForAGift = newDesignValue;
             isSaveGame = true;
         }
 
-        designNumCoinAGift = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.DESIGN_FREEGIFT_MAX_ONDAY).StringValue);
-        if (designNumCoinAGift != StartGameManager.Instance._saveGame.designMaxGiftADay)
+        newDesignValue = int.Parse(FirebaseRemoteConfig.GetValue(FirebaseRemoteConstant.DESIGN_FREEGIFT_MAX_ONDAY).StringValue);
+        if (newDesignValue != StartGameManager.Instance._saveGame.designMaxGiftADay)
         {
-            StartGameManager.Instance._saveGame.designMaxGiftADay = designNumCoinAGift;
+            StartGameManager.Instance._saveGame.designMaxGiftADay = newDesignValue;
             isSaveGame = true;
         }
 
