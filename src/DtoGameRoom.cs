@@ -199,10 +199,10 @@ public class DtoGameRoom
 
         for (int i = 0; i < BoomManager.Instance._totalBoom; i++)
         {
-            float minX = UnityEngine.Random.Range(BoomManager.Instance.MinRandomPlace, BoomManager.Instance.MaxRandomPlace);
-            float minY = UnityEngine.Random.Range(BoomManager.Instance.MinRandomPlace, BoomManager.Instance.MaxRandomPlace);
+            float posX = UnityEngine.Random.Range(BoomManager.Instance.MinRandomPlace, BoomManager.Instance.MaxRandomPlace);
+            float posY = UnityEngine.Random.Range(BoomManager.Instance.MinRandomPlace, BoomManager.Instance.MaxRandomPlace);
 
-            Vector2 vec = new Vector2(minX, minY);
+            Vector2 vec = new Vector2(posX, posY);
 
             //save
             infoList += vec.x.ToString(formatNumber, CultureInfo.InvariantCulture) + seperator + vec.y.ToString(formatNumber, CultureInfo.InvariantCulture) + seperator;
@@ -225,9 +225,9 @@ public class DtoGameRoom
             // Type 0–3 is random; int Range excludes the upper bound.
             int typeBug = UnityEngine.Random.Range(0, 4);
 
-            int minIDBug = UnityEngine.Random.Range(1, 20);
-            int minIDFlag = UnityEngine.Random.Range(1, 200);
-            int minNameID = UnityEngine.Random.Range(0, 195);
+            int skinId = UnityEngine.Random.Range(1, 20);
+            int flagId = UnityEngine.Random.Range(1, 200);
+            int nameId = UnityEngine.Random.Range(0, 195);
 
             // Every 10th index, including 0, is forced to type 4; indexes divisible by 9 but not
             // 10 are forced to type 3.
@@ -249,22 +249,22 @@ public class DtoGameRoom
                 case 0:
                     // Skin index runs 1 to count-1 of that type's list, so entry 0 is never
                     // picked.
-                    minIDBug = UnityEngine.Random.Range(1, SkinManager.Instance.GetBug_CommonItemList().itemList.Count);
+                    skinId = UnityEngine.Random.Range(1, SkinManager.Instance.GetBug_CommonItemList().itemList.Count);
                     break;
 
                 case 1:
-                    minIDBug = UnityEngine.Random.Range(1, SkinManager.Instance.GetBug_UncommonItemList().itemList.Count);
+                    skinId = UnityEngine.Random.Range(1, SkinManager.Instance.GetBug_UncommonItemList().itemList.Count);
                     break;
 
                 case 2:
-                    minIDBug = UnityEngine.Random.Range(1, SkinManager.Instance.GetBug_RareItemList().itemList.Count);
+                    skinId = UnityEngine.Random.Range(1, SkinManager.Instance.GetBug_RareItemList().itemList.Count);
                     break;
                 case 3:
-                    minIDBug = UnityEngine.Random.Range(1, SkinManager.Instance.GetBug_EpicItemList().itemList.Count);
+                    skinId = UnityEngine.Random.Range(1, SkinManager.Instance.GetBug_EpicItemList().itemList.Count);
                     break;
 
                 case 4:
-                    minIDBug = UnityEngine.Random.Range(1, SkinManager.Instance.GetBug_LegendaryItemList().itemList.Count);
+                    skinId = UnityEngine.Random.Range(1, SkinManager.Instance.GetBug_LegendaryItemList().itemList.Count);
                     break;
             }
 
@@ -273,11 +273,11 @@ public class DtoGameRoom
             infoList
                 += typeBug.ToString()
                 + seperator
-                + minIDBug.ToString()
+                + skinId.ToString()
                 + seperator
-                + minIDFlag.ToString()
+                + flagId.ToString()
                 + seperator
-                + minNameID.ToString()
+                + nameId.ToString()
                 + seperator;
 
             //++ lưu mảng tên con bot ++

@@ -13,17 +13,17 @@ public class SaveGameManager
     
     public static void SaveGame()
     {
-        var _sava = StartGameManager.Instance._saveGame;
+        var saveData = StartGameManager.Instance._saveGame;
         // Every save bumps SaveGameId, so each written copy carries a higher id than the last.
-        _sava.SaveGameId += 1;
-        if (_sava._versionCode >= GameDataHelper.CURRENT_VERSION_CODE)
-            GameDataHelper.SavePlayerData(_sava);
+        saveData.SaveGameId += 1;
+        if (saveData._versionCode >= GameDataHelper.CURRENT_VERSION_CODE)
+            GameDataHelper.SavePlayerData(saveData);
         else
         {
             // Older data is upgraded in place before writing, so a save is always stored at the
             // current version code.
-            SynsNewVersionCode(_sava);
-            GameDataHelper.SavePlayerData(_sava);
+            SynsNewVersionCode(saveData);
+            GameDataHelper.SavePlayerData(saveData);
         }
     }
 
@@ -170,19 +170,19 @@ public class SaveGameManager
        
 		Debug.Log("saveData.ListBugNotHave 1: " + saveData.ListBugNotHave.Count);
         // Removals are collected first because removing while iterating the same list would throw.
-        var removeL = new List<BugSkinModel>();
+        var removeList = new List<BugSkinModel>();
         foreach (var data in saveData.ListBugNotHave)
         {
             var skin = saveData.FindSkin(data.skinId, data.bugRare);
             if (skin != null)
             {
-                removeL.Add(data);
+                removeList.Add(data);
             }
         }
 
-        foreach (var linh in removeL)
+        foreach (var ownedSkin in removeList)
         {
-            saveData.ListBugNotHave.Remove(linh);
+            saveData.ListBugNotHave.Remove(ownedSkin);
         }
 		Debug.Log("saveData.ListBugNotHave 2: " + saveData.ListBugNotHave.Count);
     }
