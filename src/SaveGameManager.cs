@@ -136,36 +136,31 @@ public class SaveGameManager
         saveData.ListBugNotHave = new List<BugSkinModel>();
         for (int i = 1; i < SkinManager.Instance.GetBug_CommonItemList().itemList.Count + 1; i++)
         {
-            var item = new BugSkinModel(i, bugRare, 1);
-            saveData.ListBugNotHave.Add(item);
+            saveData.ListBugNotHave.Add(new BugSkinModel(i, bugRare, 1));
         }
 
         bugRare = 1;
         for (int i = 1; i < SkinManager.Instance.GetBug_UncommonItemList().itemList.Count + 1; i++)
         {
-            var item = new BugSkinModel(i, bugRare, 1);
-            saveData.ListBugNotHave.Add(item);
+            saveData.ListBugNotHave.Add(new BugSkinModel(i, bugRare, 1));
         }
 
         bugRare = 2;
         for (int i = 1; i < SkinManager.Instance.GetBug_RareItemList().itemList.Count + 1; i++)
         {
-            var item = new BugSkinModel(i, bugRare, 1);
-            saveData.ListBugNotHave.Add(item);
+            saveData.ListBugNotHave.Add(new BugSkinModel(i, bugRare, 1));
         }
 
         bugRare = 3;
         for (int i = 1; i < SkinManager.Instance.GetBug_EpicItemList().itemList.Count + 1; i++)
         {
-            var item = new BugSkinModel(i, bugRare, 1);
-            saveData.ListBugNotHave.Add(item);
+            saveData.ListBugNotHave.Add(new BugSkinModel(i, bugRare, 1));
         }
 
         bugRare = 4;
         for (int i = 1; i < SkinManager.Instance.GetBug_LegendaryItemList().itemList.Count + 1; i++)
         {
-            var item = new BugSkinModel(i, bugRare, 1);
-            saveData.ListBugNotHave.Add(item);
+            saveData.ListBugNotHave.Add(new BugSkinModel(i, bugRare, 1));
         }
        
 		Debug.Log("saveData.ListBugNotHave 1: " + saveData.ListBugNotHave.Count);

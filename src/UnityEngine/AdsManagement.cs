@@ -174,8 +174,6 @@ namespace UnityEngine
             // Unity Ads
             UnityAdsController.enumUnityAdsType unityAdsType = UnityAdsController.enumUnityAdsType.UNITY_ADS_TYPE_INTERSTITIAL;
 
-            FirebaseRemoteConstant.enumAdsType firebaseAdsType = StartGameManager.Instance._saveGame.adsType[StartGameManager.Instance._saveGame.numShowAdsPopUp];
-
             switch (StartGameManager.Instance._saveGame.adsType[StartGameManager.Instance._saveGame.numShowAdsPopUp])
             {
                 case FirebaseRemoteConstant.enumAdsType.ADS_TYPE_REWARD:
