@@ -79,9 +79,9 @@ public class BrineZoObject : MonoBehaviour
 	protected virtual bool CheckRunningLimitFPSAvailable(float updateTime, ref float newUpdateTime, Camera camera)
 	{
 		bool result = false;
-		Vector3 vector = camera.WorldToViewportPoint(C_Transform.position);
-		bool flag = vector.z > 0f && vector.x > -0.25f && vector.x < 1.25f && vector.y > -0.25f && vector.y < 1.25f;
-		if (flag)
+		Vector3 viewportPoint = camera.WorldToViewportPoint(C_Transform.position);
+		bool isOnScreen = viewportPoint.z > 0f && viewportPoint.x > -0.25f && viewportPoint.x < 1.25f && viewportPoint.y > -0.25f && viewportPoint.y < 1.25f;
+		if (isOnScreen)
 		{
 			result = true;
 			newUpdateTime = updateTime;
@@ -89,9 +89,9 @@ public class BrineZoObject : MonoBehaviour
 		}
 		else
 		{
-			float num = 1f / OffScreenRunningLimitFPS;
+			float interval = 1f / OffScreenRunningLimitFPS;
 			_OffScreenRunningFPSUpdateTime += updateTime;
-			if (_OffScreenRunningFPSUpdateTime >= num)
+			if (_OffScreenRunningFPSUpdateTime >= interval)
 			{
 				newUpdateTime = _OffScreenRunningFPSUpdateTime;
 				_OffScreenRunningFPSUpdateTime = 0f;
@@ -107,9 +107,9 @@ public class BrineZoObject : MonoBehaviour
 	protected virtual bool CheckRunningLimitFPSAvailable(float updateTime, ref float newUpdateTime)
 	{
 		bool result = false;
-		float num = 1f / OffScreenRunningLimitFPS;
+		float interval = 1f / OffScreenRunningLimitFPS;
 		_OffScreenRunningFPSUpdateTime += updateTime;
-		if (_OffScreenRunningFPSUpdateTime >= num)
+		if (_OffScreenRunningFPSUpdateTime >= interval)
 		{
 			newUpdateTime = _OffScreenRunningFPSUpdateTime;
 			_OffScreenRunningFPSUpdateTime = 0f;

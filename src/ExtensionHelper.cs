@@ -139,7 +139,7 @@ public static class ExtensionHelper
 	/// </summary>
 	public static void FlipFollowClientDirection(this Transform transform, float directionX, Vector3 worldScale)
 	{
-		int num = (!(directionX < 0f)) ? 1 : (-1);
-		transform.SetLocalScaleX(Mathf.Abs(transform.localScale.x) * (float)num * worldScale.x);
+		int facing = (!(directionX < 0f)) ? 1 : (-1);
+		transform.SetLocalScaleX(Mathf.Abs(transform.localScale.x) * (float)facing * worldScale.x);
 	}
 }

@@ -82,18 +82,18 @@ public class GameObjectHelper : BrineZoObject
 	/// </summary>
 	public List<Vector3> GetVectorCircle(int numberAngle, float circleR)
 	{
-		var list = new List<Vector3>();
-		float num = 360f / (float)numberAngle;
+		var directions = new List<Vector3>();
+		float angleStep = 360f / (float)numberAngle;
 		for (int i = 0; i < numberAngle; i++)
 		{
-			float f = num * (float)i * 3.14f / 180f;
-			float x = Mathf.Cos(f) * circleR;
-			float y = Mathf.Sin(f) * circleR;
-			Vector3 vector = new Vector3(x, y, 0f);
-			vector.Normalize();
-			list.Add(vector);
+			float angle = angleStep * (float)i * 3.14f / 180f;
+			float x = Mathf.Cos(angle) * circleR;
+			float y = Mathf.Sin(angle) * circleR;
+			Vector3 direction = new Vector3(x, y, 0f);
+			direction.Normalize();
+			directions.Add(direction);
 		}
-		return list;
+		return directions;
 	}
 
 	public void DisAppearSprite(SpriteRenderer renderer)
@@ -206,15 +206,15 @@ public class GameObjectHelper : BrineZoObject
 	}
 
 	/// <summary>
-	/// Lerps from's local x and y toward to's until their world distance drops below caculation,
-	/// then passes true to the callback.
+	/// Lerps from's local x and y toward to's until their world distance drops below
+	/// arriveDistance, then passes true to the callback.
 	/// </summary>
-	public IEnumerator MoveToMain(GameObject from, GameObject to, float caculation, System.Action<bool> callBackFunction)
+	public IEnumerator MoveToMain(GameObject from, GameObject to, float arriveDistance, System.Action<bool> callBackFunction)
 	{
 		float smoothSpeed = 25f;
 		while (true)
 		{
-			if (Vector3.Distance(from.transform.position, to.transform.position) < caculation)
+			if (Vector3.Distance(from.transform.position, to.transform.position) < arriveDistance)
 			{
 				callBackFunction(obj: true);
 				break;

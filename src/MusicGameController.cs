@@ -106,8 +106,8 @@ public class MusicGameController : BrineZoObject
 			return;
 		}
 		// Uses the first idle source; if every source is busy the sound is silently skipped.
-		int array_leght = this.AudioSources.Length;
-		for (int i = 0; i < array_leght; i++)
+		int sourceCount = this.AudioSources.Length;
+		for (int i = 0; i < sourceCount; i++)
 		{
 			AudioSource audioSource = this.AudioSources[i];
 			if (!audioSource.isPlaying)
