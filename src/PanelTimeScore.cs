@@ -16,7 +16,7 @@ public class PanelTimeScore : BrineZoObject
 
     public Text txtHour, txtDot, txtMinutes;
 
-    float roofColorG, roofColorB, roofColorR;
+    float startColorG, startColorB, startColorR;
     public Image imgOverTime;
     public static PanelTimeScore Instance;
 
@@ -66,17 +66,17 @@ public class PanelTimeScore : BrineZoObject
         // ends at 00.
         int countTurn = (int)PlayerController.Instance.DefaultTimeCountDown - 1;
         // Keeps the text's starting color so the blink can switch between it and red.
-        roofColorR = txtHour.color.r;
-        roofColorG = txtHour.color.g;
-        roofColorB = txtHour.color.b;
-        Color colorRoof = new Color(roofColorR, roofColorG, roofColorB);
-        Color colorDef = new Color(1, 0, 0);
-        Color imgOV = imgOverTime.color;
-        imgOV.a = 0;
-        imgOverTime.color = imgOV;
-        txtHour.color = colorDef;
-        txtDot.color = colorDef;
-        txtMinutes.color = colorDef;
+        startColorR = txtHour.color.r;
+        startColorG = txtHour.color.g;
+        startColorB = txtHour.color.b;
+        Color colorStart = new Color(startColorR, startColorG, startColorB);
+        Color colorRed = new Color(1, 0, 0);
+        Color overlayColor = imgOverTime.color;
+        overlayColor.a = 0;
+        imgOverTime.color = overlayColor;
+        txtHour.color = colorRed;
+        txtDot.color = colorRed;
+        txtMinutes.color = colorRed;
         for (int i = countTurn; i > -1; i--)
         {
 
@@ -84,15 +84,15 @@ public class PanelTimeScore : BrineZoObject
             // color and red every second.
             if (countTurn % 2 == 0)
             {
-                txtHour.color = colorRoof;
-                txtDot.color = colorRoof;
-                txtMinutes.color = colorRoof;
+                txtHour.color = colorStart;
+                txtDot.color = colorStart;
+                txtMinutes.color = colorStart;
             }
             else
             {
-                txtHour.color = colorDef;
-                txtDot.color = colorDef;
-                txtMinutes.color = colorDef;
+                txtHour.color = colorRed;
+                txtDot.color = colorRed;
+                txtMinutes.color = colorRed;
             }
             // Four chained 0.245 s fades flash the overlay twice in about 0.98 s, which fits
             // inside the one-second wait.
@@ -100,9 +100,9 @@ public class PanelTimeScore : BrineZoObject
                 .setEaseLinear()
                 .setOnUpdate(value =>
                 {
-                    imgOV = imgOverTime.color;
-                    imgOV.a = value;
-                    imgOverTime.color = imgOV;
+                    overlayColor = imgOverTime.color;
+                    overlayColor.a = value;
+                    imgOverTime.color = overlayColor;
                 })
                 .setOnComplete(() =>
                 {
@@ -110,9 +110,9 @@ public class PanelTimeScore : BrineZoObject
                         .setEaseLinear()
                         .setOnUpdate(value =>
                         {
-                            imgOV = imgOverTime.color;
-                            imgOV.a = value;
-                            imgOverTime.color = imgOV;
+                            overlayColor = imgOverTime.color;
+                            overlayColor.a = value;
+                            imgOverTime.color = overlayColor;
                         })
                         .setOnComplete(() =>
                         {
@@ -120,9 +120,9 @@ public class PanelTimeScore : BrineZoObject
                                 .setEaseLinear()
                                 .setOnUpdate(value =>
                                 {
-                                    imgOV = imgOverTime.color;
-                                    imgOV.a = value;
-                                    imgOverTime.color = imgOV;
+                                    overlayColor = imgOverTime.color;
+                                    overlayColor.a = value;
+                                    imgOverTime.color = overlayColor;
                                 })
                                 .setOnComplete(() =>
                                 {
@@ -130,21 +130,21 @@ public class PanelTimeScore : BrineZoObject
                                         .setEaseLinear()
                                         .setOnUpdate(value =>
                                         {
-                                            imgOV = imgOverTime.color;
-                                            imgOV.a = value;
-                                            imgOverTime.color = imgOV;
+                                            overlayColor = imgOverTime.color;
+                                            overlayColor.a = value;
+                                            imgOverTime.color = overlayColor;
                                         });
 
                                 });
                         });
                 });
-            string Minu = countTurn.ToString();
+            string countText = countTurn.ToString();
             // Pads single digits with a zero so the display stays two characters wide.
             if (countTurn < 10)
             {
-                Minu = string.Format("0{0}", countTurn.ToString());
+                countText = string.Format("0{0}", countTurn.ToString());
             }
-            txtMinutes.text = Minu;
+            txtMinutes.text = countText;
             countTurn--;
             yield return new WaitForSeconds(1);
         }

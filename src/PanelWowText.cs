@@ -58,7 +58,7 @@ public class PanelWowText : BrineZoObject
                 break;
         }
         string text = string.Format("<color=#000000FF>You {0} </color><color=#08A1F5BA>{1}</color>", nameMethod, bugName);
-        GameObject WowTextTemp = WowText;
+        GameObject wowTextSlot = WowText;
 
         // countTurn picks the slot. Only 0 to 4 are handled; the wrap below keeps it in that
         // range.
@@ -66,38 +66,38 @@ public class PanelWowText : BrineZoObject
         {
             case 0:
                 WowParticle.Simulate(0, true);
-                WowTextTemp = WowText;
+                wowTextSlot = WowText;
                 txtWow.text = text;
                 break;
             case 1:
                 WowParticle1.Simulate(0, true);
-                WowTextTemp = WowText1;
+                wowTextSlot = WowText1;
                 txtWow1.text = text;
                 break;
             case 2:
                 WowParticle2.Simulate(0, true);
-                WowTextTemp = WowText2;
+                wowTextSlot = WowText2;
                 txtWow2.text = text;
                 break;
             case 3:
                 WowParticle3.Simulate(0, true);
-                WowTextTemp = WowText3;
+                wowTextSlot = WowText3;
                 txtWow3.text = text;
                 break;
             case 4:
                 WowParticle4.Simulate(0, true);
-                WowTextTemp = WowText4;
+                wowTextSlot = WowText4;
                 txtWow4.text = text;
                 break;
         }
 
-        CanvasGroup canvasGroup = WowTextTemp.GetComponent<CanvasGroup>();
+        CanvasGroup canvasGroup = wowTextSlot.GetComponent<CanvasGroup>();
         canvasGroup.alpha = 1;
         // Blanking the other four texts leaves only the newest message readable, even while an
         // older slot's fade is still running.
         HideTextWow(countTurn);
-            LeanTween.scale(WowTextTemp, Vector3.one * 1.2f, 0.1f).setOnComplete(() => {
-                LeanTween.scale(WowTextTemp, Vector3.one, 0.2f).setOnComplete(() =>
+            LeanTween.scale(wowTextSlot, Vector3.one * 1.2f, 0.1f).setOnComplete(() => {
+                LeanTween.scale(wowTextSlot, Vector3.one, 0.2f).setOnComplete(() =>
                 {
                     // This 0.4 s tween's completion is what starts the fade. The text therefore
                     // stays fully visible for about 0.1 + 0.2 + 0.4 = 0.7 s, then fades over 1 s.
