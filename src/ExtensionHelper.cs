@@ -140,6 +140,6 @@ public static class ExtensionHelper
 	public static void FlipFollowClientDirection(this Transform transform, float directionX, Vector3 worldScale)
 	{
 		int facing = (!(directionX < 0f)) ? 1 : (-1);
-		transform.SetLocalScaleX(Mathf.Abs(transform.localScale.x) * (float)facing * worldScale.x);
+		transform.SetLocalScaleX(Mathf.Abs(transform.localScale.x) * facing * worldScale.x);
 	}
 }

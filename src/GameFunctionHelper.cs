@@ -63,8 +63,7 @@ public class GameFunctionHelper : BrineZoObject
 					});
 			}
 			yield return new WaitForSeconds(0.5f);
-			int num = i + 1;
-			i = num;
+			i++;
 		}
 	}
 }

@@ -83,10 +83,10 @@ public class GameObjectHelper : BrineZoObject
 	public List<Vector3> GetVectorCircle(int numberAngle, float circleR)
 	{
 		var directions = new List<Vector3>();
-		float angleStep = 360f / (float)numberAngle;
+		float angleStep = 360f / numberAngle;
 		for (int i = 0; i < numberAngle; i++)
 		{
-			float angle = angleStep * (float)i * 3.14f / 180f;
+			float angle = angleStep * i * 3.14f / 180f;
 			float x = Mathf.Cos(angle) * circleR;
 			float y = Mathf.Sin(angle) * circleR;
 			Vector3 direction = new Vector3(x, y, 0f);
@@ -142,7 +142,7 @@ public class GameObjectHelper : BrineZoObject
 			base.transform.SetPositionZ(Mathf.Lerp(base.transform.position.z, HightJump, jumpTimepercent));
 			if (timeTick > timeJumpUp)
 			{
-				callBackFunction(obj: true);
+				callBackFunction(true);
 				break;
 			}
 			yield return null;
@@ -167,7 +167,7 @@ public class GameObjectHelper : BrineZoObject
 			objBug.transform.SetLocalPositionZ(smoothedPositon.z);
 			if (timeTick > TimeDown)
 			{
-				callBackFunction(obj: true);
+				callBackFunction(true);
 				break;
 			}
 			yield return null;
@@ -216,7 +216,7 @@ public class GameObjectHelper : BrineZoObject
 		{
 			if (Vector3.Distance(from.transform.position, to.transform.position) < arriveDistance)
 			{
-				callBackFunction(obj: true);
+				callBackFunction(true);
 				break;
 			}
 			float currentSpeedScale = smoothSpeed * 1.085f;
@@ -233,21 +233,16 @@ public class GameObjectHelper : BrineZoObject
 	/// </summary>
 	public int DetectScreen()
 	{
-		int result = 0;
 		int width = Screen.width;
 		int height = Screen.height;
-		int num = width / 37;
-		int num2 = height / 18;
 		if (width == 2960 && height == 1440)
 		{
 			return 1;
 		}
-		num = width / 812;
-		num2 = height / 375;
 		if (width == 2436 && height == 1125)
 		{
 			return 2;
 		}
-		return result;
+		return 0;
 	}
 }

@@ -118,9 +118,7 @@ public class PanelPause : BrineZoObject
 			// _isStopGame is still true here only when play stayed halted after MoveOut cleared it
 			// (online mode leaves it untouched), so game over fires only then; otherwise a pending
 			// death shows the death screen.
-			bool _isTempStopGame = true;
-
-			if ((PlayerController.Instance._isOverGame == true) && (PlayerController.Instance._isStopGame == _isTempStopGame))
+			if ((PlayerController.Instance._isOverGame == true) && (PlayerController.Instance._isStopGame == true))
 			{
 				PanelInGame.Instance.GameOver();
 			}
