@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Instant;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -53,13 +54,13 @@ public class PanelShopBee : BrineZoObject
 	{
 		switch (bugRare)
 		{
-			case 0:
+			case (int)SKINSTYLE.COMMON:
 				return SkinManager.Instance.GetBug_CommonItemList().itemList.Count;
-			case 1:
+			case (int)SKINSTYLE.UNCOMMON:
 				return SkinManager.Instance.GetBug_UncommonItemList().itemList.Count;
-			case 2:
+			case (int)SKINSTYLE.RARE:
 				return SkinManager.Instance.GetBug_RareItemList().itemList.Count;
-			case 3:
+			case (int)SKINSTYLE.EPIC:
 				return SkinManager.Instance.GetBug_EpicItemList().itemList.Count;
 			default:
 				return SkinManager.Instance.GetBug_LegendaryItemList().itemList.Count;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Instant;
 using UnityEngine;
 using UnityEngine.UI;
 using MEC;
@@ -142,7 +143,7 @@ public class PanelTree : BrineZoObject
 			roll -= rareChance[rare];
 			rare++;
 		}
-		if (rare >= 2)
+		if (rare >= (int)SKINSTYLE.RARE)
 		{
 			if (save._IsCanAddGoodBud)
 			{
@@ -151,7 +152,7 @@ public class PanelTree : BrineZoObject
 			}
 			else
 			{
-				rare = 1;
+				rare = (int)SKINSTYLE.UNCOMMON;
 			}
 		}
 		// A skin not owned yet when the tier has one left, otherwise a second of any skin of the tier.
